@@ -1,0 +1,24 @@
+#pragma warning disable 109
+using UnityEngine;
+#pragma warning restore 109
+
+[AddComponentMenu("Common/Shader Quality")]
+[ExecuteInEditMode]
+public class ShaderQuality_water : MonoBehaviour
+{
+	/// <summary>
+	/// Same mapping as ShaderQuality; public, so its starting value can be set in the inspector.
+	/// </summary>
+	public int mCurrent = 600;
+
+	private void Update()
+	{
+		// Level n gives max LOD (n+1)*100, so level 2 gives 300.
+		int num = (QualitySettings.GetQualityLevel() + 1) * 100;
+		if (mCurrent != num)
+		{
+			mCurrent = num;
+			Shader.globalMaximumLOD = mCurrent;
+		}
+	}
+}

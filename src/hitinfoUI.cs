@@ -1,0 +1,101 @@
+using UnityEngine;
+
+public class hitinfoUI : MonoBehaviour
+{
+    private GameObject uiobj;
+
+    public TweenAlpha planeanima;
+
+    public UILabel hitinfolabel;
+
+    private bool isshow;
+
+    public void enable(hitinfoid curinfo, string name)
+    {
+        // The object is cached on first use, because enable can run before this component has set
+        // it.
+        if (this.uiobj == null)
+        {
+            this.uiobj = base.gameObject;
+        }
+        if (!this.isshow)
+        {
+            // Set before any hint text is chosen, so a second call while a hint is already showing
+            // returns at once instead of restarting the fade or pushing the menu state twice.
+            this.isshow = true;
+            // Any hitinfoid value not listed here leaves the label holding the previous hint's
+            // text.
+            switch (curinfo)
+            {
+                case hitinfoid.rank:
+                    this.hitinfolabel.text = string.Concat(new string[]
+                    {
+                        "\"",
+                        name,
+                        "\" rank required."
+                    });
+                    break;
+                case hitinfoid.battlelock:
+                    this.hitinfolabel.text = "Please complete the front levels.";
+                    break;
+                case hitinfoid.battlestar:
+                    this.hitinfolabel.text = "The number of stars obtained is insufficient.";
+                    break;
+                case hitinfoid.levellock:
+                    this.hitinfolabel.text = "Please complete the front levels.";
+                    break;
+                case hitinfoid.challengetimes:
+                    this.hitinfolabel.text = "Please wait, you don't have times.";
+                    break;
+                case hitinfoid.challengelevel:
+                    this.hitinfolabel.text = "Pass the required level in battle mode to unlock.";
+                    break;
+                case hitinfoid.garageweapon:
+                    this.hitinfolabel.text = string.Concat(new string[]
+                    {
+                        "\"",
+                        name,
+                        "\" can be equipped on the Fighter."
+                    });
+                    break;
+                case hitinfoid.boxnull:
+                    this.hitinfolabel.text = "Please buy one box.";
+                    break;
+                case hitinfoid.box_star:
+                    this.hitinfolabel.text = "Stars are not enough!";
+                    break;
+                case hitinfoid.box_claim:
+                    this.hitinfolabel.text = "You have received the rewards";
+                    break;
+                case hitinfoid.ship_click:
+                    this.hitinfolabel.text = "You found me!";
+                    break;
+            }
+            NGUITools.SetActive(this.uiobj, true);
+            MenuBackController.instance.ChangeMenuUIstate(MenuUIState.hitinfoui);
+            this.planeanima.PlayForward();
+            // The timing totals about 1.6 seconds: 1 second visible, then a 0.6 second fade-out
+            // before disable runs. The method name is passed as a string, so renaming oneslater
+            // breaks this call silently.
+            base.Invoke("oneslater", 1f);
+        }
+    }
+
+    public void oneslater()
+    {
+        this.planeanima.PlayReverse();
+        base.Invoke("disable", 0.6f);
+    }
+
+    public void disable()
+    {
+        // The guard keeps BackMenuUIstate from being called for a hint that is not active, so each
+        // ChangeMenuUIstate call is undone only once. isshow is cleared only inside this check.
+        if (UnityVersionUtil.IsActive(this.uiobj))
+        {
+            NGUITools.SetActive(this.uiobj, false);
+            MenuBackController.instance.BackMenuUIstate();
+            this.isshow = false;
+        }
+    }
+}
