@@ -1,14 +1,16 @@
 using System;
 
-public enum weapon_att{
-	gun,
-	missle,
-	none
+[Serializable]
+public class weapon_att{
+	public int machgun, machgun_pen;
+	public int missile, missile_pen;
+	public bool havemiss;
 }
 
-public enum heal_att{
-	none,
-	full
+[Serializable]
+public class heal_att{
+	public int maxhp;
+	public int def;
 }
 
 /// <summary>

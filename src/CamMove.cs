@@ -121,7 +121,7 @@ public class CamMove : MonoBehaviour
         {
             // Control type 0 is the on-screen stick. Note that the stick's y feeds pitch while
             // tilt's x feeds pitch.
-            if (GlobalInf.PlaneCtrlType == 0)
+            if (GlobalInf.PlaneCtrlType == PLANECTRLTYPE.BUTTON)
             {
                 target_curx = -Joystick.joystickAxis.y * angleX;
                 target_cury = -Joystick.joystickAxis.x * angleY;

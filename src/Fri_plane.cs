@@ -94,7 +94,7 @@ public class Fri_plane : Fri_AIController {
 
         // At lower quality settings distance scaling is switched off and the body is pinned at
         // unit scale, so a previous scale cannot linger.
-        if (GlobalInf.CurrentQuality > qualityset.midlow)
+        if (GlobalInf.CurrentQuality > GlobalInf.AppQuality.MidLowQuality)
         {
             ishavescale = true;
         }

@@ -84,7 +84,7 @@ public class Joystick : MonoBehaviour
 
     void Update()
     {
-        if (GlobalInf.PlaneCtrlType == 0)
+        if (GlobalInf.PlaneCtrlType == PLANECTRLTYPE.BUTTON)
         {
             if (isPressed)
             {

@@ -42,7 +42,7 @@ public class PlaneMoveController : MonoBehaviour {
 	}
 	public void initinfo(ctl_att curctl_att) {
         // Lower quality tiers get fixed flight settings instead of those from curctl_att.
-        if ((int)GlobalInf.CurrentQuality < 100)
+        if ((int)GlobalInf.CurrentQuality < (int)GlobalInf.AppQuality.MediumQuality)
         {
             TakeoffSpeed = 120f;
             Maxspeedlimit = 160f;
@@ -376,7 +376,7 @@ public class PlaneMoveController : MonoBehaviour {
     {
         rotationx = m_transform.eulerAngles.x;
         rotationz = bodypoint.localEulerAngles.z;
-        if (GlobalInf.PlaneCtrlType == PlaneCtrlType.Joystick)
+        if (GlobalInf.PlaneCtrlType == PLANECTRLTYPE.BUTTON)
         {
             if (speed > (12))        UIController.instance.showspeedandheight((int)((speed * 8) - Mathf.Abs(Joystick.joystickAxis.x * 20f)), (int)(m_transform.position.y));
             else UIController.instance.showspeedandheight((int)(speed * 8), (int)(m_transform.position.y));

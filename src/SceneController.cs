@@ -64,7 +64,7 @@ public class SceneController : MonoBehaviour
 		// switched back to defaults and saved.
 		if (gamefirst == 1)
 		{
-			if (GlobalInf.gamemode == GameMode.MODE_LEVEL && GlobalInf.CurrentLevel == 0)
+			if (GlobalInf.gamemode == TASKMODE.level && GlobalInf.CurrentLevel == 0)
 			{
 				GlobalInf.gamefirst = true;
 				if (GlobalInf.isinverty)
@@ -93,7 +93,7 @@ public class SceneController : MonoBehaviour
 	private void Start()
 	{
 		CreatPlayer();
-		if (GlobalInf.gamemode == GameMode.MODE_LEVEL)
+		if (GlobalInf.gamemode == TASKMODE.level)
 		{
 			curlevel = DataController.instance.DataLevel[GlobalInf.CurrentLevel];
 			init_island(curlevel.island);
@@ -163,7 +163,7 @@ public class SceneController : MonoBehaviour
 		smallisland = tempisland.small;
 		// Extra island props are added only at HIGH quality and only for the island types that
 		// have a big island.
-		if (GlobalInf.CurrentQuality >= GameQuality.HIGH)
+		if (GlobalInf.CurrentQuality >= GlobalInf.AppQuality.HighQuality)
 		{
 			if (islandtype == 0 || islandtype == 2)
 			{
@@ -179,7 +179,7 @@ public class SceneController : MonoBehaviour
 	{
 		// Bases exist only at HIGH quality; types 0..3 sit on the big island and 4..5 on the small
 		// one.
-		if (jdtype == -1 || GlobalInf.CurrentQuality < GameQuality.HIGH)
+		if (jdtype == -1 || GlobalInf.CurrentQuality < GlobalInf.AppQuality.HighQuality)
 		{
 			return;
 		}
@@ -243,7 +243,7 @@ public class SceneController : MonoBehaviour
 			RenderSettings.fogStartDistance = 5000f;
 			watermesh.sharedMaterial = water1;
 			mainlight.color = Color.white;
-			if (GlobalInf.CurrentQuality > GameQuality.MEDIUM)
+			if (GlobalInf.CurrentQuality > GlobalInf.AppQuality.MediumQuality)
 			{
 				tempobj = UnityEngine.Object.Instantiate(Resources.Load("obj/sun")) as GameObject;
 			}

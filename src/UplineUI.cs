@@ -233,7 +233,7 @@ public class UplineUI : MonoBehaviour
     /// leaves them for refershinfo to animate.
     /// </summary>
     public void infoUpdate(bool istrue = false) {
-        if ((int)GlobalInf.CurrentQuality < 100)
+        if ((int)GlobalInf.CurrentQuality < (int)GlobalInf.AppQuality.MediumQuality)
         {
             istrue = false;
         }
@@ -267,7 +267,7 @@ public class UplineUI : MonoBehaviour
         stepmaxenergy = (endmaxenergy - curmaxenergy) * 2;
         // Animates only above 100, so exactly 100 jumps here even though infoUpdate keeps istrue
         // at 100.
-        if ((int)GlobalInf.CurrentQuality > 100)
+        if ((int)GlobalInf.CurrentQuality > (int)GlobalInf.AppQuality.MediumQuality)
         {
             numaddflag = true;
         }

@@ -241,7 +241,7 @@ public class missilemove : BulletController
         {
             // The trail is only switched on at quality 100 and above; below that it keeps whatever
             // state it had.
-            if ((int)GlobalInf.CurrentQuality >= 100)
+            if ((int)GlobalInf.CurrentQuality >= (int)GlobalInf.AppQuality.MediumQuality)
             {
                 tralline.enabled = true;
                 tralline.time = 0.0f;
@@ -253,7 +253,7 @@ public class missilemove : BulletController
             {
                 // A player missile only registers a lock on fighter targets; on others ishaveaim
                 // stays as it was.
-                if (targetAI.ai_type == AI_TEAM_TYPE.fighter)
+                if (targetAI.ai_type == AI_TYPE.aiplane)
                 {
                     ishaveaim = true;
                     targetAI.addmissile(this);
@@ -266,7 +266,7 @@ public class missilemove : BulletController
             // Priority: friendly AI target, then enemy AI, then the player when neither is set.
             if (targetai_fri != null)
             {
-                if (targetai_fri.fri_type == AI_TEAM_TYPE.fighter)
+                if (targetai_fri.fri_type == AI_TYPE.aiplane)
                 {
                     ishaveaim = true;
                     targetai_fri.addmissile(this);
@@ -382,7 +382,7 @@ public class missilemove : BulletController
                         switch (hitInfo.collider.gameObject.tag)
                         {
                             case "Player":
-                                plane_smothfollow.instance.getdamage(hitDamage, penetrationVal, parent);
+                                plane_smothfollow.instance.getdamage(hitDamage, penetrationVal, parent, false);
                                 break;
                             case "friplane":
                                 fri_curhitai = hitInfo.transform.GetComponent<Fri_plane>();

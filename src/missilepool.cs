@@ -41,7 +41,7 @@ public class missilepool : MonoBehaviour
         else
         {
             //限制数目，超过数目的情况下从已生成的列表获取
-            if (GlobalInf.CurrentQuality < QualityType.ultra)
+            if (GlobalInf.CurrentQuality < GlobalInf.AppQuality.UltraQuality)
             {
                 // Below ultra quality the pool does not grow: the oldest active missile is taken
                 // and moved to the end. It is not recycled first, so it is still flying when it is
@@ -78,7 +78,7 @@ public class missilepool : MonoBehaviour
         }
         else
         {
-            if (GlobalInf.CurrentQuality < QualityType.ultra)
+            if (GlobalInf.CurrentQuality < GlobalInf.AppQuality.UltraQuality)
             {
                 tempbullet = enablelist[0];
                 enablelist.RemoveAt(0);

@@ -287,7 +287,7 @@ public class plane_smothfollow:MonoBehaviour{
                     fightinfo.diednum++;
                     AIPool.instance.check_fightinfo(AI_TYPE.aiplane, parent, -1);
 
-                    if(GlobalInf.gamemode == GAMEMODE.horizontal && GlobalInf.gamefirst== false)
+                    if(GlobalInf.gamemode == TASKMODE.level && GlobalInf.gamefirst== false)
                     {
                         GameUIController.instance.enable_reliveui();
                     }
@@ -456,7 +456,7 @@ public class plane_smothfollow:MonoBehaviour{
         {
             return;
         }
-        if(GlobalInf.PlaneCtrlType == PlaneCtrlType.Joystick)
+        if(GlobalInf.PlaneCtrlType == PLANECTRLTYPE.BUTTON)
         {
             // The 0.1 dead zone ignores small stick noise. Outside it the surface eases toward the
             // target at rate 4; inside it the surface returns to neutral at the slower rate 2.
@@ -497,7 +497,7 @@ public class plane_smothfollow:MonoBehaviour{
         {
             return;
         }
-        if(GlobalInf.PlaneCtrlType == PlaneCtrlType.Joystick)
+        if(GlobalInf.PlaneCtrlType == PLANECTRLTYPE.BUTTON)
         {
             if(Mathf.Abs(Joystick.joystickAxis.x) >= 0.1f)
             {
@@ -652,7 +652,7 @@ public class plane_smothfollow:MonoBehaviour{
                     }
                 }
 
-                if((int)GlobalInf.CurrentQuality > (int)QUALITY.LOW)
+                if((int)GlobalInf.CurrentQuality > (int)GlobalInf.AppQuality.LowQuality)
                 {
                     left_jet.localScale = new Vector3(1,1,Mathf.Lerp(left_jet.localScale.z, 1.3f, Time.deltaTime));
                     if(right_jet != null)
@@ -672,7 +672,7 @@ public class plane_smothfollow:MonoBehaviour{
                     UnityVersionUtil.SetActiveRecursive(speedsmoke,false);
                 }
 
-                if((int)GlobalInf.CurrentQuality > (int)QUALITY.LOW)
+                if((int)GlobalInf.CurrentQuality > (int)GlobalInf.AppQuality.LowQuality)
                 {
                     left_jet.localScale = new Vector3(1,1,Mathf.Lerp(left_jet.localScale.z, 1f, Time.deltaTime));
                     if(right_jet != null)

@@ -1,0 +1,11 @@
+/// <summary>
+/// Screen MenuUIController.firstshow opens when the menu scene starts.
+/// </summary>
+public enum BeginShow
+{
+	main,
+	level,
+	level_energy,
+	challenge,
+	garage
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// A pooled effect.
+/// </summary>
+public class Effectobj : MonoBehaviour
+{
+	public void showeffect()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Fight step of a level.
+/// </summary>
+public class FightingTask : BaseTask
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Fly-to step of a level.
+/// </summary>
+public class FlyToTask : BaseTask
+{
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Screen on top of the battle scene, tracked by gamebackctl.
+/// </summary>
+public enum GameUIState
+{
+	normal,
+	rate
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Team deathmatch challenge (id 7).
+/// </summary>
+public class TeamDeathmatch : BaseTask
+{
+}

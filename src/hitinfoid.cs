@@ -1,0 +1,17 @@
+/// <summary>
+/// Which message hitinfoUI shows.
+/// </summary>
+public enum hitinfoid
+{
+	rank,
+	battlelock,
+	battlestar,
+	levellock,
+	challengetimes,
+	challengelevel,
+	garageweapon,
+	boxnull,
+	box_star,
+	box_claim,
+	ship_click
+}

@@ -1,0 +1,10 @@
+// Stand-in for Unity's ExecuteInEditMode: marks scripts that also run in the editor; no effect here.
+using System;
+
+namespace UnityEngine
+{
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class ExecuteInEditMode : System.Attribute
+	{
+	}
+}

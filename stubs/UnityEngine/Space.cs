@@ -1,0 +1,9 @@
+// Stand-in for Unity's Space: whether Transform.Rotate/Translate work in world or local axes.
+namespace UnityEngine
+{
+	public enum Space
+	{
+		World = 0,
+		Self = 1
+	}
+}
