@@ -1,4 +1,4 @@
-// Stand-in for NGUI's example InvBaseItem: an inventory item kind; the game uses only its Slot enum (where an InvAttachmentPoint holds an item).
+// Stand-in for NGUI's InvBaseItem: the inventory item type of NGUI's examples; the game uses only its Slot enum (the body point where an InvAttachmentPoint holds an item).
 using System;
 
 [Serializable]

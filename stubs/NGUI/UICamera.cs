@@ -67,7 +67,7 @@ public class UICamera : MonoBehaviour
 			currentTouch = null;
 			if (tap) Click(go);
 		}
-		currentTouch = null;
+		else currentTouch = null;
 	}
 
 	public static void Drag(GameObject go, Vector2 delta)

@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UISlider: a progress bar the player can set (value 0..1, shown as the foreground's fill).
+// Stand-in for NGUI's UISlider: a progress bar with a draggable thumb; here it keeps its value 0..1 and shows it as the foreground's fill.
 public class UISlider : UIProgressBar
 {
 }

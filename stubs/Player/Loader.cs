@@ -69,6 +69,13 @@ namespace Player
 			return root;
 		}
 
+		// A component's values may stand in a file of their own under data/ (the tables).
+		static JsonElement Include(string file)
+		{
+			using JsonDocument doc = JsonDocument.Parse(File.ReadAllText(Path.Combine(DataDir, file)), new JsonDocumentOptions { CommentHandling = JsonCommentHandling.Skip, AllowTrailingCommas = true });
+			return doc.RootElement.Clone();
+		}
+
 		class Build
 		{
 			public readonly List<GameObject> objects = new List<GameObject>();
@@ -90,7 +97,7 @@ namespace Player
 					{
 						string typeName = c.Name.Split('#')[0];
 						Component comp = go.AddComponent(FindType(typeName));
-						pending.Add((comp, c.Value));
+						pending.Add((comp, c.Value.ValueKind == JsonValueKind.String ? Include(c.Value.GetString()) : c.Value));
 					}
 				if (e.TryGetProperty("children", out JsonElement kids))
 					foreach (JsonElement k in kids.EnumerateArray()) Make(k, go.transform);

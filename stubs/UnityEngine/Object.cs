@@ -125,13 +125,13 @@ namespace UnityEngine
 			if (v == null || depth > 8 || v is Delegate) return v is Delegate ? null : v;
 			if (v is Object o) { return map.TryGetValue(o, out Object n) ? n : o; }
 			Type t = v.GetType();
-			if (v is Array a && !all)
+			if (v is Array a)
 			{
 				Array na = Array.CreateInstance(t.GetElementType(), a.Length);
 				for (int i = 0; i < a.Length; i++) na.SetValue(CopyValue(a.GetValue(i), map, depth + 1, all), i);
 				return na;
 			}
-			if (v is IList l && t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && !all)
+			if (v is IList l && t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
 			{
 				IList nl = (IList)Activator.CreateInstance(t);
 				foreach (object e in l) nl.Add(CopyValue(e, map, depth + 1, all));
