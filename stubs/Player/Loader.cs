@@ -19,7 +19,7 @@ namespace Player
 		{
 			for (string d = AppContext.BaseDirectory; d != null; d = Path.GetDirectoryName(d))
 				if (File.Exists(Path.Combine(d, "data", "scenes.json"))) return Path.Combine(d, "data");
-			return Path.Combine(Directory.GetCurrentDirectory(), "data");
+			return typeof(Loader).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "DataDir").Value;
 		}
 
 		static readonly Assembly[] assemblies = { typeof(LogoUI).Assembly, typeof(UILabel).Assembly, typeof(Platform).Assembly, typeof(GameObject).Assembly };
