@@ -81,6 +81,7 @@ public class ADrewards : MonoBehaviour {
             if (isDiamondFlag)
             {
                 MenuPlayerprefs.instance.AddDiamod(1, false);
+                MenuPlayerprefs.SaveAdTimes();
             }
             else
             {

@@ -230,10 +230,8 @@ public class BattleUI : MonoBehaviour{
 	public void OnClickbuyBtn(GameObject btn){
 		if (MenuPlayerprefs.instance.DecMoney (levellockinfo [conformindex].moneybuy)) {
 			MonoInstance<AudioController>.instance.play(AudioType.UI_BUY);
+						// levelinfo is MenuPlayerprefs' own array, so this sets the flag there too.
 						MenuPlayerprefs.instance.Setlevelunlock ();
-						// Sets the unlocked flag in the local copy so the island redraws without
-						// rereading saved data.
-						levelinfo [conformindex] += 1000000;
 						changelevel (conformindex);
 						MenuBackController.instance.BackMenuUIstate ();
 						Platform.flurryEvent_buylevel (conformindex);

@@ -5,11 +5,34 @@ using UnityEngine;
 /// </summary>
 public class CreditsUI : MonoBehaviour
 {
-	public void enable()
+	GameObject uiobj;
+
+	public UIEventListener closebtn;
+
+	void Start()
 	{
+		closebtn.onClick = OnClickcloseBtn;
 	}
 
+	public void enable()
+	{
+		if (uiobj == null)
+		{
+			uiobj = gameObject;
+		}
+		NGUITools.SetActive(uiobj, true);
+	}
+
+	public void OnClickcloseBtn(GameObject btn)
+	{
+		MonoInstance<AudioController>.instance.play(AudioType.UI_BTN);
+		disable();
+	}
+
+	// Steps the menu state back, as the back key's disable_creditsui does not.
 	public void disable()
 	{
+		NGUITools.SetActive(uiobj, false);
+		MenuBackController.instance.BackMenuUIstate();
 	}
 }

@@ -134,7 +134,7 @@ public class DefendTheBase : BaseTask
 	public void CheckbuildNum_fri  (int num) {
 				if (num == 0&&!timebegin&&!FinishState) {
 						FinishState = true;
-						isSuccess = true;
+						isSuccess = false;
 				}
 		}
 	public override void MyEnd ()

@@ -16,15 +16,18 @@ using UnityEngine;
 			readinfo();
 		}
 	}
-	public void readinfo()
+	/// <summary>
+	/// Reads a laid-out map from the children of tra (editlevel reads a level's map the same way).
+	/// </summary>
+	public static GameChaInfo readmap(Transform tra)
 	{
 		// Starts fresh each run. -1 means no base or island was found among the children.
-		tempgcinfo = new GameChaInfo ();
+		GameChaInfo tempgcinfo = new GameChaInfo ();
 		tempgcinfo.start_pr = new PosRot ();
 		tempgcinfo.island = -1;
 		tempgcinfo.jidi1id = -1;
 		tempgcinfo.jidi2id = -1;
-		foreach (Transform child in this.transform) {
+		foreach (Transform child in tra) {
 			// Children are matched by exact name, and any other name is ignored. If two names set
 			// the same field, the later child wins, e.g. AI_JD_1 then AI_JD_3 leaves jidi2id at 4.
 			switch(child.name)
@@ -67,7 +70,11 @@ using UnityEngine;
 				break;
 			}
 		}
-		
+		return tempgcinfo;
+	}
+	public void readinfo()
+	{
+		tempgcinfo = readmap(transform);
 		// modetype is the row within the chosen mode's table and must exist there.
 		switch(challmode)
 		{

@@ -5,11 +5,26 @@ using UnityEngine;
 /// </summary>
 public class EffectUI : MonoBehaviour
 {
+	public UISprite flagsp;
+	public TweenPosition flyanima;		//飞向顶栏
+
+	//0 金币, 1 钻石, 2 体力, 3 宝箱
+	public string[] flagname;
+
 	public void enable(Vector3 start, int type)
 	{
+		NGUITools.SetActive(gameObject, true);
+		flagsp.spriteName = flagname[type];
+		flyanima.transform.position = start;
+		flyanima.from = flyanima.transform.localPosition;
+		flyanima.ResetToBeginning();
+		flyanima.PlayForward();
+		Invoke("clear", flyanima.duration);
 	}
 
 	public void clear()
 	{
+		CancelInvoke("clear");
+		NGUITools.SetActive(gameObject, false);
 	}
 }

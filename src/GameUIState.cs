@@ -4,5 +4,13 @@
 public enum GameUIState
 {
 	normal,
-	rate
+	rate,
+	loading,
+	pauseui,
+	pausetdm,
+	optionui,
+	interui,
+	pieceui,
+	reliveui,
+	resultui
 }

@@ -78,5 +78,10 @@ public static class GlobalInf
 	/// </summary>
 	public static void SetBegin()
 	{
+		//读取设置, 1开 0关
+		ismusic = PlayerPrefs.GetInt("ismusic", 1) == 1;
+		issfx = PlayerPrefs.GetInt("issfx", 1) == 1;
+		isinverty = PlayerPrefs.GetInt("isinverty", 0) == 1;
+		PlaneCtrlType = (PLANECTRLTYPE)PlayerPrefs.GetInt("controltype", 0);
 	}
 }

@@ -20,6 +20,7 @@ public class MainUI : MonoBehaviour {
     public UIEventListener dailybtn;
     public UIEventListener settingbtn;
     public UIEventListener boxbtn;
+    public UIEventListener adbtn;           //插屏角标
 
     public GameObject saleobj;
     public UILabel saletimelabel;
@@ -103,6 +104,7 @@ public class MainUI : MonoBehaviour {
         settingbtn.onClick = OnClicksetBtn;
 
         boxbtn.onClick = OnClickboxbtn;
+        adbtn.onClick = OnClickadBtn;
 	}
 	
 	// Update is called once per frame
@@ -611,6 +613,12 @@ public class MainUI : MonoBehaviour {
        disable();
        // Same reward UI as the reward button, opened with 0 instead of 1.
        MenuUIController.instance.enable_rewardui(0);
+   }
+
+   //插屏角标领钱: ADrewards pays 1 diamond (6 a day) or 100 coins
+   public void OnClickadBtn(GameObject btn)
+   {
+       ADManager.Instance.ShowVideo(3, MenuUIController.instance.enable_adreward, null);
    }
 
    public void OnClicksetBtn(GameObject btn)

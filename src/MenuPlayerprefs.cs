@@ -95,7 +95,7 @@ public class MenuPlayerprefs : MonoBehaviour
     /// Daily task goals by index. Index 0 is the finished-task counter and has no goal of its own;
     /// index 6 is seconds played.
     /// </summary>
-    int[] finishNum = new int[] { 6, 3, 2, 3, 1, 20, 10 * 60 };//每日任务完成量
+    public int[] finishNum = new int[] { 6, 3, 2, 3, 1, 20, 10 * 60 };//每日任务完成量
 
     public static bool IsDiamondADReward=true;
     /// <summary>

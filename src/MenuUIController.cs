@@ -320,6 +320,9 @@ public class MenuUIController : MonoBehaviour {
 	
 	//开启装备key获取界面
 	public void enable_getpieceui(PieceData pd){
+		if(getpieceui==null){
+			loadui_res(MenuUIState.getpiece);
+		}
 		getpieceui.enable(pd);
 		MenuBackController.instance.ChangeMenuUIstate(MenuUIState.getpiece);
 	}
@@ -340,6 +343,9 @@ public class MenuUIController : MonoBehaviour {
 	
 	//开启装备UI
 	public void enable_pieceui(PieceData pd){
+		if(showpieceui==null){
+			loadui_res(MenuUIState.showpieceui);
+		}
 		showpieceui.enable(pd);
 		MenuBackController.instance.ChangeMenuUIstate(MenuUIState.showpieceui);
 	}
@@ -406,6 +412,12 @@ public class MenuUIController : MonoBehaviour {
 		// find it.
 		if(battleui==null){
 			loadui_res(MenuUIState.battleui);
+		}
+		// The garage and its upgrade screen are loaded here too: MainUI.showhint reads the garage's
+		// hint flags, and the garage guide points at the upgrade screen before it opens.
+		if(garageui==null){
+			loadui_res(MenuUIState.garageui);
+			loadui_res(MenuUIState.upgradeui);
 		}
 	}
 	//关闭主界面

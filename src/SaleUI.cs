@@ -97,6 +97,11 @@ public class SaleUI : MonoBehaviour {
 
 	public void disable()
 	{
+		// Only a shown screen steps the menu state back (a restore from the options also calls this).
+		if (!base.gameObject.activeSelf)
+		{
+			return;
+		}
 		isshow = false;
 		MenuBackController.instance.BackMenuUIstate();
 		NGUITools.SetActive(uiobj, false);

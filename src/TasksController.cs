@@ -217,7 +217,7 @@ public class TasksController : MonoBehaviour
             if (CurTask.FinishState)
             {
                 plane_smothfollow.instance.cam_move.diedmove();
-                gameover(true);
+                gameover(CurTask.isSuccess);
             }
         }
 

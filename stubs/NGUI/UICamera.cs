@@ -21,10 +21,12 @@ public class UICamera : MonoBehaviour
 
 	public static MouseOrTouch currentTouch;
 
-	// A touch lands only on an active object whose collider (if it has one) is enabled.
+	// A touch lands only on an active, visible object whose collider (if it has one) is enabled.
 	static bool Touchable(GameObject go)
 	{
 		if (go == null || !go.activeInHierarchy) return false;
+		UIWidget w = go.GetComponent<UIWidget>();
+		if (w != null && w.alpha < 0.001f) return false;
 		Collider c = go.GetComponent<Collider>();
 		return c == null || c.enabled;
 	}

@@ -1,7 +1,10 @@
 // The player: does the Unity player's part (starts scene 0, runs fixed frames) and turns typed commands into touches, keys and the inspector's edits.
 using System;
 using System.Globalization;
+using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -9,10 +12,14 @@ namespace Player
 {
 	public static class Game
 	{
-		/// A fresh start: forgets every object, registers the plug-in stand-ins and loads scene 0.
+		static Dictionary<FieldInfo, object> startValues;
+
+		/// A fresh start: forgets every object and the game's static values (as a new process would), registers the plug-in stand-ins and loads scene 0.
 		public static void Start()
 		{
 			Runtime.Reset();
+			if (startValues == null) SaveStatics();
+			else foreach (var kv in startValues) kv.Key.SetValue(null, Copy(kv.Value, 0));
 			PlayerPrefs.Reload();
 			AmostApse.Register();
 			Application.scenes = Loader.SceneNames();
@@ -20,6 +27,36 @@ namespace Player
 			Resources.loader = Loader.LoadPrefab;
 			Application.LoadLevel(0);
 			Runtime.Frame();
+		}
+
+		// The start values of every static field of the game, NGUI and the plug-ins, kept to set them back on the next start.
+		static void SaveStatics()
+		{
+			startValues = new Dictionary<FieldInfo, object>();
+			foreach (Type t in new[] { typeof(LogoUI), typeof(UILabel), typeof(Platform) }.SelectMany(a => a.Assembly.GetTypes()))
+			{
+				if (t.ContainsGenericParameters) continue;
+				RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly) startValues[f] = Copy(f.GetValue(null), 0);
+			}
+		}
+
+		static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+		static object Copy(object v, int depth)
+		{
+			if (v == null || v is string || v is Delegate || v is UnityEngine.Object || v is Type || depth > 6 || (v.GetType().IsValueType && v.GetType().IsPrimitive)) return v;
+			if (v is Array a)
+			{
+				var na = (Array)a.Clone();
+				for (int i = 0; i < a.Length; i++) na.SetValue(Copy(a.GetValue(i), depth + 1), i);
+				return na;
+			}
+			object n = memberwiseClone.Invoke(v, null);
+			for (Type t = v.GetType(); t != null; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.FieldType.IsPrimitive) f.SetValue(n, Copy(f.GetValue(v), depth + 1));
+			return n;
 		}
 
 		public static void Wait(float seconds)

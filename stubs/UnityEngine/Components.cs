@@ -87,7 +87,8 @@ namespace UnityEngine
 	}
 	public class Animation : Behaviour, System.Collections.IEnumerable
 	{
-		public AnimationClip clip;
+		// The inspector's default clip is art: a blank placeholder stands for it.
+		public AnimationClip clip = new AnimationClip();
 		public bool playAutomatically = true;
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		string playing;
@@ -207,7 +208,7 @@ namespace UnityEngine
 		public string url, error, text = "";
 		public bool isDone;
 		public Texture2D texture;
-		// Fetches the URL's bytes; a texture placeholder stands for the decoded image (no renderer).
+		// Fetches the URL's bytes; a texture placeholder, sized as a PNG says, stands for the decoded image (no renderer).
 		public WWW(string url)
 		{
 			this.url = url;
@@ -218,6 +219,12 @@ namespace UnityEngine
 					byte[] bytes = url.StartsWith("file://") ? System.IO.File.ReadAllBytes(url.Substring(7)) : http.GetByteArrayAsync(url).Result;
 					text = System.Text.Encoding.UTF8.GetString(bytes);
 					texture = new Texture2D { name = url };
+					// A PNG's header gives the picture's size (IHDR width and height, big-endian).
+					if (bytes.Length >= 24 && bytes[1] == 'P' && bytes[2] == 'N' && bytes[3] == 'G')
+					{
+						texture.width = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(16));
+						texture.height = System.Buffers.Binary.BinaryPrimitives.ReadInt32BigEndian(bytes.AsSpan(20));
+					}
 				}
 			}
 			catch (Exception e) { error = e.GetBaseException().Message; }
