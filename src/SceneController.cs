@@ -59,6 +59,7 @@ public class SceneController : MonoBehaviour
 		playeratt = GlobalInf.CurPlayerAtt;
 		Application.targetFrameRate = 60;
 		GlobalInf.flyrange_AI = 4000;
+		GlobalInf.flyrange = 5000;
 		gamefirst = PlayerPrefs.GetInt("gamefirst", 1);
 		// On the very first level-mode game at level 0, inverted control and gravity steering are
 		// switched back to defaults and saved.

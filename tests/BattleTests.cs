@@ -213,24 +213,25 @@ namespace Tests
 			Assert.True(audio.gamebg.isPlaying);
 			Assert.True(audio.uibtn.isPlaying);
 		}
+
 		[Fact]
 		public void SavedStarsOnlyGrowAndAWinOpensTheNextLevel()
 		{
-			Saved(("curlevel", 5), ("biglevel0", 1000033));
+			Saved(("curlevel", 5), ("levelstar0", 3), ("biglevel0", 1000003));
 			StartLevel("1-6");
 			GamePlayerprefs saves = GamePlayerprefs.instance;
 			saves.save_level_info(new[] { true, false, true });
-			Assert.Equal((2, 1200033, 6, 6), (PlayerPrefs.GetInt("levelstar5"), PlayerPrefs.GetInt("biglevel0"), PlayerPrefs.GetInt("curlevel"), PlayerPrefs.GetInt("nextlevel")));
+			Assert.Equal((2, 1200003, 6, 6), (PlayerPrefs.GetInt("levelstar5"), PlayerPrefs.GetInt("biglevel0"), PlayerPrefs.GetInt("curlevel"), PlayerPrefs.GetInt("nextlevel")));
 			saves.save_level_info(new[] { true, false, false });
-			Assert.Equal((2, 1200033), (PlayerPrefs.GetInt("levelstar5"), PlayerPrefs.GetInt("biglevel0")));
+			Assert.Equal((2, 1200003), (PlayerPrefs.GetInt("levelstar5"), PlayerPrefs.GetInt("biglevel0")));
 			saves.save_level_info(new[] { true, true, true });
-			Assert.Equal((3, 1300033), (PlayerPrefs.GetInt("levelstar5"), PlayerPrefs.GetInt("biglevel0")));
+			Assert.Equal((3, 1300003), (PlayerPrefs.GetInt("levelstar5"), PlayerPrefs.GetInt("biglevel0")));
 			// the first win and the first three stars count once each
 			Assert.Equal((1, 1), (PlayerPrefs.GetInt("item_achi7"), PlayerPrefs.GetInt("item_achi8")));
 			// replaying an earlier level points the menu at the one after it, the highest level stays
 			GlobalInf.CurrentLevel = 1;
 			saves.save_level_info(new[] { true, true, false });
-			Assert.Equal((2, 1300233, 6, 2), (PlayerPrefs.GetInt("levelstar1"), PlayerPrefs.GetInt("biglevel0"), PlayerPrefs.GetInt("curlevel"), PlayerPrefs.GetInt("nextlevel")));
+			Assert.Equal((2, 1300023, 6, 2), (PlayerPrefs.GetInt("levelstar1"), PlayerPrefs.GetInt("biglevel0"), PlayerPrefs.GetInt("curlevel"), PlayerPrefs.GetInt("nextlevel")));
 			// the rank of any experience, without touching the player's own
 			Assert.Equal((3, 33), (saves.GetExp(500).level, saves.GetExp(500).curexp));
 			Assert.Equal(0, saves.allexp);
@@ -243,11 +244,12 @@ namespace Tests
 			for (int late = 0; late < 2; late++)
 			{
 				StartLevel("2-3");
-				Run("wait 1.5");
+				Run("wait 3.5");
 				Teleport(new Vector3(0, 60, -500));
 				Run("wait 4.5");
+				// the 20 s race is on
 				Assert.IsType<FlyToTask>(Tasks.CurTask);
-				Assert.Equal("0:20", UIController.instance.timelabel.text);
+				Assert.Equal("0:19", UIController.instance.timelabel.text);
 				if (late == 1)
 				{
 					Run("wait 20");
@@ -262,13 +264,30 @@ namespace Tests
 		}
 
 		[Fact]
+		public void SurvivingCountsDownTheStepsTimeAndThenSucceeds()
+		{
+			Saved(("curlevel", 5));
+			StartLevel("1-5");
+			Run("wait 3.5");
+			Teleport(new Vector3(0, 60, -500));
+			Run("wait 2");
+			Assert.IsType<SurvivalTask>(Tasks.CurTask);
+			Assert.Equal("Hold out for 60 seconds!", Hint);
+			Run("wait 4.5");
+			Assert.Equal("0:58", UIController.instance.timelabel.text);
+			Run("wait 59.5");
+			Assert.IsType<LandingTask>(Tasks.CurTask);
+			Assert.True(Tasks.TaskIsSuccess[1]);
+		}
+
+		[Fact]
 		public void HidingFailsAboveTwoHundredMetresAndSucceedsThroughEveryCheckpoint()
 		{
 			Saved(("curlevel", 8), ("biglevel1", 1000000));
 			for (int seen = 0; seen < 2; seen++)
 			{
 				StartLevel("2-2");
-				Run("wait 1.5");
+				Run("wait 3.5");
 				Teleport(new Vector3(0, 60, -500));
 				Run("wait 4.5");
 				Assert.IsType<HideTask>(Tasks.CurTask);

@@ -17,6 +17,26 @@ namespace Tests
 		static T Get<T>(string name) where T : class { return GameObject.Find(name).GetComponent<T>(); }
 
 		[Fact]
+		public void MenuPlaneShowFliesOverTheShowIslandTheLightSweepsAndTheIslandMapShipAnswersATap()
+		{
+			Start();
+			Run("wait 5");
+			Transform show = ShowController.instance.transform, plane = show.Find("F4(Clone)"), point = show.GetComponentInChildren<ShowtimePoint>().transform;
+			Vector3 before = plane.position;
+			Run("wait 1");
+			Assert.InRange(Vector3.Distance(before, plane.position), 25f, 35f);
+			Assert.Equal(plane, point.parent.parent);
+			Assert.True(show.Find("showisland(Clone)/water").renderer.material.mainTextureOffset.x > 0);
+			Assert.InRange(Vector3.Distance(GameObject.Find("ShowCamera").transform.position, point.position), 35f, 45f);
+			float yaw = point.eulerAngles.y;
+			Run("press rotatearea", "drag rotatearea 10 0", "wait 0.25", "release rotatearea");
+			Assert.True(Mathf.Abs(Mathf.DeltaAngle(yaw, point.eulerAngles.y)) > 20);
+			Assert.InRange(Object.FindObjectOfType<LightMove>().intertime, 8f, 19f);
+			Run("click battlebtn", "wait 0.1", "click ship", "wait 0.2");
+			Assert.Equal("You found me!", Get<UILabel>("hitinfoUI/hitinfolabel").text);
+		}
+
+		[Fact]
 		public void NguiExamplesRunInTheirScene()
 		{
 			Load("Examples");
@@ -59,30 +79,64 @@ namespace Tests
 			Assert.Equal((2, 3, 4), (data.dtbdata[0].gcinfo.island, data.dtbdata[0].gcinfo.jidi1id, data.dtbdata[0].gcinfo.jidi2id));
 			Assert.Contains("level_0 -> DataLevel[0]: island 0, bases 2/0", log.ToString());
 		}
-	
+
 		[Fact]
-		public void NguiExamplesLeaveThingsAsTheyAreOnAFailedFetchAnUnknownColourOrNoLevelName()
+		public void BattleWaterFlowsTheGoalMarkerFacesTheCameraAndTheMuzzleFlashFlickers()
 		{
-			Load("Examples");
-			Run("set DownloadTexture.url file:///no/such/logo.png", "set LoadLevelOnClick.levelName", "wait 0.1", "set UIPopupList.value Purple", "click Back", "wait 0.1");
-			UITexture logo = Get<UITexture>("Logo");
-			Assert.Null(logo.mainTexture);
-			Assert.Equal((100, 100), (logo.width, logo.height));
-			Assert.Equal(Color.white, Get<UIWidget>("Swatch").color);
-			Assert.Equal("Examples", Application.loadedLevelName);
+			Start();
+			Run("wait 5", "click battlebtn", "wait 0.1", "click btn1", "wait 0.1", "click 1-1", "wait 0.1", "click startbtn", "wait 8");
+			Transform marker = GameObject.Find("Tasks/takeoff/target").transform;
+			Assert.True(Vector3.Dot(marker.forward, (Camera.main.transform.position - marker.position).normalized) > 0.99f);
+			Assert.True(GameObject.Find("Environment/water").renderer.material.mainTextureOffset.x > 0);
+			Transform fire = plane_smothfollow.instance.left_fire;
+			fire.gameObject.SetActive(true);
+			Run("wait 0.1");
+			Assert.InRange(fire.localScale.x, 0.5f, 1.2f);
+			Assert.InRange(fire.localEulerAngles.z, 10f, 90f);
 		}
 
 		[Fact]
-		public void EditorRerunAddsEachLevelOnceAndKeepsTheLevelsStepsAndRewards()
+		public void WaterFlowsTheSunFlareFollowsHeightAndShaderLodFollowsQuality()
 		{
 			Load("Editor");
-			DataController.instance.DataLevel[0].gamestepid.Add(101);
-			DataController.instance.DataLevel[0].success_gold = 500;
-			Run("set EditAllLevel.isrunflag true", "wait 0.1", "set EditAllLevel.isrunflag true", "wait 0.1");
-			Assert.Equal(2, Get<EditAllLevel>("EditAllLevel").alllevel.Count);
-			Assert.False(Get<EditAllLevel>("EditAllLevel").isrunflag);
-			GameLevel level = DataController.instance.DataLevel[0];
-			Assert.Equal((101, 500, 0), (level.gamestepid[0], level.success_gold, level.island));
+			GameObject island = (GameObject)Object.Instantiate(Resources.Load("Island/showisland"));
+			LensFlare flare = ((GameObject)Object.Instantiate(Resources.Load("obj/sun"))).GetComponentInChildren<LensFlare>();
+			Camera.main.transform.position = new Vector3(0, 500, 0);
+			QualitySettings.SetQualityLevel(4);
+			Run("wait 2");
+			Assert.Equal(500, Shader.globalMaximumLOD);
+			Vector2 offset = island.transform.Find("water").renderer.material.mainTextureOffset;
+			Assert.Equal(new Vector2(0.02f, -0.02f) * (Time.time - Time.step), offset);
+			Assert.Equal(-0.1f, island.transform.Find("langhua").renderer.sharedMaterial.mainTextureOffset.y, 2);
+			Assert.InRange(flare.brightness, 0.6f, 0.7f);
+			Camera.main.transform.position = Vector3.zero;
+			Run("wait 2");
+			Assert.InRange(flare.brightness, 0f, 0.1f);
+			QualitySettings.SetQualityLevel(2);
+		}
+
+		[Fact]
+		public void ShowSwapKeepsTheOldPlaneForAMomentAndTouchOrbitStopsAtItsLimit()
+		{
+			Start();
+			Run("wait 5");
+			Transform show = ShowController.instance.transform, point = show.GetComponentInChildren<ShowtimePoint>().transform;
+			int from = show.Find("F4(Clone)").GetComponent<ShowTime>().curpoint;
+			ShowController.instance.showplane(3);
+			ShowTime swapped = show.Find("Mirage2000(Clone)").GetComponent<ShowTime>();
+			Assert.Equal(swapped.waypos[(from + 1) % 6], swapped.transform.position);
+			Assert.Equal(swapped.transform, point.parent.parent);
+			Run("wait 0.7");
+			Assert.NotNull(show.Find("F4(Clone)"));
+			Run("wait 0.6");
+			Assert.Null(show.Find("F4(Clone)"));
+			for (int i = 0; i < 90; i++)
+			{
+				Input.SetTouches(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(400, 0) });
+				Run("wait 0.017");
+			}
+			Input.SetTouches();
+			Assert.InRange(point.eulerAngles.y, 260f, 280f);
 		}
 
 		[Fact]
@@ -117,79 +171,28 @@ namespace Tests
 		}
 
 		[Fact]
-		public void WaterFlowsTheSunFlareFollowsHeightAndShaderLodFollowsQuality()
+		public void NguiExamplesLeaveThingsAsTheyAreOnAFailedFetchAnUnknownColourOrNoLevelName()
 		{
-			Load("Editor");
-			GameObject island = (GameObject)Object.Instantiate(Resources.Load("Island/showisland"));
-			LensFlare flare = ((GameObject)Object.Instantiate(Resources.Load("obj/sun"))).GetComponentInChildren<LensFlare>();
-			Camera.main.transform.position = new Vector3(0, 500, 0);
-			QualitySettings.SetQualityLevel(4);
-			Run("wait 2");
-			Assert.Equal(500, Shader.globalMaximumLOD);
-			Vector2 offset = island.transform.Find("water").renderer.material.mainTextureOffset;
-			Assert.Equal(new Vector2(0.02f, -0.02f) * (Time.time - Time.step), offset);
-			Assert.Equal(-0.1f, island.transform.Find("langhua").renderer.sharedMaterial.mainTextureOffset.y, 2);
-			Assert.InRange(flare.brightness, 0.6f, 0.7f);
-			Camera.main.transform.position = Vector3.zero;
-			Run("wait 2");
-			Assert.InRange(flare.brightness, 0f, 0.1f);
-			QualitySettings.SetQualityLevel(2);
-		}
-	
-		[Fact]
-		public void MenuPlaneShowFliesThePlaneOverTheShowIslandWithTheCameraFollowing()
-		{
-			Start();
-			Run("wait 5");
-			Transform show = ShowController.instance.transform, plane = show.Find("F4(Clone)"), point = show.GetComponentInChildren<ShowtimePoint>().transform;
-			Vector3 before = plane.position;
-			Run("wait 1");
-			Assert.InRange(Vector3.Distance(before, plane.position), 25f, 35f);
-			Assert.Equal(plane, point.parent.parent);
-			Assert.True(show.Find("showisland(Clone)/water").renderer.material.mainTextureOffset.x > 0);
-			Assert.InRange(Vector3.Distance(GameObject.Find("ShowCamera").transform.position, point.position), 35f, 45f);
-			float yaw = point.eulerAngles.y;
-			Run("press rotatearea", "drag rotatearea 10 0", "wait 0.25", "release rotatearea");
-			Assert.True(Mathf.Abs(Mathf.DeltaAngle(yaw, point.eulerAngles.y)) > 20);
+			Load("Examples");
+			Run("set DownloadTexture.url file:///no/such/logo.png", "set LoadLevelOnClick.levelName", "wait 0.1", "set UIPopupList.value Purple", "click Back", "wait 0.1");
+			UITexture logo = Get<UITexture>("Logo");
+			Assert.Null(logo.mainTexture);
+			Assert.Equal((100, 100), (logo.width, logo.height));
+			Assert.Equal(Color.white, Get<UIWidget>("Swatch").color);
+			Assert.Equal("Examples", Application.loadedLevelName);
 		}
 
 		[Fact]
-		public void ShowSwapKeepsTheOldPlaneForAMomentAndTouchOrbitStopsAtItsLimit()
+		public void EditorRerunAddsEachLevelOnceAndKeepsTheLevelsStepsAndRewards()
 		{
-			Start();
-			Run("wait 5");
-			Transform show = ShowController.instance.transform, point = show.GetComponentInChildren<ShowtimePoint>().transform;
-			int from = show.Find("F4(Clone)").GetComponent<ShowTime>().curpoint;
-			ShowController.instance.showplane(3);
-			ShowTime swapped = show.Find("Mirage2000(Clone)").GetComponent<ShowTime>();
-			Assert.Equal(swapped.waypos[(from + 1) % 6], swapped.transform.position);
-			Assert.Equal(swapped.transform, point.parent.parent);
-			Run("wait 0.7");
-			Assert.NotNull(show.Find("F4(Clone)"));
-			Run("wait 0.6");
-			Assert.Null(show.Find("F4(Clone)"));
-			for (int i = 0; i < 90; i++)
-			{
-				Input.SetTouches(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(400, 0) });
-				Run("wait 0.017");
-			}
-			Input.SetTouches();
-			Assert.InRange(point.eulerAngles.y, 260f, 280f);
-		}
-	
-		[Fact]
-		public void BattleWaterFlowsTheGoalMarkerFacesTheCameraAndTheMuzzleFlashFlickers()
-		{
-			Start();
-			Run("wait 5", "click battlebtn", "wait 0.1", "click btn1", "wait 0.1", "click 1-1", "wait 0.1", "click startbtn", "wait 8");
-			Transform marker = GameObject.Find("Tasks/takeoff/target").transform;
-			Assert.True(Vector3.Dot(marker.forward, (Camera.main.transform.position - marker.position).normalized) > 0.99f);
-			Assert.True(GameObject.Find("Environment/water").renderer.material.mainTextureOffset.x > 0);
-			Transform fire = plane_smothfollow.instance.left_fire;
-			fire.gameObject.SetActive(true);
-			Run("wait 0.1");
-			Assert.InRange(fire.localScale.x, 0.5f, 1.2f);
-			Assert.InRange(fire.localEulerAngles.z, 10f, 90f);
+			Load("Editor");
+			DataController.instance.DataLevel[0].gamestepid.Add(101);
+			DataController.instance.DataLevel[0].success_gold = 500;
+			Run("set EditAllLevel.isrunflag true", "wait 0.1", "set EditAllLevel.isrunflag true", "wait 0.1");
+			Assert.Equal(2, Get<EditAllLevel>("EditAllLevel").alllevel.Count);
+			Assert.False(Get<EditAllLevel>("EditAllLevel").isrunflag);
+			GameLevel level = DataController.instance.DataLevel[0];
+			Assert.Equal((101, 500, 0), (level.gamestepid[0], level.success_gold, level.island));
 		}
 	}
 }

@@ -89,6 +89,7 @@ namespace Player
 				case "keyup": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true), false); break;
 				case "axis": Input.SetAxis(a[1], F(a[2])); break;
 				case "tilt": Input.acceleration = new Vector3(F(a[1]), F(a[2]), F(a[3])); break;
+				case "load": Application.LoadLevel(a[1]); Runtime.Frame(); break;
 				case "wait": Wait(F(a[1])); break;
 				case "show": Console.Write(Show()); break;
 				case "prefs": foreach (var kv in PlayerPrefs.AllEntries()) Console.WriteLine(kv.Key + " = " + kv.Value); break;
