@@ -73,6 +73,7 @@ public class GuideTask : BaseTask
 				FinishState = true;
 				isSuccess = true;
 				PlayerPrefs.SetInt("gamefirst", 0);
+				PlayerPrefs.SetInt("menufirst", 2);	//回到菜单后机库引导
 			}
 			break;
 		}

@@ -104,7 +104,7 @@ namespace Tests
 			Assert.Equal("Well done, pilot! Training complete.", Hint);
 			Run("wait 7");
 			Assert.True(Shown("UI Root/ResultUI_level_win"));
-			Assert.Equal(0, PlayerPrefs.GetInt("gamefirst", 1));
+			Assert.Equal((0, 2), (PlayerPrefs.GetInt("gamefirst", 1), PlayerPrefs.GetInt("menufirst")));
 			Assert.Equal(3, PlayerPrefs.GetInt("levelstar0"));
 		}
 

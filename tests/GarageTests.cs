@@ -19,6 +19,20 @@ namespace Tests
 		int Count(string text) { return Regex.Matches(log.ToString(), Regex.Escape(text)).Count; }
 
 		[Fact]
+		public void AfterTheFirstGameTheGarageGuidesToTheUpgradeScreenOnce()
+		{
+			Saved(("menufirst", 2));
+			Start();
+			Run("wait 5", "click storebtn", "wait 1");
+			GuideUI guide = MenuUIController.instance.guideui;
+			Assert.True(guide.gameObject.activeInHierarchy);
+			Assert.StartsWith("You can change fighters here.", guide.hintlabel.text);
+			Run("click upgradebtn", "wait 0.5", "click bgbtn");
+			Assert.False(guide.gameObject.activeInHierarchy);
+			Assert.Equal(0, PlayerPrefs.GetInt("menufirst", 1));
+		}
+
+		[Fact]
 		public void TheGarageShowsThePlaneIn3DAndBuysItWithCoinsWhenTheRankAllows()
 		{
 			Saved(("menufirst", 0), ("exp", 200), ("coin", 9000));
