@@ -72,7 +72,7 @@ public class ResultUI_chall : MonoBehaviour
 
 	public void enable_dtb()
 	{
-		show(TasksController.instance.CurTask.isSuccess, "");
+		show(TasksController.instance.CurTask.isSuccess, "Time left " + MyMath.TimeSet(TasksController.instance.CurTask.TimeCal));
 		give(DataController.instance.dtbdata[GlobalInf.chanllenge_mode].challdata, TasksController.instance.CurTask.isSuccess, 1f);
 	}
 
