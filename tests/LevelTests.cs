@@ -117,6 +117,7 @@ namespace Tests
 			Run("wait 5", "click battlebtn", "wait 0.1", "click btn1", "wait 0.1", "click 1-1", "wait 0.1", "click startbtn", "wait 0.5");
 			Assert.Equal(4, PlayerPrefs.GetInt("energy"));
 			Assert.Equal(MenuUIState.chargeui, MenuBackController.instance.curstate);
+			Assert.Equal(("+30", "4/30"), (MenuUIController.instance.chargeui.getlabels[0].text, MenuUIController.instance.chargeui.energylabel.text));
 			Assert.Equal("Menu", Application.loadedLevelName);
 			Assert.DoesNotContain("flurryEvent_level", log.ToString());
 		}

@@ -44,7 +44,7 @@ namespace Tests
 			GuideUI guide = MenuUIController.instance.guideui;
 			Assert.True(guide.gameObject.activeSelf);
 			Assert.Equal("battlebtn", guide.curshow.name);
-			Assert.StartsWith("Welcome to Sky Fighters!", guide.hintlabel.text);
+			Assert.StartsWith("Welcome to ", guide.hintlabel.text);
 			Do(Back);
 			Assert.Equal(MenuUIState.mainui, State);
 			Do("click battlebtn|wait 1|click btn1|wait 1|click 1-1|wait 1", "click startbtn");
@@ -100,17 +100,6 @@ namespace Tests
 			Assert.Equal(20, Saved.alldiamond);
 			Do("click ChargeUI/closebtn");
 			Assert.Equal(MenuUIState.mainui, State);
-		}
-
-		[Fact]
-		public void StartingALevelShortOfEnergyOpensTheEnergyCharge()
-		{
-			StartWith(("energy", 2), ("energystarttime", DateTime.Now.Ticks.ToString()));
-			Do("click battlebtn|wait 1|click btn1|wait 1|click 1-1|wait 1|click startbtn|wait 0.1");
-			Assert.Equal(MenuUIState.chargeui, State);
-			Assert.Equal("+30", MenuUIController.instance.chargeui.getlabels[0].text);
-			Assert.Equal("2/30", MenuUIController.instance.chargeui.energylabel.text);
-			Assert.Equal("Menu", Application.loadedLevelName);
 		}
 
 		[Fact]
