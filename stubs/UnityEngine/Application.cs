@@ -12,7 +12,6 @@ namespace UnityEngine
 		public static string loadedLevelName { get { return loadedLevel >= 0 && loadedLevel < scenes.Length ? scenes[loadedLevel] : ""; } }
 		public static bool isEditor { get { return false; } }
 		public static bool isPlaying { get { return true; } }
-		public static string persistentDataPath { get { return System.IO.Path.GetTempPath(); } }
 
 		static int pending = -1;
 		static AsyncOperation pendingOp;
@@ -30,9 +29,7 @@ namespace UnityEngine
 			Runtime.After(0.5f, () => { if (pendingOp == op) { op.progress0 = 0.9f; Runtime.After(0.5f, () => { if (pendingOp == op) { op.progress0 = 1f; LoadLevel(index); } }); } });
 			return op;
 		}
-		public static AsyncOperation LoadLevelAsync(string name) { return LoadLevelAsync(Array.IndexOf(scenes, name)); }
 		public static void Quit() { Runtime.Quit(); }
-		public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
 
 		internal static void SwitchIfPending()
 		{

@@ -39,13 +39,6 @@ namespace UnityEngine
 		internal override Vector3 Center { get { return center; } }
 		internal override Vector3 Size { get { return size; } }
 	}
-	public class SphereCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-		internal override Vector3 Center { get { return center; } }
-		internal override Vector3 Size { get { return Vector3.one * radius * 2f; } }
-	}
 	public class Rigidbody : Component
 	{
 		public bool freezeRotation, isKinematic, useGravity = true;

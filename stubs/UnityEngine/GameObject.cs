@@ -47,11 +47,6 @@ namespace UnityEngine
 			if (now && !was) Runtime.Activate(this);
 			else if (was && !now) Runtime.Deactivate(this);
 		}
-		public void SetActiveRecursively(bool value)
-		{
-			foreach (Transform t in transform.children.ToArray()) t.gameObject.SetActiveRecursively(value);
-			SetActive(value);
-		}
 
 		internal Component AddComponentRaw(Type t)
 		{
@@ -120,11 +115,6 @@ namespace UnityEngine
 			if (!found && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform t in transform.children.ToArray()) t.gameObject.BroadcastMessage(methodName, value, options);
-		}
 
 		public bool CompareTag(string t) { return tag == t; }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -145,11 +135,5 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in Runtime.AllObjects()) if (go.activeInHierarchy && go.tag == tag) return go;
-			return null;
-		}
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 	}
 }

@@ -21,13 +21,10 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) { Runtime.StopCoroutines(this, c => c.routine == routine); }
 		public void StopCoroutine(string methodName) { Runtime.StopCoroutines(this, c => c.method == methodName); }
 		public void StopCoroutine(Coroutine routine) { Runtime.StopCoroutines(this, c => c == routine); }
-		public void StopAllCoroutines() { Runtime.StopCoroutines(this, c => true); }
 
-		public void Invoke(string methodName, float time) { Runtime.AddInvoke(this, methodName, time, -1f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Runtime.AddInvoke(this, methodName, time, repeatRate); }
+		public void Invoke(string methodName, float time) { Runtime.AddInvoke(this, methodName, time); }
 		public void CancelInvoke() { Runtime.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { Runtime.CancelInvoke(this, methodName); }
-		public bool IsInvoking(string methodName) { return Runtime.IsInvoking(this, methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -38,8 +35,6 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{

@@ -41,7 +41,6 @@ namespace UnityEngine
 			else Runtime.AddTimer(t, () => { if (obj) Runtime.destroyQueue.Add(obj); }, false);
 		}
 		public static void DestroyObject(Object obj) { Destroy(obj); }
-		public static void DestroyImmediate(Object obj) { Runtime.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;

@@ -23,7 +23,6 @@ namespace UnityEngine
 			loaded[path] = o;
 			return o;
 		}
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { done0 = true, progress0 = 1f }; }
 		internal static void Clear() { loaded.Clear(); }
 	}

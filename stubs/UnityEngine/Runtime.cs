@@ -11,7 +11,7 @@ namespace UnityEngine
 		static readonly List<GameObject> roots = new List<GameObject>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		class Timer { public float at; public float repeat = -1f; public Action act; public MonoBehaviour owner; public string method; public bool unscaled; }
+		class Timer { public float at; public Action act; public MonoBehaviour owner; public string method; public bool unscaled; }
 		static readonly List<Timer> timers = new List<Timer>();
 		internal static int suspend;
 
@@ -22,7 +22,6 @@ namespace UnityEngine
 
 		internal static void AddRoot(GameObject go) { if (!go.isAsset && !roots.Contains(go)) roots.Add(go); }
 		internal static void RemoveRoot(GameObject go) { roots.Remove(go); }
-		public static IEnumerable<GameObject> Roots() { return roots.ToArray(); }
 		public static IEnumerable<GameObject> AllObjects()
 		{
 			var all = new List<GameObject>();
@@ -154,9 +153,9 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void AddInvoke(MonoBehaviour owner, string method, float delay, float repeat)
+		internal static void AddInvoke(MonoBehaviour owner, string method, float delay)
 		{
-			timers.Add(new Timer { at = Time.time + delay, repeat = repeat, owner = owner, method = method });
+			timers.Add(new Timer { at = Time.time + delay, owner = owner, method = method });
 		}
 		internal static void AddTimer(float delay, Action act, bool unscaled)
 		{
@@ -168,16 +167,12 @@ namespace UnityEngine
 		{
 			timers.RemoveAll(t => t.owner == (object)owner && (method == null || t.method == method));
 		}
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return timers.Any(t => t.owner == (object)owner && t.method == method);
-		}
 		static void RunTimers()
 		{
 			foreach (Timer t in timers.ToArray())
 			{
 				if (t.at > (t.unscaled ? Time.realtimeSinceStartup : Time.time)) continue;
-				if (t.repeat > 0f) t.at += t.repeat; else timers.Remove(t);
+				timers.Remove(t);
 				if (t.act != null) { t.act(); continue; }
 				if (!t.owner) { timers.Remove(t); continue; }
 				Messages.Call(t.owner, t.method);
@@ -230,12 +225,6 @@ namespace UnityEngine
 			foreach (GameObject r in roots.ToArray())
 				foreach (MonoBehaviour mb in Behaviours(r, false)) Messages.Call(mb, "OnApplicationQuit");
 			PlayerPrefs.Save();
-		}
-		/// Sends OnApplicationFocus(focus) to every active behaviour.
-		public static void Focus(bool focus)
-		{
-			foreach (GameObject r in roots.ToArray())
-				foreach (MonoBehaviour mb in Behaviours(r, true)) Messages.Call(mb, "OnApplicationFocus", focus, true);
 		}
 
 		/// Forgets every object, timer and coroutine (a fresh start of the player, for tests).

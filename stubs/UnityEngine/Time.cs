@@ -9,9 +9,7 @@ namespace UnityEngine
 		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float deltaTime { get { return step * timeScale; } }
-		public static float fixedDeltaTime { get { return step * timeScale; } }
 		public static float unscaledDeltaTime { get { return step; } }
-		public static float timeSinceLevelLoad { get { return time; } }
 
 		internal static void Advance()
 		{
