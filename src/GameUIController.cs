@@ -15,6 +15,7 @@ public class GameUIController : MonoBehaviour
 	public InterfaceUI interui;
 	public ShowPieceUI showpieceui;
 	public ResultUI_level_win resultui_level;
+	public ShowRankUI showrankui;
 
 	//复活界面
 	public GameObject reliveobj;

@@ -12,5 +12,6 @@ public enum GameUIState
 	interui,
 	pieceui,
 	reliveui,
-	resultui
+	resultui,
+	rankui
 }

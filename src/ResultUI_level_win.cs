@@ -480,6 +480,19 @@ public class ResultUI_level_win : MonoBehaviour {
 
 	public void showrankeui(int level)
 	{
+		// The first call holds the rank the result began with; the rank popup opens once, when
+		// the filling bar first passes into a higher rank.
+		if (!temp_first)
+		{
+			temp_first = true;
+			firstlevel = level;
+		}
+		else if (!poprankui && level > firstlevel)
+		{
+			poprankui = true;
+			gamebackctl.instance.ChangeGameUIstate(GameUIState.rankui);
+			GameUIController.instance.showrankui.enable();
+		}
 	}
 
 	public void OnClickmainBtn(GameObject btn)
@@ -487,7 +500,8 @@ public class ResultUI_level_win : MonoBehaviour {
 		Platform.HideFeatureView();
 		MenuUIController.beginshow = BeginShow.main;
 		Time.timeScale = 1f;
-		// Both buttons load scene 2; "next" differs only by setting fromResultUI for the menu.
+		// Both buttons load scene 2; "next" opens the menu on the level list of the next level's
+		// island.
 		Application.LoadLevel(2);
 		MidLoading.loadlevel = 1;
 	}
@@ -495,7 +509,7 @@ public class ResultUI_level_win : MonoBehaviour {
     public void OnClicknextBtn(GameObject btn)
 	{
 		Platform.HideFeatureView();
-		MenuUIController.beginshow = BeginShow.main;
+		MenuUIController.beginshow = BeginShow.level;
 		MenuUIController.fromResultUI = true;
 		Time.timeScale = 1f;
 		Application.LoadLevel(2);
@@ -504,6 +518,8 @@ public class ResultUI_level_win : MonoBehaviour {
 
     public void showrate()
     {
+		ratewi.alpha = 1f;
+		animplay();
     }
 
 	public void OnClickrateyesBtn(GameObject btn)

@@ -53,6 +53,9 @@ public class gamebackctl : MonoBehaviour
 			case GameUIState.rate:
 				GameUIController.instance.resultui_level.dis_rate();
 				break;
+			case GameUIState.rankui:
+				GameUIController.instance.showrankui.OnClickcloseBtn(null);
+				break;
 		}
 	}
 

@@ -22,6 +22,13 @@ namespace Tests
 			Run("wait 5", "click battlebtn", "wait 0.1", "click btn" + level[0], "wait 0.1", "click " + level, "wait 0.1", "click startbtn", "wait 3");
 		}
 
+		// Level 1-6 won as the job test above flies it: take off, fly through the marker, land.
+		void WinLevel16()
+		{
+			StartLevel("1-6");
+			Run("wait 4", "press accbtn", "wait 29", "release accbtn", "press decbtn", "press joystick", "drag joystick 0 -100", "wait 0.3", "release joystick", "wait 29");
+		}
+
 		static PlaneMoveController Plane { get { return PlaneMoveController.instance; } }
 		static TasksController Tasks { get { return TasksController.instance; } }
 		static string Hint { get { return UIController.instance.hitinfoobj.activeSelf ? UIController.instance.hitinfolabel.text : ""; } }
@@ -325,6 +332,47 @@ namespace Tests
 			float heading = Plane.m_transform.eulerAngles.y;
 			Run("tilt 0.5 -0.6 0", "wait 1");
 			Assert.InRange(Plane.m_transform.eulerAngles.y - heading, 10f, 40f);
+		}
+
+		[Fact]
+		public void TheRatePromptShowsAfterTheFirstWinOnly()
+		{
+			Saved(("curlevel", 5), ("exp", 470));
+			WinLevel16();
+			ResultUI_level_win result = GameUIController.instance.resultui_level;
+			Assert.Equal((1f, GameUIState.rate), (result.ratewi.alpha, gamebackctl.instance.curstate));
+			Run("click rate_yes");
+			Assert.Contains("Platform.Rating()", log.ToString());
+			Assert.Equal((0f, GameUIState.resultui), (result.ratewi.alpha, gamebackctl.instance.curstate));
+			Run("quit");
+			WinLevel16();
+			Assert.Equal(0f, GameUIController.instance.resultui_level.ratewi.alpha);
+		}
+
+		[Fact]
+		public void TheRankPopupOpensOnceWhenTheWinsExpCrossesARank()
+		{
+			// 470 exp is rank 3 and stays there with 300 more; 100 exp is rank 1 and passes to 2
+			foreach (int exp in new[] { 470, 100 })
+			{
+				Saved(("curlevel", 5), ("showrate", 1), ("exp", exp));
+				WinLevel16();
+				ShowRankUI rank = GameUIController.instance.showrankui;
+				Assert.Equal(exp == 100, rank.gameObject.activeSelf);
+			}
+			Assert.Equal(("2.Airman", GameUIState.rankui), (GameUIController.instance.showrankui.rankflag.spriteName, gamebackctl.instance.curstate));
+			Run("click rank_close", "wait 1.5");
+			Assert.Equal((false, GameUIState.resultui), (GameUIController.instance.showrankui.gameObject.activeSelf, gamebackctl.instance.curstate));
+		}
+
+		[Fact]
+		public void NextOnTheResultOpensTheLevelListOfTheNextLevelsIsland()
+		{
+			Saved(("curlevel", 5), ("showrate", 1), ("exp", 470), ("biglevel1", 1000000));
+			WinLevel16();
+			Run("click result_next", "wait 3");
+			Assert.Equal(MenuUIState.levelui, MenuBackController.instance.curstate);
+			Assert.True(GameObject.Find("LevelUI(Clone)/chapter2").activeInHierarchy);
 		}
 	}
 }
