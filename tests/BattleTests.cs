@@ -335,6 +335,32 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EachFingerIsItsOwnTouchSoFiringLeavesTheHeldStickWhereItIs()
+		{
+			Saved(("curlevel", 5));
+			StartLevel("1-4");
+			Run("press joystick", "drag joystick 0 -60", "wait 0.2");
+			Vector2 stick = Joystick.joystickend;
+			Assert.NotEqual(Vector2.zero, stick);
+			Run("press gunbtn", "wait 0.2");
+			Assert.Equal(stick, Joystick.joystickend);
+		}
+
+		[Fact]
+		public void MusicAndSoundPlayOnlyWhenTheOptionsHaveThemOn()
+		{
+			foreach (int on in new[] { 1, 0 })
+			{
+				Saved(("curlevel", 5), ("ismusic", on), ("issfx", on));
+				log.GetStringBuilder().Clear();
+				StartLevel("1-4");
+				Run("press gunbtn", "wait 0.2");
+				Assert.Equal(on == 1, log.ToString().Contains("gamebg: AudioSource.Play()"));
+				Assert.Equal(on == 1, log.ToString().Contains("gunshot: AudioSource.Play()"));
+			}
+		}
+
+		[Fact]
 		public void TheRatePromptShowsAfterTheFirstWinOnly()
 		{
 			Saved(("curlevel", 5), ("exp", 470));
@@ -347,6 +373,9 @@ namespace Tests
 			Run("quit");
 			WinLevel16();
 			Assert.Equal(0f, GameUIController.instance.resultui_level.ratewi.alpha);
+			// the hidden prompt takes no touch
+			Run("click rate_yes");
+			Assert.Equal(2, log.ToString().Split("Platform.Rating()").Length);
 		}
 
 		[Fact]

@@ -41,7 +41,7 @@ namespace Tests
 		{
 			Load("Examples");
 			Run("set DownloadTexture.url file://" + Path.Combine(Player.Loader.DataDir, "textures", "logo.png"), "wait 0.1",
-				"set UIPopupList.value Red", "drag Spin 10 0");
+				"set UIPopupList.value Red", "press Spin", "drag Spin 10 0", "release Spin");
 			Assert.Equal(Color.red, Get<UIWidget>("Swatch").color);
 			Assert.Equal(new[] { "English" }, Get<UIPopupList>("Language").items);
 			Assert.Equal("English", Get<UIPopupList>("Language").value);
@@ -130,12 +130,10 @@ namespace Tests
 			Assert.NotNull(show.Find("F4(Clone)"));
 			Run("wait 0.6");
 			Assert.Null(show.Find("F4(Clone)"));
-			for (int i = 0; i < 90; i++)
-			{
-				Input.SetTouches(new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(400, 0) });
-				Run("wait 0.017");
-			}
-			Input.SetTouches();
+			// 120 px a frame: the show point's own drag turn (3 x 120 = 360 degrees) comes to nothing, so only the orbit turns
+			Run("press rotatearea");
+			for (int i = 0; i < 90; i++) Run("drag rotatearea 120 0", "wait 0.017");
+			Run("release rotatearea");
 			Assert.InRange(point.eulerAngles.y, 260f, 280f);
 		}
 

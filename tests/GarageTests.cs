@@ -40,6 +40,12 @@ namespace Tests
 			Run("wait 5", "click storebtn", "wait 1");
 			Assert.True(MenuUIController.instance.jikuobj.activeInHierarchy);
 			Assert.NotNull(GameObject.Find("F4(Clone)"));
+			// a drag on the show area opens the plane view; once its intro has played, the finger turns the camera round the stand
+			Transform pivot = MenuUIController.instance.jikucam.m_trans;
+			Run("press showArea", "drag showArea 40 0", "wait 1.2");
+			Quaternion before = pivot.localRotation;
+			Run("drag showArea 40 0", "wait 0.1", "release showArea", "click backshowbtn");
+			Assert.InRange(Quaternion.Angle(before, pivot.localRotation), 5f, 90f);
 			Run("click item1", "click buybtn");
 			Assert.Equal(MenuUIState.confirm_buyplane, State);
 			Run("click okbtn", "wait 0.5");

@@ -46,6 +46,9 @@ namespace Tests
 			Run("wait 5", "click battlebtn", "wait 0.1", "click btn2", "wait 0.1");
 			Assert.Equal(MenuUIState.levelui, MenuBackController.instance.curstate);
 			Assert.True(GameObject.Find("LevelUI(Clone)/chapter2").activeInHierarchy);
+			// the way on to the locked third chapter is hidden and takes no touch
+			Run("click LevelUI(Clone)/nextbtn", "wait 0.1");
+			Assert.Null(GameObject.Find("LevelUI(Clone)/chapter3"));
 		}
 
 		[Fact]

@@ -190,7 +190,9 @@ namespace Tests
 			Assert.Equal(1, PlayerPrefs.GetInt("firstshowgame"));
 			Do(Back, "click ratebtn", "click yesbtn");
 			Assert.Contains("Platform.Rating()", log.ToString());
-			Assert.Contains("Platform.setNotification(4, 1, 0, \"" + Platform.notification[3] + "\")", log.ToString());
+			// yes on the exit dialog ends the player, and its quit messages ran once
+			Assert.False(Player.Game.Do("quit"));
+			Assert.Equal(2, log.ToString().Split("Platform.setNotification(4, 1, 0, \"" + Platform.notification[3] + "\")").Length);
 		}
 	}
 }

@@ -61,7 +61,7 @@ namespace Player
 
 		public static void Wait(float seconds)
 		{
-			for (int i = (int)Math.Round(seconds / Time.step); i > 0; i--) Runtime.Frame();
+			for (int i = (int)Math.Round(seconds / Time.step); i > 0 && !Runtime.quitted; i--) Runtime.Frame();
 		}
 
 		static GameObject Find(string name)
@@ -73,7 +73,7 @@ namespace Player
 
 		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-		/// Runs one typed command; false once the player quits.
+		/// Runs one typed command; false once the player quits (the command `quit`, or the game's Application.Quit).
 		public static bool Do(string line)
 		{
 			string[] a = line.Trim().Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
@@ -97,7 +97,7 @@ namespace Player
 				case "quit": Runtime.Quit(); return false;
 				default: Console.WriteLine("unknown command: " + a[0]); break;
 			}
-			return true;
+			return !Runtime.quitted;
 		}
 
 		static void Set(string typeField, string value)

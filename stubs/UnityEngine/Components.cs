@@ -63,9 +63,10 @@ namespace UnityEngine
 				return playing;
 			}
 		}
-		public void Play() { playing = true; started = Time.realtimeSinceStartup; }
-		public void Stop() { playing = false; }
-		public void Pause() { playing = false; }
+		// No sound output: each call prints a line with the object's name, as the plug-in stand-ins log theirs.
+		public void Play() { playing = true; started = Time.realtimeSinceStartup; Console.WriteLine(name + ": AudioSource.Play()"); }
+		public void Stop() { playing = false; Console.WriteLine(name + ": AudioSource.Stop()"); }
+		public void Pause() { playing = false; Console.WriteLine(name + ": AudioSource.Pause()"); }
 		public void PlayOneShot(AudioClip c) { }
 	}
 

@@ -54,10 +54,19 @@ namespace UnityEngine
 
 		public static void SetAxis(string axisName, float value) { s_Axes[axisName] = value; }
 
-		public static void SetTouches(params Touch[] touches)
+		// a finger put down, moved or lifted: it takes the place of the touch with its fingerId
+		public static void SetTouch(Touch touch)
 		{
-			s_Touches.Clear();
-			if (touches != null) s_Touches.AddRange(touches);
+			int i = s_Touches.FindIndex(t => t.fingerId == touch.fingerId);
+			if (i < 0) s_Touches.Add(touch);
+			else s_Touches[i] = touch;
+		}
+
+		// a fresh start: no key, button, axis or finger is held
+		public static void Reset()
+		{
+			s_Held.Clear(); s_Up.Clear(); s_Buttons.Clear(); s_Axes.Clear(); s_Touches.Clear();
+			acceleration = Vector3.zero;
 		}
 
 		// end of frame: key-ups are over, lifted fingers are gone, the others rest in place

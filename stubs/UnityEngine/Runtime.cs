@@ -219,9 +219,14 @@ namespace UnityEngine
 			sceneBuilder?.Invoke(index);
 		}
 
-		/// Sends OnApplicationQuit to every behaviour and saves PlayerPrefs, as Unity does on quit.
+		/// True once the player has quit: no more frames run and no more commands are read.
+		public static bool quitted { get; private set; }
+
+		/// Sends OnApplicationQuit to every behaviour and saves PlayerPrefs, as Unity does on quit, once.
 		public static void Quit()
 		{
+			if (quitted) return;
+			quitted = true;
 			foreach (GameObject r in roots.ToArray())
 				foreach (MonoBehaviour mb in Behaviours(r, false)) Messages.Call(mb, "OnApplicationQuit");
 			PlayerPrefs.Save();
@@ -233,7 +238,9 @@ namespace UnityEngine
 			foreach (GameObject r in roots.ToArray()) DestroyNow(r);
 			roots.Clear(); coroutines.Clear(); timers.Clear(); destroyQueue.Clear();
 			suspend = 0;
+			quitted = false;
 			Time.Reset();
+			Input.Reset();
 			Resources.Clear();
 			Application.Reset();
 		}
