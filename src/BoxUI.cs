@@ -271,6 +271,7 @@ public class BoxUI : MonoBehaviour {
 				}
 		// Removes every opened box from storage; savebox takes a signed delta.
 		MenuPlayerprefs.instance.savebox(-curboxnum);
+		MenuPlayerprefs.instance.saveitemachi(9, curboxnum);
 		curboxnum = 0;
 		shownumlabel.text = "0";
 		//task event

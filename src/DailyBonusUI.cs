@@ -72,6 +72,7 @@ public class DailyBonusUI : MonoBehaviour
 				MenuPlayerprefs.instance.setbonusfirst(0);
 			}
 			PlayerPrefs.SetString("bonustime", DateTime.Now.ToShortDateString());
+			MenuPlayerprefs.instance.saveitemachi(15, 1);
 			MenuUIController.instance.mainui.dis_dailyhint();
 			disable();
 		}

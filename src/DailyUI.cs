@@ -87,6 +87,7 @@ public class DailyUI : MonoBehaviour
 			{
 				MonoInstance<AudioController>.instance.play(AudioType.UI_getdiamond);
 				MenuPlayerprefs.instance.setdailytask(i, -1);
+				MenuPlayerprefs.instance.saveitemachi(17, 1);
 				GetRewards.addreward(taskreward[i].typeid, taskreward[i].num);
 				readtask();
 				for (int j = 0; j < infolabels.Length; j++)

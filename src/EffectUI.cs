@@ -11,8 +11,11 @@ public class EffectUI : MonoBehaviour
 	//0 金币, 1 钻石, 2 体力, 3 宝箱
 	public string[] flagname;
 
+	private int curtype;
+
 	public void enable(Vector3 start, int type)
 	{
+		curtype = type;
 		NGUITools.SetActive(gameObject, true);
 		flagsp.spriteName = flagname[type];
 		flyanima.transform.position = start;
@@ -26,5 +29,10 @@ public class EffectUI : MonoBehaviour
 	{
 		CancelInvoke("clear");
 		NGUITools.SetActive(gameObject, false);
+		// The box has landed: the box tab shows the new count.
+		if (curtype == 3)
+		{
+			MenuUIController.instance.rewardui.boxui.refershbox();
+		}
 	}
 }

@@ -516,6 +516,8 @@ public class MenuPlayerprefs : MonoBehaviour
         {
             piecenum[index] = piecenum[index] + num;
             PlayerPrefs.SetInt("piecenum" + index, piecenum[index]);
+            readachievement();
+            saveitemachi(10, num);
         }
     }
 

@@ -51,6 +51,7 @@ public class ResultUI_chall : MonoBehaviour
 		SurData sd = DataController.instance.surdata[GlobalInf.chanllenge_mode];
 		int wave = TasksController.instance.curwave;
 		show(TasksController.instance.CurTask.isSuccess, wave >= 0 ? "Wave " + (wave + 1) + " cleared" : "No wave cleared");
+		GamePlayerprefs.instance.saveitemachi(11, wave + 1);
 		if (wave >= 0)
 		{
 			give(sd.explist[wave], sd.moneylist[wave], sd.gemlist[wave], sd.piecelist[wave], sd.gailvlist[wave]);
@@ -101,6 +102,13 @@ public class ResultUI_chall : MonoBehaviour
 		infolabel.text = info + "\nplanes " + fi.killnum_plane + "  ships " + fi.killnum_ship + "  buildings " + fi.killnum_build + "  died " + fi.diednum;
 		MonoInstance<AudioController>.instance.play(issuccess ? AudioType.UI_gameover_suc : AudioType.UI_gameover_fail);
 		GamePlayerprefs.instance.savefightinfo();
+		GamePlayerprefs.instance.savedailytask(2, 1);
+		GamePlayerprefs.instance.saveitemachi(16, 1);
+		//团队死斗, 保卫基地, 混战的胜场: 成就 12, 13, 14
+		if (issuccess && GlobalInf.chanllengeid != 6)
+		{
+			GamePlayerprefs.instance.saveitemachi(GlobalInf.chanllengeid + 5, 1);
+		}
 	}
 
 	//赢了按表给经验, 金币, 钻石和碎片, 输了只给 falseexp, falsemoney

@@ -992,6 +992,7 @@ public class plane_smothfollow:MonoBehaviour{
             curMissileAimlist[i].ishaveaim = false;
         }
         curMissileAimlist.Clear();
+        UIController.instance.planeisaim(false);
     }
 
     private float playerspeed = 0f;

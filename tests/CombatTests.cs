@@ -127,6 +127,7 @@ namespace Tests
 			Assert.True(UIController.instance.aimwarning.activeSelf);
 			Run("click lurebtn");
 			Assert.Empty(Player.curMissileAimlist);
+			Assert.False(UIController.instance.aimwarning.activeSelf);
 			Assert.Null(mis.targetTra);
 			Assert.Equal(1, UIController.instance.weaponUIcon.cur_youdaodan);
 		}
@@ -182,6 +183,8 @@ namespace Tests
 			Assert.StartsWith("Wave 20 cleared", Result.infolabel.text);
 			// the table's wave 20: 400 exp, 1000 gold, 3 diamonds and a sure piece 3
 			Assert.Equal((400, 1000, 3, 1), (PlayerPrefs.GetInt("exp"), PlayerPrefs.GetInt("coin"), PlayerPrefs.GetInt("diamond"), PlayerPrefs.GetInt("piecenum3")));
+			// twenty waves survived and the piece count for the achievements
+			Assert.Equal((20, 1), (PlayerPrefs.GetInt("item_achi11"), PlayerPrefs.GetInt("item_achi10")));
 		}
 
 		[Fact]
@@ -248,6 +251,22 @@ namespace Tests
 			Run("wait 4");
 			Assert.Equal("Defeat", Result.resultlabel.text);
 			Assert.Equal((310, 720, 2), (PlayerPrefs.GetInt("exp"), PlayerPrefs.GetInt("coin"), PlayerPrefs.GetInt("diamond")));
+		}
+
+		[Fact]
+		public void AChallengeCountsItsPlayAndWinAndClaimingTheDailyTaskCountsForTheAchievements()
+		{
+			// one challenge already played today
+			Saved(("daytask2", 1), ("daytasktime" + System.DateTime.Now.ToShortDateString(), 1));
+			StartChallenge("defendbase", 0);
+			Run("wait 4.1");
+			foreach (AIController b in AI.Where(a => !(a is AI_plane))) b.GetDamage(100000, 100, -1);
+			Run("wait 4");
+			Assert.Equal((1, 1, 2), (PlayerPrefs.GetInt("item_achi13"), PlayerPrefs.GetInt("item_achi16"), PlayerPrefs.GetInt("daytask2")));
+			Run("quit");
+			Start();
+			Run("wait 5", "click rewardbtn", "wait 0.1", "click dailybtn", "wait 0.1", "click daily2/claim");
+			Assert.Equal((-1, 1), (PlayerPrefs.GetInt("daytask2"), PlayerPrefs.GetInt("item_achi17")));
 		}
 
 		[Fact]

@@ -150,8 +150,11 @@ namespace Tests
 			Start();
 			Run("wait 5", "click boxbtn", "wait 0.5", "click buyonebtn", "click buyfivebtn", "click buytenbtn");
 			Assert.Equal((0, 16), (PlayerPrefs.GetInt("diamond"), PlayerPrefs.GetInt("haveboxnum")));
-			Run("click videobtn", "wait 1.5", "click videobtn", "wait 1.5");
 			BoxUI box = MenuUIController.instance.rewardui.boxui;
+			// the count follows the box's flight to the tab
+			Run("wait 1");
+			Assert.Equal("16", box.shownumlabel.text);
+			Run("click videobtn", "wait 1.5", "click videobtn", "wait 1.5");
 			Assert.Equal(17, PlayerPrefs.GetInt("haveboxnum"));
 			Assert.Equal(1, Count("showAd(21)"));
 			Assert.Matches("^04:5[0-9]$", box.countDownLabel.text);
@@ -159,7 +162,7 @@ namespace Tests
 			Run("click openallbtn", "wait 1");
 			Assert.Equal(MenuUIState.openboxui, State);
 			Assert.True(box.openboxui.gameObject.activeInHierarchy);
-			Assert.Equal((0, 17), (PlayerPrefs.GetInt("haveboxnum"), PlayerPrefs.GetInt("allopenboxnum")));
+			Assert.Equal((0, 17, 17), (PlayerPrefs.GetInt("haveboxnum"), PlayerPrefs.GetInt("allopenboxnum"), PlayerPrefs.GetInt("item_achi9")));
 			Run("key Escape", "wait 0.1", "keyup Escape", "wait 0.1");
 			Assert.Equal(MenuUIState.openboxui, State);
 			Run("click boxokbtn", "click helpbtn", "wait 0.1");
