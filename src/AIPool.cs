@@ -34,7 +34,7 @@ public class AIPool : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (instance != null)
+		if (instance == this)
 		{
 			instance = null;
 		}

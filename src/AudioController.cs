@@ -519,12 +519,13 @@ public class AudioController : MonoInstance<AudioController>
     {
 		iswarn = false;
 		
-		// A slot is flagged whenever its source is assigned; resumeSounds replays the flagged
+		// A slot is flagged when its source is playing or is one of this scene's looping music
+		// sources, so music switched on while paused starts again; resumeSounds replays the flagged
 		// slots.
 		for(int i=0; i<WILL_PAUSE_AUDIO_COUNT; i++)
 		{
 			isAudioPlayingList[i] = false;
-			if(willPauseAudioList[i]!=null)
+			if(willPauseAudioList[i]!=null && (willPauseAudioList[i].isPlaying || currentLoopAudioList_Music.Contains(willPauseAudioList[i])))
 			{
 					isAudioPlayingList[i] = true;
 			}
@@ -593,7 +594,7 @@ public class AudioController : MonoInstance<AudioController>
 	{
 		for(int i=0; i<WILL_PAUSE_AUDIO_COUNT; i++)
 		{
-			if(isAudioPlayingList[i] == (audio!=null))
+			if(willPauseAudioList[i] == audio)
 			{
 				//Check if isAudio Pause.
 				return isAudioPlayingList[i]?true:false;

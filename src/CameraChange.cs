@@ -21,7 +21,7 @@ public class CameraChange : MonoBehaviour
 	
 	void OnDestroy()
 	{
-		if(instance != null)
+		if(instance == this)
 		{
 			instance = null;	
 		}		

@@ -44,7 +44,7 @@ public class CountDownController : MonoBehaviour {
             return;
         }
 
-        StartCoroutine(ICountDown());
+        StartCoroutine("ICountDown");
     }
 
     void OnDisable()
@@ -59,8 +59,9 @@ public class CountDownController : MonoBehaviour {
 
     public void StartUp()
     {
+        Stop();
         currentTime = coolingTime;
-        StartCoroutine(ICountDown());
+        StartCoroutine("ICountDown");
     }
 
     IEnumerator ICountDown() {
@@ -93,6 +94,6 @@ public class CountDownController : MonoBehaviour {
     }
 
     public void Stop() {
-        StopCoroutine(ICountDown());
+        StopCoroutine("ICountDown");
     }
 }

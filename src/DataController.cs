@@ -276,7 +276,7 @@ public class DataController : MonoBehaviour
     void OnDestroy()
     {
         // Clears the shared reference so nothing uses a destroyed controller.
-        if (instance != null)
+        if (instance == this)
             instance = null;
     }
 }

@@ -47,7 +47,7 @@ public class EffectPool : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (instance != null)
+		if (instance == this)
 		{
 			instance = null;
 		}

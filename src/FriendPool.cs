@@ -28,7 +28,7 @@ public class FriendPool : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (instance != null)
+		if (instance == this)
 		{
 			instance = null;
 		}

@@ -209,7 +209,7 @@ public class GameUIController : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (instance != null)
+		if (instance == this)
 		{
 			instance = null;
 		}

@@ -875,6 +875,8 @@ public class GarageUI : MonoBehaviour
 		{
 			curselect = num;
 		}
+		// The rank is read before planeinfo_show, which compares it with the plane's unlock level.
+		personinfo_show();
 		planeinfo_show(curselect);
 		selecttra.parent = planebtn[curselect].transform;
 		selecttra.localPosition = Vector3.zero;

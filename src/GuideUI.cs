@@ -95,12 +95,18 @@ public class GuideUI : MonoBehaviour
 	//进入下一阶段
 	public void nextstep(GameObject btn)
 	{
+		// The clicked button's handler is removed, so a later click on it no longer advances the guide.
+		if (btn != null)
+		{
+			UIEventListener.Get(btn).onClick -= nextstep;
+		}
 		// isshow is false only before the first highlight, so the first call shows step
 		// curstepindex without advancing it.
 		if (isshow)
 		{
 			curshow.parent = oldparent;
 			NGUITools.SetActive(curshow.gameObject, false);
+			NGUITools.SetActive(curshow.gameObject, true);
 			curstepindex += 1;
 		}
 		switch(curstepindex)
@@ -168,10 +174,16 @@ public class GuideUI : MonoBehaviour
 	//进入下一阶段
 	public void nextstep_1(GameObject btn)
 	{
+		// The clicked button's handler is removed, so a later click on it no longer advances the guide.
+		if (btn != null)
+		{
+			UIEventListener.Get(btn).onClick -= nextstep_1;
+		}
 		if (isshow)
 		{
 			curshow.parent = oldparent;
 			NGUITools.SetActive(curshow.gameObject, false);
+			NGUITools.SetActive(curshow.gameObject, true);
 			curstepindex += 1;
 		}
 		switch(curstepindex)

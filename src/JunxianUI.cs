@@ -49,6 +49,11 @@ public class JunxianUI : MonoBehaviour {
         expdata m_exp = MenuPlayerprefs.instance.GetExp();
         
         name_label.text = m_exp.name;
+        // Flags lit on an earlier opening are turned off, so only the current rank shows.
+        for (int i = 0; i < selectflag.Length; i++)
+        {
+            selectflag[i].enabled = false;
+        }
         // Level 19 and above is the top rank: full bar, no count text, flag index 18.
         if (m_exp.level >= 19)
         {

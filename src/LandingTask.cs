@@ -46,6 +46,7 @@ public class LandingTask : BaseTask
             {
                 base.MyUpdate();
                 minimapcontroller.instance.show_taskflag(jichangpos, true);
+                taskpointfun();
 
                 // Only an exact speed of 0 ends the mission, and it always ends as a success.
                 if (PlaneMoveController.instance.speed == 0)
@@ -54,8 +55,6 @@ public class LandingTask : BaseTask
                     isSuccess = true;
                     minimapcontroller.instance.show_taskflag(jichangpos, false);
                 }
-
-                taskpointfun();
             }
         }
     }

@@ -142,8 +142,8 @@ public class MenuBackController : MonoBehaviour
     }
 
     /// <summary>
-    /// The loop relies on each BackFun call moving curstate toward mainui. States the switch
-    /// ignores leave curstate unchanged.
+    /// Each BackFun call moves curstate toward mainui. States the switch ignores leave curstate
+    /// unchanged, and the loop then stops there.
     /// </summary>
     public void HomeFun()
     {
@@ -154,13 +154,19 @@ public class MenuBackController : MonoBehaviour
 
         while (curstate != MenuUIState.mainui)
         {
+            MenuUIState laststate = curstate;
             BackFun();
+            if (curstate == laststate)
+            {
+                return;
+            }
         }
     }
 
     /// <summary>
     /// Backs out toward the main menu but stops as soon as a step lands in the garage. From the
-    /// main menu it opens the store with null, so no second click sound plays.
+    /// main menu it opens the store with null, so no second click sound plays. A step that leaves
+    /// the state unchanged stops it where it is.
     /// </summary>
     public void StroeGoFun()
     {
@@ -169,8 +175,9 @@ public class MenuBackController : MonoBehaviour
             MonoInstance<AudioController>.instance.play(AudioType.UI_BTN);
             while (curstate != MenuUIState.mainui)
             {
+                MenuUIState laststate = curstate;
                 BackFun();
-                if (curstate == MenuUIState.garageui)
+                if (curstate == MenuUIState.garageui || curstate == laststate)
                 {
                     return;
                 }
@@ -230,8 +237,8 @@ public class MenuBackController : MonoBehaviour
 
     void OnDestroy()
     {
-        // Clears the static reference when this object is destroyed.
-        if (instance != null)
+        // Clears the static reference when this object, the kept one, is destroyed.
+        if (instance == this)
         {
             instance = null;
         }

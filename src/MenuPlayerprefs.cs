@@ -1204,9 +1204,9 @@ public class MenuPlayerprefs : MonoBehaviour
             }
         }
         dAllexp = 0;
-        // With levelnum at 18, the loop below reads playerExp[0..18]. That is one element beyond
-        // the 18-entry table.
-        if (levelnum >= 18) levelnum = 18;
+        // levelnum is capped at 17, so the loop below reads at most playerExp[0..17], the whole
+        // 18-entry table.
+        if (levelnum >= 18) levelnum = 17;
         for (int i = 0; i < levelnum + 1; i++)
         {
 
@@ -1271,8 +1271,8 @@ public class MenuPlayerprefs : MonoBehaviour
 
     void OnDestroy()
     {
-        // Clears the static reference on destroy even when another instance set it.
-        if (instance != null)
+        // Clears the static reference when this object, the kept one, is destroyed.
+        if (instance == this)
         {
             instance = null;
         }

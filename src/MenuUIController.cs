@@ -555,7 +555,7 @@ public class MenuUIController : MonoBehaviour {
 	}
 	
 	void OnDestroy(){
-		if(instance!=null){
+		if(instance==this){
 			instance=null;
 		}
 	}

@@ -19,7 +19,10 @@ public class MonoInstance<T> : MonoBehaviour where T : MonoInstance<T> {
 
     public void OnDestroy()
     {
-        // Clears instance on destroy whichever object is destroyed.
-        instance = null;
+        // Clears instance only when the kept object is destroyed.
+        if (instance == this)
+        {
+            instance = null;
+        }
     }
 }

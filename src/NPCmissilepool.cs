@@ -42,7 +42,7 @@ public class NPCmissilepool : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (instance != null)
+		if (instance == this)
 		{
 			instance = null;
 		}

@@ -63,7 +63,7 @@ public class PlaneMoveController : MonoBehaviour {
         }
 	}
 	void OnDestroy(){
-		if (instance != null) {
+		if (instance == this) {
 			instance = null;
 		}
 	}

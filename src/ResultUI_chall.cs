@@ -39,7 +39,7 @@ public class ResultUI_chall : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if (instance != null)
+		if (instance == this)
 		{
 			instance = null;
 		}

@@ -217,7 +217,7 @@ public class SceneController : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		if (instance != null)
+		if (instance == this)
 		{
 			instance = null;
 		}

@@ -441,7 +441,7 @@ public class TasksController : MonoBehaviour
     /// </summary>
     void OnDestroy()
     {
-        if (instance != null)
+        if (instance == this)
         {
             instance = null;
         }

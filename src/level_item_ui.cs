@@ -62,8 +62,11 @@ public class level_item_ui : MonoBehaviour
                     startrueflag[i].enabled = false;
                 }
             }
-            // The unlocked path never re-enables starobj, so objects hidden by the locked path
-            // stay hidden.
+            // The star objects hidden by the locked path are shown again.
+            for (int i = 0; i < starobj.Count; i++)
+            {
+                NGUITools.SetActive(starobj[i], true);
+            }
             lockflag.enabled = false;
         }
         else

@@ -232,6 +232,7 @@ public class missilemove : BulletController
 
         isshot = true;
         shotouttime = 0;
+        ishaveaim = false;
         // Starts at 50 so the Update ramp toward 90 runs again on each launch.
         accspeed = 50;
 
@@ -252,7 +253,7 @@ public class missilemove : BulletController
             if (targetAI != null)
             {
                 // A player missile only registers a lock on fighter targets; on others ishaveaim
-                // stays as it was.
+                // stays false.
                 if (targetAI.ai_type == AI_TYPE.aiplane)
                 {
                     ishaveaim = true;

@@ -131,9 +131,7 @@ public class plane_smothfollow:MonoBehaviour{
     public void init_plane()
     {
         camculldistance[11] = 3000;
-        // Index 11 is written twice, so it ends at 4000 and the 3000 above has no effect; index 12
-        // stays 0, which Unity treats as using the camera's far clip plane.
-        camculldistance[11] = 4000;
+        camculldistance[12] = 4000;
         camculldistance[13] = 3000;
         camculldistance[14] = 3000;
         camculldistance[15] = 3000;

@@ -136,6 +136,7 @@ namespace Tests
 			Run("release accbtn", "press decbtn", "press joystick", "drag joystick 0 -100", "wait 0.3", "release joystick", "wait 25");
 			Assert.Equal(0f, Plane.speed);
 			Assert.True(Tasks.is_gameover);
+			Assert.False(Shown("map/taskflag"));
 			Run("wait 4");
 			ResultUI_level_win result = GameUIController.instance.resultui_level;
 			Assert.True(result.gameObject.activeSelf);
@@ -174,6 +175,8 @@ namespace Tests
 			Assert.True(Shown("UI Root/PauseUI_level"));
 			Run("click pause_continue", "wait 0.5");
 			Assert.Equal((GameUIState.normal, 1f), (gamebackctl.instance.curstate, Time.timeScale));
+			// only what played before the pause plays again: the battle's music, not the menu's
+			Assert.Equal((true, false), (AudioController.instance.gamebg.isPlaying, AudioController.instance.menubg.isPlaying));
 			Assert.True(Plane.m_transform.position.z > at.z);
 			// the back key pauses too; the menu button leaves the battle
 			Run("keyup Escape", "wait 0.1");

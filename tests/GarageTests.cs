@@ -30,6 +30,9 @@ namespace Tests
 			Run("click upgradebtn", "wait 0.5", "click bgbtn");
 			Assert.False(guide.gameObject.activeInHierarchy);
 			Assert.Equal(0, PlayerPrefs.GetInt("menufirst", 1));
+			// back in the garage the upgrade button is still there, and it no longer moves the guide on
+			Run("keyup Escape", "wait 0.5", "click upgradebtn", "wait 0.5");
+			Assert.Equal((MenuUIState.upgradeui, 2), (State, guide.curstepindex));
 		}
 
 		[Fact]

@@ -47,7 +47,11 @@ namespace Tests
 			Assert.StartsWith("Welcome to ", guide.hintlabel.text);
 			Do(Back);
 			Assert.Equal(MenuUIState.mainui, State);
-			Do("click battlebtn|wait 1|click btn1|wait 1|click 1-1|wait 1", "click startbtn");
+			// home leaves the guide's screen as it is (back does nothing there) and returns
+			Do("click battlebtn|wait 1");
+			Assert.True(System.Threading.Tasks.Task.Run(() => Do("click homebtn")).Wait(10000));
+			Assert.Equal(MenuUIState.battleui, State);
+			Do("click btn1|wait 1|click 1-1|wait 1", "click startbtn");
 			Assert.Contains("Platform.flurryEvent_guide_first(4)", log.ToString());
 			Assert.False(GlobalInf.menuuifirst);
 			Assert.Equal(0, PlayerPrefs.GetInt("menufirst"));
