@@ -380,8 +380,9 @@ public class GarageUI : MonoBehaviour
 		// entries.
 		for (int i = 0; i < 10; i++)
 		{
-			planebuydata = MenuDataController.instance.PlaneData[i];
-			if (ranklevel >= planebuydata.unlocklevel && MenuPlayerprefs.instance.planehint[i] == 1)
+			// A local, so the selected plane's planebuydata is kept.
+			plane_buy hintdata = MenuDataController.instance.PlaneData[i];
+			if (ranklevel >= hintdata.unlocklevel && MenuPlayerprefs.instance.planehint[i] == 1)
 			{
 				hintflags[i].enabled = true;
 				result = true;

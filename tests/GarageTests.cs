@@ -65,7 +65,10 @@ namespace Tests
 		{
 			Saved(("menufirst", 0), ("coin", 9000));
 			Start();
-			Run("wait 5", "click storebtn", "wait 1", "click item1", "click buybtn");
+			// the rank button names the rank of the plane shown
+			Run("wait 5", "click storebtn", "wait 1", "click needrankbtn");
+			Assert.Equal("\"Airman Basic\" rank required.", MenuUIController.instance.hitinfoui.hitinfolabel.text);
+			Run("wait 2", "click item1", "click buybtn");
 			Assert.Equal(MenuUIState.hitinfoui, State);
 			Assert.Equal("\"Airman\" rank required.", MenuUIController.instance.hitinfoui.hitinfolabel.text);
 			Assert.Equal((9000, 1), (PlayerPrefs.GetInt("coin"), PlayerPrefs.GetInt("planelock1", 1)));
