@@ -257,6 +257,9 @@ public class BattleUI : MonoBehaviour{
 	}
 	
 	public void confirmClose(){
+		// A back press during the close animation runs this at once; the pending call is then
+		// dropped, so the state is popped once.
+		CancelInvoke ("confirmClose");
 		confirmwi.alpha=0;
 		MenuBackController.instance.BackMenuUIstate();
 	}

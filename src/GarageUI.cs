@@ -750,6 +750,9 @@ public class GarageUI : MonoBehaviour
 
 	public void confirmClose()
 	{
+		// A back press during the close animation runs this at once; the pending call is then
+		// dropped, so the state is popped once.
+		CancelInvoke("confirmClose");
 		confirmwi.alpha = 0f;
 		MenuBackController.instance.BackMenuUIstate();
 	}

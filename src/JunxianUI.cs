@@ -104,6 +104,9 @@ public class JunxianUI : MonoBehaviour {
 
     public void disable()
     {
+        // A back press during the close animation runs this at once; the pending call is then
+        // dropped, so the state is popped once.
+        CancelInvoke("disable");
         scaleanima.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
 
         MenuBackController.instance.BackMenuUIstate();

@@ -196,9 +196,9 @@ public class MenuBackController : MonoBehaviour
     public void ChangeMenuUIstate(MenuUIState newstate)
     {
         MenuUIController.instance.effectui.clear();
-        // Leaving a confirm dialog replaces the state without pushing it, so back never returns to
-        // the dialog.
-        if (curstate == MenuUIState.confirm_buyplane)
+        // Leaving a confirm dialog or a hint replaces the state without pushing it, so back never
+        // returns to the dialog or the hint.
+        if (curstate == MenuUIState.confirm_buyplane || curstate == MenuUIState.hitinfoui)
         {
             curstate = newstate;
         }

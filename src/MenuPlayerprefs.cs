@@ -944,7 +944,7 @@ public class MenuPlayerprefs : MonoBehaviour
     //奖励能量
     public void AddEnergy(int num, bool late = false)
     {
-        // Rewards can push energy above maxenergy; only recoverEnergy clamps it.
+        // Rewards can push energy above maxenergy; recoverEnergy then stops the refill and keeps it.
         allenergy = allenergy + num;
         PlayerPrefs.SetInt("energy", allenergy);
         MenuUIController.instance.uplineui.infoUpdate(late);
@@ -954,6 +954,8 @@ public class MenuPlayerprefs : MonoBehaviour
     {
         // A zero amount leaves everything unchanged and reports not full.
         if (num == 0) return false;
+        // Energy a reward took to or past the maximum is kept, and the refill stops.
+        if (allenergy >= maxenergy) return true;
         allenergy = allenergy + num;
         // Clamps to maxenergy and returns true when full, so the caller can stop refilling.
         if (allenergy >= maxenergy)
@@ -1159,14 +1161,18 @@ public class MenuPlayerprefs : MonoBehaviour
         ex.allexp = dAllexp;
         ex.level = 0;
         int levelnum = 0;
-        // The loop does not stop at the first unaffordable step, so a later, cheaper step can
-        // still be taken. The table is not strictly increasing (15364 is followed by 13926).
+        // The loop stops at the first unaffordable step, so a later, cheaper step is not taken
+        // (15364 is followed by 13926) and the rank only rises with experience.
         for (int i = 0; i < 18; i++)
         {
             if (dAllexp - playerExp[i] >= 0)
             {
                 dAllexp -= playerExp[i];
                 levelnum = i + 1;
+            }
+            else
+            {
+                break;
             }
         }
         ex.level = levelnum + 1;
@@ -1201,6 +1207,10 @@ public class MenuPlayerprefs : MonoBehaviour
             {
                 dAllexp -= playerExp[i];
                 levelnum = i + 1;
+            }
+            else
+            {
+                break;
             }
         }
         dAllexp = 0;
@@ -1281,7 +1291,9 @@ public class MenuPlayerprefs : MonoBehaviour
 
     void OnApplicationQuit()
     {
-        // Adds this session's seconds to the play-time task before quit.
+        // Adds this session's seconds to the play-time task before quit, to the saved tasks read
+        // first.
+        readdailytask();
         adddailytask(6, (int)Time.time);
         int noenergytimes = GetDelEnergy();
         // From 19:00 onward notification 0 is not scheduled at all.

@@ -94,7 +94,11 @@ public class hitinfoUI : MonoBehaviour
         if (UnityVersionUtil.IsActive(this.uiobj))
         {
             NGUITools.SetActive(this.uiobj, false);
-            MenuBackController.instance.BackMenuUIstate();
+            // A screen opened over the hint has already replaced its state.
+            if (MenuBackController.instance.curstate == MenuUIState.hitinfoui)
+            {
+                MenuBackController.instance.BackMenuUIstate();
+            }
             this.isshow = false;
         }
     }

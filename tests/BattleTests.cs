@@ -44,7 +44,7 @@ namespace Tests
 		[Fact]
 		public void StartingALevelLoadsItsIslandBasesAndPlaneAndTheLoadingScreenHandsOver()
 		{
-			Saved(("curlevel", 5));
+			Saved(("curlevel", 5), ("daytasktime" + System.DateTime.Now.ToShortDateString(), 1), ("daytask6", -1));
 			Start();
 			Run("wait 5", "click battlebtn", "wait 0.1", "click btn1", "wait 0.1", "click 1-6", "wait 0.1", "click startbtn", "wait 1.3");
 			Assert.Equal("Game", Application.loadedLevelName);
@@ -67,6 +67,9 @@ namespace Tests
 			Assert.Equal(new Vector3(0, 3, -1800), Plane.m_transform.position);
 			Assert.True(groundtrigger.triggered);
 			Assert.True(AudioController.instance.gamebg.isPlaying);
+			// quitting in battle adds the play time to the saved daily task, which today was already claimed
+			Run("quit");
+			Assert.Equal(-1, PlayerPrefs.GetInt("daytask6"));
 		}
 
 		[Fact]

@@ -51,7 +51,10 @@ namespace Tests
 			Assert.InRange(Quaternion.Angle(before, pivot.localRotation), 5f, 90f);
 			Run("click item1", "click buybtn");
 			Assert.Equal(MenuUIState.confirm_buyplane, State);
-			Run("click okbtn", "wait 0.5");
+			// back while the dialog closes leaves it once
+			Run("click closebtn", "keyup Escape", "wait 1");
+			Assert.Equal(MenuUIState.garageui, State);
+			Run("click buybtn", "click okbtn", "wait 0.5");
 			GarageUI garage = MenuUIController.instance.garageui;
 			Assert.Equal(MenuUIState.garageui, State);
 			Assert.Equal((1000, 0, 1), (PlayerPrefs.GetInt("coin"), PlayerPrefs.GetInt("planelock1"), PlayerPrefs.GetInt("startplane")));
@@ -68,7 +71,10 @@ namespace Tests
 			// the rank button names the rank of the plane shown
 			Run("wait 5", "click storebtn", "wait 1", "click needrankbtn");
 			Assert.Equal("\"Airman Basic\" rank required.", MenuUIController.instance.hitinfoui.hitinfolabel.text);
-			Run("wait 2", "click item1", "click buybtn");
+			// a screen opened over the hint takes its place, so back still leads out of it after the hint
+			Run("click upgradebtn", "wait 3", "keyup Escape", "wait 0.5");
+			Assert.Equal(MenuUIState.garageui, State);
+			Run("click item1", "click buybtn");
 			Assert.Equal(MenuUIState.hitinfoui, State);
 			Assert.Equal("\"Airman\" rank required.", MenuUIController.instance.hitinfoui.hitinfolabel.text);
 			Assert.Equal((9000, 1), (PlayerPrefs.GetInt("coin"), PlayerPrefs.GetInt("planelock1", 1)));

@@ -60,6 +60,12 @@ namespace Tests
 			Assert.Equal(MenuUIState.showjunxian, MenuBackController.instance.curstate);
 			Assert.Equal(("Senior Airman", "523/1502", "4.Senior Airman"), (rank.name_label.text, rank.exp_label.text, rank.currankflag.spriteName));
 			Assert.True(rank.selectflag[3].enabled);
+			// a later, cheaper step is not taken before the one in its way: more experience never lowers the rank
+			MenuPlayerprefs saved = MenuPlayerprefs.instance;
+			saved.allexp = 50988;
+			int before = saved.GetExp().level;
+			saved.allexp = 52352;
+			Assert.Equal((11, 12), (before, saved.GetExp().level));
 		}
 
 		[Fact]
@@ -74,6 +80,15 @@ namespace Tests
 			Assert.Equal("30/30", MenuUIController.instance.uplineui.energylabel.text);
 			Run("wait 300");
 			Assert.Equal(30, MenuPlayerprefs.instance.allenergy);
+		}
+
+		[Fact]
+		public void EnergyARewardTakesPastTheMaximumIsKeptWhenTheRefillTicks()
+		{
+			Saved(("menufirst", 0), ("energy", 29), ("energystarttime", SecondsAgo(0)), ("daytasktime" + DateTime.Now.ToShortDateString(), 1), ("daytask4", 1));
+			Start();
+			Run("wait 5", "click rewardbtn", "wait 0.1", "click dailybtn", "wait 0.1", "click daily4/claim", "wait 310");
+			Assert.Equal(34, MenuPlayerprefs.instance.allenergy);
 		}
 
 		[Fact]
