@@ -80,7 +80,7 @@ public class ADrewards : MonoBehaviour {
     {
             if (isDiamondFlag)
             {
-                MenuPlayerprefs.instance.AddDiamod(1, false);
+                MenuPlayerprefs.instance.AddDiamond(1, false);
                 MenuPlayerprefs.SaveAdTimes();
             }
             else

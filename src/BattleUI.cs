@@ -39,7 +39,7 @@ public class BattleUI : MonoBehaviour{
 	/// Scroll positions indexed by island (level / 6); there are eight, one per island.
 	/// </summary>
 	private float[] initbar = {0,0.04f,0.04f,0.21f,0.446f,0.627f,1f,1f};
-	private float starttime, intaltime, endval, scrollrate;
+	private float starttime, intervaltime, endval, scrollrate;
 	private int conformindex;
 	private bool isshowconform;
 	
@@ -67,7 +67,7 @@ public class BattleUI : MonoBehaviour{
 			// A press on the scroll view cancels the animated step so the player's drag wins.
 			if(scrollview.isbepress)
 				scrollmoveflag=false;
-			else if(Time.time-starttime<intaltime)
+			else if(Time.time-starttime<intervaltime)
 				scrollbar.value+=Time.deltaTime*scrollrate;
 			else{
 				// Snaps to the exact target, since per-frame increments overshoot or fall short.
@@ -157,14 +157,14 @@ public class BattleUI : MonoBehaviour{
 			scrollmoveflag = true;
 			
 			starttime = Time.time;
-			intaltime=0.5f;
+			intervaltime=0.5f;
 			scrollrate = -0.4f;
 			
 			endval=scrollbar.value-scrollstep;
 			// Near the start the step is shortened so it ends at 0; at value 0.1 the time becomes
 			// 0.1/0.2*0.5 = 0.25 s at the same rate.
 			if(scrollbar.value<scrollstep){
-				intaltime=scrollbar.value/scrollstep*intaltime;
+				intervaltime=scrollbar.value/scrollstep*intervaltime;
 				endval=0;
 			}
 		}
@@ -176,14 +176,14 @@ public class BattleUI : MonoBehaviour{
 				scrollmoveflag = true;
 				
 				starttime = Time.time;
-				intaltime=0.5f;
+				intervaltime=0.5f;
 				scrollrate = 0.4f;
 			   
 				endval=scrollbar.value+scrollstep;
 				// Mirror of the back button: a short distance to 1 shrinks the time in proportion,
 				// so the bar stops at 1.
 				if(1-scrollbar.value<scrollstep){
-					intaltime=(1-scrollbar.value)/scrollstep*intaltime;
+					intervaltime=(1-scrollbar.value)/scrollstep*intervaltime;
 					endval=1;
 				}
 			}

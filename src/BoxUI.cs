@@ -113,7 +113,7 @@ public class BoxUI : MonoBehaviour {
 						curboxnum+=getboxnum[0];
 						MenuPlayerprefs.instance.savebox (getboxnum[0]);
 						// The count label is only refreshed here at the best quality level; lower
-						// qualities leave it stale until refershbox.
+						// qualities leave it stale until refreshbox.
 						if (GlobalInf.CurrentQuality < GlobalInf.AppQuality.LowQuality)
 								shownumlabel.text = "" + curboxnum;
 						MenuUIController.instance.enable_effectui (buyonebtn.transform.position, 3);
@@ -151,7 +151,7 @@ public class BoxUI : MonoBehaviour {
 						MenuUIController.instance.enable_chargeui (1);
 				}
 	}
-	public void refershbox(){
+	public void refreshbox(){
 		shownumlabel.text="" + curboxnum;
 	}
 	
@@ -259,7 +259,7 @@ public class BoxUI : MonoBehaviour {
 	
 	public void saveGetreward(){
 		if (getfixnum[0] > 0)
-						MenuPlayerprefs.instance.AddDiamod (getfixnum[0],false);
+						MenuPlayerprefs.instance.AddDiamond (getfixnum[0],false);
 		if (getfixnum[1] > 0)
 						MenuPlayerprefs.instance.AddMoney (getfixnum[1],false);
 		if (getfixnum[2] > 0)

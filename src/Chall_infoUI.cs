@@ -68,7 +68,7 @@ public class Chall_infoUI : MonoBehaviour
         }
         info_label.text = infocontent[challindex - 6];
 
-        getpiecelist = MenuDataController.instance.GetChallgePiece(challindex);
+        getpiecelist = MenuDataController.instance.GetChallengePiece(challindex);
         // At most three pieces show and further entries are ignored, so pieceitem and pieceobj
         // need at least three slots.
         for (int i = 0; i < 3; i++)

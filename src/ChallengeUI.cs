@@ -25,7 +25,7 @@ public class ChallengeUI : MonoBehaviour
     public float preRotationY;
     private float deltaposx;
 	float starttime;
-	float intaltime;
+	float intervaltime;
 	float endval;
   
     float scrollrate;
@@ -133,7 +133,7 @@ public class ChallengeUI : MonoBehaviour
 
         if (scrollmoveflag)
         {
-            if( (Time.time - starttime) < intaltime)
+            if( (Time.time - starttime) < intervaltime)
             {
                 rotationY += Time.deltaTime * scrollrate;
             }
@@ -185,14 +185,14 @@ public class ChallengeUI : MonoBehaviour
             }
             scrollmoveflag = true;
             starttime = Time.time;
-            intaltime = 0.8f ;
+            intervaltime = 0.8f ;
 
-            scrollrate = -scrollstep /intaltime;
+            scrollrate = -scrollstep /intervaltime;
             endval = getEndVal(false);
 
             // The rate stays 50 / 0.8 = 62.5°/s and the duration scales with distance: from 60
             // back to 50 takes 10 / 50 × 0.8 = 0.16 s.
-            intaltime = (rotationY - endval) / scrollstep * intaltime;
+            intervaltime = (rotationY - endval) / scrollstep * intervaltime;
         }
     }
 
@@ -206,10 +206,10 @@ public class ChallengeUI : MonoBehaviour
             }
             scrollmoveflag = true;
             starttime = Time.time;
-            intaltime = 0.8f;
-            scrollrate = scrollstep / intaltime;
+            intervaltime = 0.8f;
+            scrollrate = scrollstep / intervaltime;
             endval = getEndVal(true);
-            intaltime = (endval - rotationY) / scrollstep * intaltime;
+            intervaltime = (endval - rotationY) / scrollstep * intervaltime;
         }
     }
 	/// <summary>

@@ -31,7 +31,7 @@ public class Challenge_item : MonoBehaviour
 	/// </summary>
 	public bool enable()
 	{
-		int num = challindex - 6;
+		int challslot = challindex - 6;
 		bool ishint = false;
 		timeslabel.text = "Times: " + gettimes() + "/" + maxtimes;
 		for (int i = 0; i < modebtns.Length; i++)
@@ -40,7 +40,7 @@ public class Challenge_item : MonoBehaviour
 			{
 				lockflags[i].enabled = false;
 				//新开启的模式提示一次
-				if (MenuPlayerprefs.instance.challengehint[num * 3 + i] != 1)
+				if (MenuPlayerprefs.instance.challengehint[challslot * 3 + i] != 1)
 				{
 					ishint = true;
 				}
@@ -91,7 +91,7 @@ public class Challenge_item : MonoBehaviour
 	//开始挑战: 记下今天的次数, 清掉提示, 进入战斗
 	public void startchallenge(int mode)
 	{
-		int num = challindex - 6;
+		int challslot = challindex - 6;
 		if (!isopen(mode))
 		{
 			MonoInstance<AudioController>.instance.play(AudioType.UI_pophit);
@@ -108,8 +108,8 @@ public class Challenge_item : MonoBehaviour
 			DateSave_Challenge ds;
 			ds.challengenum = gettimes() - 1;
 			ds.challengetime = DateTime.Now.ToShortDateString();
-			MenuPlayerprefs.instance.saveChallenge(num, ds);
-			MenuPlayerprefs.instance.setchall_hint(num * 3 + mode);
+			MenuPlayerprefs.instance.saveChallenge(challslot, ds);
+			MenuPlayerprefs.instance.setchall_hint(challslot * 3 + mode);
 			GlobalInf.gamemode = TASKMODE.chanllenge;
 			GlobalInf.chanllengeid = challindex;
 			GlobalInf.chanllenge_mode = mode;

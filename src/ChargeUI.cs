@@ -65,7 +65,7 @@ public class ChargeUI : MonoBehaviour
 			MenuPlayerprefs.instance.AddMoney(count);
 			break;
 		case 1:
-			MenuPlayerprefs.instance.AddDiamod(count);
+			MenuPlayerprefs.instance.AddDiamond(count);
 			break;
 		case 2:
 			MenuPlayerprefs.instance.AddEnergy(count);

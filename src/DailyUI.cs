@@ -50,12 +50,12 @@ public class DailyUI : MonoBehaviour
 	//玩的时间加上本次运行的时间
 	public int getnum(int index)
 	{
-		int num = MenuPlayerprefs.instance.daytask_item[index];
+		int progress = MenuPlayerprefs.instance.daytask_item[index];
 		if (index == 6)
 		{
-			num += (int)Time.time;
+			progress += (int)Time.time;
 		}
-		return num;
+		return progress;
 	}
 
 	public bool canclaim(int index)

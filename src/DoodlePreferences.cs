@@ -6,7 +6,7 @@ public class DoodlePreferences  {
 	/// </summary>
 	public const long DAY=24*60L*60L*1000L*10000L;
 	
-	private static bool initiliazed=false;
+	private static bool initialized=false;
 	public static bool isFirstOpen;
 	private static long timeOnSale;
 	private static int OnSaleBuyCount;
@@ -19,9 +19,9 @@ public class DoodlePreferences  {
 
 	public static void init(){
 		
-		if(!initiliazed)
+		if(!initialized)
 		{
-			initiliazed=true;
+			initialized=true;
 			isFirstOpen=PlayerPrefs.GetInt("firstOpen",1)==1;
 			if(!isFirstOpen){
 				// A missing or unparsable stored end time starts a new 20-day sale.
@@ -47,7 +47,7 @@ public class DoodlePreferences  {
 	}
 	public static int GetOnSaleBuyCount()
 	{
-		if(!initiliazed)
+		if(!initialized)
 		{
 			init();
 		}
@@ -55,7 +55,7 @@ public class DoodlePreferences  {
 	}
 	public static void SetOnSaleBuyCount(int count)
 	{
-		if(!initiliazed)
+		if(!initialized)
 		{
 			init();
 		}

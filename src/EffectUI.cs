@@ -32,7 +32,7 @@ public class EffectUI : MonoBehaviour
 		// The box has landed: the box tab shows the new count.
 		if (curtype == 3)
 		{
-			MenuUIController.instance.rewardui.boxui.refershbox();
+			MenuUIController.instance.rewardui.boxui.refreshbox();
 		}
 	}
 }

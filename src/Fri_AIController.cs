@@ -280,7 +280,7 @@ public class Fri_AIController : MonoBehaviour
 		curscreenpos = maincam.WorldToScreenPoint(bodyself.position);
 		// On screen and in front of the camera: the name and HP bar are shown and the edge arrow
 		// is hidden.
-		if (curscreenpos.x > 0f && curscreenpos.y > 0f && curscreenpos.x < (float)Screen.width && curscreenpos.y < (float)Screen.height && curscreenpos.z > 0f)
+		if (curscreenpos.x > 0f && curscreenpos.y > 0f && curscreenpos.x < Screen.width && curscreenpos.y < Screen.height && curscreenpos.z > 0f)
 		{
 			if (GlobalInf.gamemode == TASKMODE.chanllenge && fri_type == AI_TYPE.aiplane)
 			{
@@ -318,17 +318,17 @@ public class Fri_AIController : MonoBehaviour
 				{
 					UIscreenpos.x = dirflagoffset;
 				}
-				if (UIscreenpos.x > (float)Screen.width)
+				if (UIscreenpos.x > Screen.width)
 				{
-					UIscreenpos.x = (float)Screen.width - dirflagoffset;
+					UIscreenpos.x = Screen.width - dirflagoffset;
 				}
 				if (UIscreenpos.y < 0f)
 				{
 					UIscreenpos.y = dirflagoffset;
 				}
-				if (UIscreenpos.y > (float)Screen.height)
+				if (UIscreenpos.y > Screen.height)
 				{
-					UIscreenpos.y = (float)Screen.height - dirflagoffset;
+					UIscreenpos.y = Screen.height - dirflagoffset;
 				}
 				UIController.instance.fri_dirshow(UIscreenpos, TypeIndex, true, scale_rate, fri_type);
 			}
@@ -337,18 +337,18 @@ public class Fri_AIController : MonoBehaviour
 				// Behind the camera the projected point is mirrored, so x and y are flipped. The
 				// arrow then goes on the left or right edge by the target's side in camera space.
 				UIscreenpos = curscreenpos;
-				UIscreenpos.x = (float)Screen.width - UIscreenpos.x;
-				UIscreenpos.y = (float)Screen.height - UIscreenpos.y;
+				UIscreenpos.x = Screen.width - UIscreenpos.x;
+				UIscreenpos.y = Screen.height - UIscreenpos.y;
 				if (maincam.transform.InverseTransformPoint(bodyself.position).x > 0f)
 				{
-					UIscreenpos.x = (float)Screen.width - dirflagoffset;
+					UIscreenpos.x = Screen.width - dirflagoffset;
 					if (UIscreenpos.y < 0f)
 					{
 						UIscreenpos.y = dirflagoffset;
 					}
-					if (UIscreenpos.y > (float)Screen.height)
+					if (UIscreenpos.y > Screen.height)
 					{
-						UIscreenpos.y = (float)Screen.height - dirflagoffset;
+						UIscreenpos.y = Screen.height - dirflagoffset;
 					}
 				}
 				else
@@ -358,9 +358,9 @@ public class Fri_AIController : MonoBehaviour
 					{
 						UIscreenpos.y = dirflagoffset;
 					}
-					if (UIscreenpos.y > (float)Screen.height)
+					if (UIscreenpos.y > Screen.height)
 					{
-						UIscreenpos.y = (float)Screen.height - dirflagoffset;
+						UIscreenpos.y = Screen.height - dirflagoffset;
 					}
 				}
 				UIController.instance.fri_dirshow(UIscreenpos, TypeIndex, true, scale_rate, fri_type);

@@ -59,24 +59,24 @@ public class GamePlayerprefs : MenuPlayerprefs
 	public void save_level_info(bool[] stars)
 	{
 		int lv = GlobalInf.CurrentLevel;
-		int num = 0;
+		int starnum = 0;
 		for (int i = 0; i < stars.Length; i++)
 		{
 			if (stars[i])
 			{
-				num++;
+				starnum++;
 			}
 		}
 		readachievement();
 		levelstar[lv] = PlayerPrefs.GetInt("levelstar" + lv);
 		biglevelinfo[lv / 6] = PlayerPrefs.GetInt("biglevel" + lv / 6);
-		if (num > levelstar[lv])
+		if (starnum > levelstar[lv])
 		{
 			if (levelstar[lv] == 0)
 			{
 				saveitemachi(achi_level, 1);
 			}
-			if (num == 3)
+			if (starnum == 3)
 			{
 				saveitemachi(achi_threestar, 1);
 			}
@@ -85,9 +85,9 @@ public class GamePlayerprefs : MenuPlayerprefs
 			{
 				digit *= 10;
 			}
-			setlevel(lv / 6, biglevelinfo[lv / 6] + (num - levelstar[lv]) * digit);
-			levelstar[lv] = num;
-			PlayerPrefs.SetInt("levelstar" + lv, num);
+			setlevel(lv / 6, biglevelinfo[lv / 6] + (starnum - levelstar[lv]) * digit);
+			levelstar[lv] = starnum;
+			PlayerPrefs.SetInt("levelstar" + lv, starnum);
 		}
 		curgamelevel = PlayerPrefs.GetInt("curlevel");
 		if (lv + 1 < levelstar.Length)

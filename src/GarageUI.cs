@@ -47,7 +47,7 @@ public class GarageUI : MonoBehaviour
 	public Transform selecttra;
 	private bool scrollmoveflag;
 	private float starttime;
-	private float intaltime;
+	private float intervaltime;
 	private float endval;
 	private float scrollrate;
 	private bool showinfoscroll;
@@ -202,7 +202,7 @@ public class GarageUI : MonoBehaviour
 		showArea.onDrag = OnDragshowarea;
 		backshowbtn.onClick = backshowarea;
 		piecebtn.onClick = OnClickpiecebtn;
-		needrankbtn.onClick = OnClikneedrankbtn;
+		needrankbtn.onClick = OnClickneedrankbtn;
 		for (int j = 0; j < weaponbtn.Length; j++)
 		{
 			weaponbtn[j].onClick = OnClickweaponBtn;
@@ -218,14 +218,14 @@ public class GarageUI : MonoBehaviour
 		DataSave_Plane dataSave_Plane = MenuPlayerprefs.instance.DS_Plane[1];
 		if (dataSave_Plane.islock == 1)
 		{
-			int @int = PlayerPrefs.GetInt("Plane2TotelWatchVideoTimes", 0);
-			if (@int < 4)
+			int plane2times = PlayerPrefs.GetInt("Plane2TotelWatchVideoTimes", 0);
+			if (plane2times < 4)
 			{
 				uISprite = adPlane1Sprite;
 				NGUITools.SetActive(adPlane1Sprite.gameObject, true);
 				NGUITools.SetActive(adPlane2Sprite.gameObject, false);
 				NGUITools.SetActive(adGemSprite.gameObject, false);
-				leftWatchVideoTime1.text = (4 - @int).ToString();
+				leftWatchVideoTime1.text = (4 - plane2times).ToString();
 			}
 		}
 		else
@@ -233,20 +233,20 @@ public class GarageUI : MonoBehaviour
 			DataSave_Plane dataSave_Plane2 = MenuPlayerprefs.instance.DS_Plane[2];
 			if (dataSave_Plane2.islock == 1)
 			{
-				int int2 = PlayerPrefs.GetInt("Plane3TotelWatchVideoTimes", 0);
-				if (int2 < 7)
+				int plane3times = PlayerPrefs.GetInt("Plane3TotelWatchVideoTimes", 0);
+				if (plane3times < 7)
 				{
 					uISprite = adPlane2Sprite;
 					NGUITools.SetActive(adPlane1Sprite.gameObject, false);
 					NGUITools.SetActive(adPlane2Sprite.gameObject, true);
 					NGUITools.SetActive(adGemSprite.gameObject, false);
-					leftWatchVideoTime2.text = (7 - int2).ToString();
+					leftWatchVideoTime2.text = (7 - plane3times).ToString();
 				}
 			}
 			else if (!TodayWatchVideoTimesFull())
 			{
-				int int3 = PlayerPrefs.GetInt("GarageEverydayWatchVideoTimes", 0);
-				if (int3 < 3)
+				int todaytimes = PlayerPrefs.GetInt("GarageEverydayWatchVideoTimes", 0);
+				if (todaytimes < 3)
 				{
 					uISprite = adGemSprite;
 					NGUITools.SetActive(adPlane1Sprite.gameObject, false);
@@ -255,7 +255,7 @@ public class GarageUI : MonoBehaviour
 				}
 				// Counter at or above the daily limit hides all three icons, and uISprite stays
 				// null so no collider is touched.
-				if (int3 >= 3)
+				if (todaytimes >= 3)
 				{
 					uISprite = null;
 					NGUITools.SetActive(adPlane1Sprite.gameObject, false);
@@ -338,7 +338,7 @@ public class GarageUI : MonoBehaviour
 				scrollmoveflag = false;
 				return;
 			}
-			if (UnityEngine.Time.time - starttime < intaltime)
+			if (UnityEngine.Time.time - starttime < intervaltime)
 			{
 				planescroll.value += UnityEngine.Time.deltaTime * scrollrate;
 				// A frame spike can carry the value more than one step away from the target; the
@@ -471,7 +471,7 @@ public class GarageUI : MonoBehaviour
 		valuelabel[0].text = string.Empty + planebuydata.hp;
 		// The speed table is multiplied by 3.6 and truncated for display. Example: 160 * 3.6 =
 		// 576.
-		valuelabel[1].text = string.Empty + (int)((float)speed[planeindex] * 3.6f);
+		valuelabel[1].text = string.Empty + (int)(speed[planeindex] * 3.6f);
 		valuelabel[2].text = string.Empty + steer[planeindex];
 		valuelabel[3].text = string.Empty + handing[planeindex];
 		showinfoscroll = true;
@@ -515,18 +515,18 @@ public class GarageUI : MonoBehaviour
 	{
 		// Star rating is read in tenths. Example: 3.5 gives 35, so three full stars and a half
 		// star at index 3. 3.2 also shows a half star because any nonzero tenth does.
-		int num = (int)(planebuydata.star * 10f);
-		int num2 = num / 10;
+		int fstarnum = (int)(planebuydata.star * 10f);
+		int fullstars = fstarnum / 10;
 		// A fractional part that truncates to zero tenths, such as 3.04, shows no half star.
-		bool flag = (num % 10 != 0) ? true : false;
+		bool halfstar = fstarnum % 10 != 0;
 		for (int i = 0; i < forstars.Length; i++)
 		{
-			if (i < num2)
+			if (i < fullstars)
 			{
 				forstars[i].spriteName = "JS_xing2";
 				forstars[i].enabled = true;
 			}
-			else if (i == num2 && flag)
+			else if (i == fullstars && halfstar)
 			{
 				forstars[i].spriteName = "JS_banXing";
 				forstars[i].enabled = true;
@@ -629,7 +629,7 @@ public class GarageUI : MonoBehaviour
 		}
 	}
 
-	public void OnClikneedrankbtn(GameObject btn)
+	public void OnClickneedrankbtn(GameObject btn)
 	{
 		if (planebuydata.unlocklevel == -1)
 		{
@@ -764,14 +764,14 @@ public class GarageUI : MonoBehaviour
 			scrollmoveflag = true;
 			MonoInstance<AudioController>.instance.play(AudioType.UI_BTN1);
 			starttime = UnityEngine.Time.time;
-			intaltime = 0.5f;
+			intervaltime = 0.5f;
 			scrollrate = -0.4f;
 			endval = planescroll.value - scrollstep;
 			if (planescroll.value < scrollstep)
 			{
 				// When fewer than one step remains, the duration shrinks in proportion so the
 				// 0.4/s rate ends at 0. Example: value 0.1 gives 0.1 / 0.2 * 0.5 = 0.25 s.
-				intaltime = planescroll.value / scrollstep * intaltime;
+				intervaltime = planescroll.value / scrollstep * intervaltime;
 				endval = 0f;
 			}
 		}
@@ -784,14 +784,14 @@ public class GarageUI : MonoBehaviour
 			scrollmoveflag = true;
 			MonoInstance<AudioController>.instance.play(AudioType.UI_BTN1);
 			starttime = UnityEngine.Time.time;
-			intaltime = 0.5f;
+			intervaltime = 0.5f;
 			scrollrate = 0.4f;
 			endval = planescroll.value + scrollstep;
 			if (1f - planescroll.value < scrollstep)
 			{
 				// Mirror of the previous-button case: with 0.05 left to the end, the glide lasts
 				// 0.05 / 0.2 * 0.5 = 0.125 s and stops at 1.
-				intaltime = (1f - planescroll.value) / scrollstep * intaltime;
+				intervaltime = (1f - planescroll.value) / scrollstep * intervaltime;
 				endval = 1f;
 			}
 		}
@@ -918,8 +918,8 @@ public class GarageUI : MonoBehaviour
 		{
 			return 2;
 		}
-		int @int = PlayerPrefs.GetInt("GarageEverydayWatchVideoTimes", 0);
-		if (@int >= 3)
+		int todaytimes = PlayerPrefs.GetInt("GarageEverydayWatchVideoTimes", 0);
+		if (todaytimes >= 3)
 		{
 			return -1;
 		}
@@ -938,24 +938,24 @@ public class GarageUI : MonoBehaviour
 	{
 		MonoInstance<AudioController>.instance.resumeSounds();
 		DataSave_Plane dataSave_Plane = MenuPlayerprefs.instance.DS_Plane[1];
-		int num;
+		int times;
 		// Rewards are given in order: plane 1 first, then plane 2, then the daily bonus. Each
 		// video advances only the first stage still open.
 		if (dataSave_Plane.islock == 1)
 		{
-			num = PlayerPrefs.GetInt("Plane2TotelWatchVideoTimes", 0);
-			num++;
-			PlayerPrefs.SetInt("Plane2TotelWatchVideoTimes", num);
+			times = PlayerPrefs.GetInt("Plane2TotelWatchVideoTimes", 0);
+			times++;
+			PlayerPrefs.SetInt("Plane2TotelWatchVideoTimes", times);
 			// Four views unlock plane 1. The count is stored before the check, so a view is kept
 			// even if the app closes afterwards.
-			if (num < 4)
+			if (times < 4)
 			{
 				NGUITools.SetActive(adPlane1Sprite.gameObject, true);
 				NGUITools.SetActive(adPlane2Sprite.gameObject, false);
 				NGUITools.SetActive(adGemSprite.gameObject, false);
-				leftWatchVideoTime1.text = (4 - num).ToString();
+				leftWatchVideoTime1.text = (4 - times).ToString();
 			}
-			else if (num == 4)
+			else if (times == 4)
 			{
 				MenuPlayerprefs.instance.save_plane_lock(1);
 				planelock[1].enabled = false;
@@ -982,18 +982,18 @@ public class GarageUI : MonoBehaviour
 		DataSave_Plane dataSave_Plane3 = MenuPlayerprefs.instance.DS_Plane[2];
 		if (dataSave_Plane3.islock == 1)
 		{
-			num = PlayerPrefs.GetInt("Plane3TotelWatchVideoTimes", 0);
-			num++;
-			PlayerPrefs.SetInt("Plane3TotelWatchVideoTimes", num);
+			times = PlayerPrefs.GetInt("Plane3TotelWatchVideoTimes", 0);
+			times++;
+			PlayerPrefs.SetInt("Plane3TotelWatchVideoTimes", times);
 			// Plane 2 needs seven views, counted separately from plane 1.
-			if (num < 7)
+			if (times < 7)
 			{
 				NGUITools.SetActive(adPlane1Sprite.gameObject, false);
 				NGUITools.SetActive(adPlane2Sprite.gameObject, true);
 				NGUITools.SetActive(adGemSprite.gameObject, false);
-				leftWatchVideoTime2.text = (7 - num).ToString();
+				leftWatchVideoTime2.text = (7 - times).ToString();
 			}
-			else if (num == 7)
+			else if (times == 7)
 			{
 				MenuPlayerprefs.instance.save_plane_lock(2);
 				planelock[2].enabled = false;
@@ -1009,18 +1009,18 @@ public class GarageUI : MonoBehaviour
 		}
 		if (!TodayWatchVideoTimesFull())
 		{
-			num = PlayerPrefs.GetInt("GarageEverydayWatchVideoTimes", 0);
-			if (num < 3)
+			times = PlayerPrefs.GetInt("GarageEverydayWatchVideoTimes", 0);
+			if (times < 3)
 			{
 				// The popup is shown before the balances change; each reward grants 10 gems and
 				// 1000 coins, at most three times per day.
 				MenuUIController.instance.ShowPopUp(3, 1000, 10);
-				MenuPlayerprefs.instance.AddDiamod(10, false);
+				MenuPlayerprefs.instance.AddDiamond(10, false);
 				MenuPlayerprefs.instance.AddMoney(1000, false);
-				num++;
-				PlayerPrefs.SetInt("GarageEverydayWatchVideoTimes", num);
+				times++;
+				PlayerPrefs.SetInt("GarageEverydayWatchVideoTimes", times);
 			}
-			if (num >= 3)
+			if (times >= 3)
 			{
 				NGUITools.SetActive(adPlane1Sprite.gameObject, false);
 				NGUITools.SetActive(adPlane2Sprite.gameObject, false);
@@ -1037,16 +1037,16 @@ public class GarageUI : MonoBehaviour
 	{
 		// Both the stored day and the comparison use DateTime.Today.ToString(), so the match
 		// depends on the current culture format staying the same between runs.
-		string text = DateTime.Today.ToString();
-		string @string = PlayerPrefs.GetString("GarageLastWatchVideoDay");
+		string today = DateTime.Today.ToString();
+		string lastday = PlayerPrefs.GetString("GarageLastWatchVideoDay");
 		// A matching day means the daily limit was reached today; the counter itself was reset to
 		// 0 when the day was stored.
-		if (text.Equals(@string))
+		if (today.Equals(lastday))
 		{
 			return true;
 		}
-		int @int = PlayerPrefs.GetInt("GarageEverydayWatchVideoTimes", 0);
-		if (@int >= 3)
+		int todaytimes = PlayerPrefs.GetInt("GarageEverydayWatchVideoTimes", 0);
+		if (todaytimes >= 3)
 		{
 			return true;
 		}

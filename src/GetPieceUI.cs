@@ -38,33 +38,33 @@ public class GetPieceUI : MonoBehaviour
 		namelabel.text = "\"" + pd.description + "\" piece";
 
 		wayind = new int[waybtn.Length];
-		int num = 0;
+		int waynum = 0;
 		// 掉落这个碎片的关卡
 		List<level_info> levelinfo = MenuDataController.instance.levelinfo;
-		for (int i = 0; i < levelinfo.Count && num < waybtn.Length; i++)
+		for (int i = 0; i < levelinfo.Count && waynum < waybtn.Length; i++)
 		{
 			for (int j = 0; j < levelinfo[i].dropitem.Count; j++)
 			{
 				if (levelinfo[i].dropitem[j].dropid == pd.id && levelinfo[i].dropitem[j].gailv > 0)
 				{
-					wayind[num] = i;
-					waylabel[num].text = "Level " + (i / 6 + 1) + "-" + (i % 6 + 1);
-					num++;
+					wayind[waynum] = i;
+					waylabel[waynum].text = "Level " + (i / 6 + 1) + "-" + (i % 6 + 1);
+					waynum++;
 					break;
 				}
 			}
 		}
 		// 奖励这个碎片的挑战
-		for (int i = 0; i < 4 && num < waybtn.Length; i++)
+		for (int i = 0; i < 4 && waynum < waybtn.Length; i++)
 		{
-			List<PieceData> challpiece = MenuDataController.instance.GetChallgePiece(i + 6);
+			List<PieceData> challpiece = MenuDataController.instance.GetChallengePiece(i + 6);
 			for (int j = 0; j < challpiece.Count; j++)
 			{
 				if (challpiece[j].id == pd.id)
 				{
-					wayind[num] = challind[i];
-					waylabel[num].text = challname[i];
-					num++;
+					wayind[waynum] = challind[i];
+					waylabel[waynum].text = challname[i];
+					waynum++;
 					break;
 				}
 			}
@@ -72,15 +72,15 @@ public class GetPieceUI : MonoBehaviour
 		// 宝箱
 		List<BoxData> boxdata = MenuDataController.instance.Getboxdata();
 		MenuPlayerprefs.instance.readbox();
-		if (num < waybtn.Length && boxdata[pd.id + 3].gailv > 0 && MenuPlayerprefs.instance.pieceflag[pd.id] == 0)
+		if (waynum < waybtn.Length && boxdata[pd.id + 3].gailv > 0 && MenuPlayerprefs.instance.pieceflag[pd.id] == 0)
 		{
-			wayind[num] = -5;
-			waylabel[num].text = "Box";
-			num++;
+			wayind[waynum] = -5;
+			waylabel[waynum].text = "Box";
+			waynum++;
 		}
 		for (int i = 0; i < waybtn.Length; i++)
 		{
-			NGUITools.SetActive(waybtn[i].gameObject, i < num);
+			NGUITools.SetActive(waybtn[i].gameObject, i < waynum);
 		}
 	}
 

@@ -53,7 +53,7 @@ public class GetRewards : MonoBehaviour
 				MenuPlayerprefs.instance.AddMoney(num);
 				break;
 			case 1:
-				MenuPlayerprefs.instance.AddDiamod(num);
+				MenuPlayerprefs.instance.AddDiamond(num);
 				break;
 			case 2:
 				MenuPlayerprefs.instance.AddEnergy(num);

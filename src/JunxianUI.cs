@@ -67,7 +67,7 @@ public class JunxianUI : MonoBehaviour {
         else
         {
             // e.g. 30 of 120 exp fills a quarter of the bar.
-            expslider.value = (float)m_exp.curexp / (float)m_exp.maxexp;
+            expslider.value = (float)m_exp.curexp / m_exp.maxexp;
             exp_label.text = string.Empty+m_exp.curexp+"/"+m_exp.maxexp;
             currankflag.spriteName = string.Empty+m_exp.level+"."+m_exp.name;
             // Rank icons from level 15 up are 60x52; lower ones are 54x59.

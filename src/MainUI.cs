@@ -62,7 +62,7 @@ public class MainUI : MonoBehaviour {
     bool showsaletime=false;
     bool isfirstshow = true;
 
-    long sale_sarttime;
+    long sale_starttime;
     long curtime;
     int intersec;
     /// <summary>
@@ -255,8 +255,8 @@ public class MainUI : MonoBehaviour {
         // offer.
         if (MenuPlayerprefs.instance.saleid == 0 || MenuPlayerprefs.instance.saleid == 2)
         {
-            sale_sarttime = long.Parse(MenuPlayerprefs.instance.SaleStartTime);
-            if (sale_sarttime == 1)
+            sale_starttime = long.Parse(MenuPlayerprefs.instance.SaleStartTime);
+            if (sale_starttime == 1)
             {
                 MenuPlayerprefs.instance.save_sale(0);
             }
@@ -264,7 +264,7 @@ public class MainUI : MonoBehaviour {
             // DateTime ticks are 100 ns, so dividing by 10,000,000 gives seconds. Started 3600 s
             // ago gives caltime = 172800 - 3600 = 169200.
             curtime = System.DateTime.Now.Ticks;
-            intersec = (int)((curtime - sale_sarttime) / 10000000);
+            intersec = (int)((curtime - sale_starttime) / 10000000);
 
             // A clock set back before the start time counts as no time elapsed.
             if (intersec < 0)
@@ -347,20 +347,20 @@ public class MainUI : MonoBehaviour {
 		// The star value is taken to one decimal and truncated. 2.5 -> 25 -> two full stars plus a
 		// half. Any nonzero tenth shows a half star.
 		int fstarnum = (int)(MenuDataController.instance.PlaneData [CurPlane].star * 10);
-		int inttt = fstarnum / 10;
-        bool floatt = fstarnum % 10 == 0 ? false : true;
+		int fullstars = fstarnum / 10;
+        bool halfstar = fstarnum % 10 != 0;
 		
 		
 		for (int i = 0; i < forstars.Length; i++) 
 		{
-			if(i < inttt)
+			if(i < fullstars)
 			{
 				forstars[i].spriteName="JS_xing2";
 				forstars[i].enabled = true;
 			}
 			else
 			{
-                if (i == inttt && floatt)
+                if (i == fullstars && halfstar)
 				{
 					forstars[i].spriteName = "JS_banXing";
 					forstars[i].enabled = true;

@@ -168,7 +168,7 @@ public class MenuBackController : MonoBehaviour
     /// main menu it opens the store with null, so no second click sound plays. A step that leaves
     /// the state unchanged stops it where it is.
     /// </summary>
-    public void StroeGoFun()
+    public void StoreGoFun()
     {
         if (curstate != MenuUIState.garageui)
         {

@@ -65,7 +65,7 @@ public class MenuDataController : MonoBehaviour
 		return Getpiece(id);
 	}
 
-	public List<PieceData> GetChallgePiece(int challindex)
+	public List<PieceData> GetChallengePiece(int challindex)
 	{
 		List<PieceData> result = new List<PieceData>();
 		for (int i = (challindex - 6) * 3; i < (challindex - 5) * 3; i++)

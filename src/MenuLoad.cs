@@ -40,7 +40,7 @@ public class MenuLoad : MonoBehaviour
 			progress += 1;
 		}
 		percentlabel.text = progress + "%";
-		slidersp.fillAmount = (float)progress / 100f;
+		slidersp.fillAmount = progress / 100f;
 		if (progress >= 100)
 		{
 			isloading = false;

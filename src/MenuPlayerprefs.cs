@@ -254,7 +254,7 @@ public class MenuPlayerprefs : MonoBehaviour
             unlock_long(1);
             AddEnergy(60);
             AddMoney(6000);
-            AddDiamod(130);
+            AddDiamond(130);
             save_plane_lock(2);
             // curgamelevel is never negative when read from prefs (the default is 0), so this
             // branch records sale 2.
@@ -934,7 +934,7 @@ public class MenuPlayerprefs : MonoBehaviour
     }
 
     //奖励钻石
-    public void AddDiamod(int num, bool late = false)
+    public void AddDiamond(int num, bool late = false)
     {
         alldiamond = alldiamond + num;
         PlayerPrefs.SetInt("diamond", alldiamond);
@@ -1251,7 +1251,7 @@ public class MenuPlayerprefs : MonoBehaviour
     {
         // Divides by maxenergy, which is 30 by default once base data is read. It is 0 if called
         // before readBaseData.
-        return (float)allenergy / (float)maxenergy;
+        return (float)allenergy / maxenergy;
     }
 
     public void DelAll()

@@ -53,9 +53,9 @@ public class MidLoading : MonoBehaviour {
 			progress+=1;
 		}
 		percentlabel.text=progress+"%";
-		slidersp.fillAmount=(float)(progress)/100f;
+		slidersp.fillAmount=progress/100f;
 		//进度计算
-		ratio=-0.5f+(float)progress/100f+0.05f;
+		ratio=-0.5f+progress/100f+0.05f;
 		if(ratio>0.5f){
 			ratio=0.5f;
 		}

@@ -42,7 +42,7 @@ public class PlaneMoveController : MonoBehaviour {
 	}
 	public void initinfo(ctl_att curctl_att) {
         // Lower quality tiers get fixed flight settings instead of those from curctl_att.
-        if ((int)GlobalInf.CurrentQuality < (int)GlobalInf.AppQuality.MediumQuality)
+        if (GlobalInf.CurrentQuality < GlobalInf.AppQuality.MediumQuality)
         {
             TakeoffSpeed = 120f;
             Maxspeedlimit = 160f;

@@ -151,7 +151,7 @@ public class ResultUI_level_win : MonoBehaviour {
 		// on the exact total.
 		if (exprunflag)
 		{
-			if (curexp < (float)endexp)
+			if (curexp < endexp)
 			{
 				curexp += Time.deltaTime * rateexp;
 			}
@@ -258,12 +258,12 @@ public class ResultUI_level_win : MonoBehaviour {
 	/// </summary>
 	public void levelinfoshow()
 	{
-		bool[] array = TasksController.instance.check_star();
+		bool[] stars = TasksController.instance.check_star();
 		if (GlobalInf.gamefirst)
 		{
-			for (int j = 0; j < array.Length; j++)
+			for (int j = 0; j < stars.Length; j++)
 			{
-				array[j] = true;
+				stars[j] = true;
 			}
 			if (TasksController.instance.alltime > 300f)
 			{
@@ -281,17 +281,17 @@ public class ResultUI_level_win : MonoBehaviour {
 		}
 		// Earned stars are shown left-aligned by count, not by which goals were met: with goals 1
 		// and 3 met, stars 0 and 1 are lit.
-		int num = 0;
+		int starnum = 0;
 		for (int i = 0; i < 3; i++)
 		{
-			if (array[i])
+			if (stars[i])
 			{
-				num++;
+				starnum++;
 			}
 		}
 		for (int k = 0; k < 3; k++)
 		{
-			if (k < num)
+			if (k < starnum)
 			{
 				starshowflag[k] = true;
 			}
@@ -370,7 +370,7 @@ public class ResultUI_level_win : MonoBehaviour {
 				(label13 = taskstarlabel[l]).text = label13.text + "success the speed competition";
 				break;
 			}
-			if (array[l])
+			if (stars[l])
 			{
 				starflag[l].enabled = true;
 			}
@@ -386,10 +386,10 @@ public class ResultUI_level_win : MonoBehaviour {
 		endexp = (int)curexp + curgamelevel_info.success_exp;
 		// Half the gain per second, so the bar always fills in about two seconds whatever the
 		// gain.
-		rateexp = (float)curgamelevel_info.success_exp / 2f;
+		rateexp = curgamelevel_info.success_exp / 2f;
 		expshow((int)curexp);
 		exprunflag = true;
-		int num2 = 0;
+		int dropnum = 0;
 		// Only two drop slots; dropid -1 means the slot is empty, and gailv is a percent chance
 		// rolled as 1..100 (gailv 100 always drops).
 		for (int l = 0; l < 2; l++)
@@ -405,7 +405,7 @@ public class ResultUI_level_win : MonoBehaviour {
 				PieceData pieceData = DataController.instance.Getpiece(curgamelevel_info.dropitem[l].dropid);
 				getpiece[l].enable(pieceData, 1);
 				GamePlayerprefs.instance.addpiece(pieceData.id, 1);
-				num2++;
+				dropnum++;
 			}
 			else
 			{
@@ -413,7 +413,7 @@ public class ResultUI_level_win : MonoBehaviour {
 			}
 		}
 		// Recentres the reward row for 0 or 1 drops; with 2 drops the prefab layout is kept.
-		switch (num2)
+		switch (dropnum)
 		{
 		case 0:
 			fixobj[0].transform.localPosition = new Vector3(-30f, -18f, 0f);
@@ -433,8 +433,8 @@ public class ResultUI_level_win : MonoBehaviour {
 			break;
 		}
 		// The reported value is 5 plus the star count, so 5..8.
-		Platform.flurryEvent_level(GlobalInf.CurrentLevel, 5 + num);
-		GamePlayerprefs.instance.save_level_info(array);
+		Platform.flurryEvent_level(GlobalInf.CurrentLevel, 5 + starnum);
+		GamePlayerprefs.instance.save_level_info(stars);
 		GamePlayerprefs.instance.add_exp(curgamelevel_info.success_exp);
 		GamePlayerprefs.instance.add_money(curgamelevel_info.success_gold);
 	}
@@ -454,7 +454,7 @@ public class ResultUI_level_win : MonoBehaviour {
 		}
 		else
 		{
-			expslider.value = (float)exp.curexp / (float)exp.maxexp;
+			expslider.value = (float)exp.curexp / exp.maxexp;
 			exp_label.text = string.Empty + exp.curexp + "/" + exp.maxexp;
 			currankflag.spriteName = string.Empty + exp.level + "." + exp.name;
 			nextrankflag.spriteName = string.Empty + (exp.level + 1) + "." + exp.nextname;

@@ -93,7 +93,7 @@ public class SceneController : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		CreatPlayer();
+		CreatePlayer();
 		if (GlobalInf.gamemode == TASKMODE.level)
 		{
 			curlevel = DataController.instance.DataLevel[GlobalInf.CurrentLevel];
@@ -128,7 +128,7 @@ public class SceneController : MonoBehaviour
 		}
 	}
 
-	public void CreatPlayer()
+	public void CreatePlayer()
 	{
 		PlaneMoveController.instance.initinfo(playerCtlatt[GlobalInf.CurPlayerAtt.planeindex]);
 		// planeindex picks both the control data and the prefab name, so it must be 0..9 to match

@@ -14,10 +14,10 @@ public class ShaderQuality : MonoBehaviour {
 	{
 		// Quality level 0 maps to LOD 100, level 5 maps to 600. The value is only written when it
 		// changes.
-		int num = (QualitySettings.GetQualityLevel() + 1) * 100;
-		if (mCurrent != num)
+		int quality = (QualitySettings.GetQualityLevel() + 1) * 100;
+		if (mCurrent != quality)
 		{
-			mCurrent = num;
+			mCurrent = quality;
 			Shader.globalMaximumLOD = mCurrent;
 		}
 	}

@@ -14,10 +14,10 @@ public class ShaderQuality_water : MonoBehaviour
 	private void Update()
 	{
 		// Level n gives max LOD (n+1)*100, so level 2 gives 300.
-		int num = (QualitySettings.GetQualityLevel() + 1) * 100;
-		if (mCurrent != num)
+		int quality = (QualitySettings.GetQualityLevel() + 1) * 100;
+		if (mCurrent != quality)
 		{
-			mCurrent = num;
+			mCurrent = quality;
 			Shader.globalMaximumLOD = mCurrent;
 		}
 	}

@@ -30,7 +30,7 @@ public class ShowController : MonoBehaviour
 		
 		// The island loads only above quality 100, and only once, so repeated enable calls do not
 		// duplicate it.
-		if((int)GlobalInf.CurrentQuality>(int)GlobalInf.AppQuality.MediumQuality&&islandobj==null)
+		if(GlobalInf.CurrentQuality>GlobalInf.AppQuality.MediumQuality&&islandobj==null)
 		{
 		islandobj=Instantiate(Resources.Load("Island/showisland")) as GameObject;
 		islandobj.transform.parent=transform;

@@ -87,7 +87,7 @@ public class ShowTime : MonoBehaviour
 		// The camera point is reparented here, and Update eases its local position to zero, so the
 		// view glides from the previous plane.
 		camp.transform.parent=lookpoint;
-		if((int)GlobalInf.CurrentQuality<(int)GlobalInf.AppQuality.MediumQuality)
+		if(GlobalInf.CurrentQuality<GlobalInf.AppQuality.MediumQuality)
 		{
 		// leftjet must be assigned; rightjet is optional.
 		UnityVersionUtil.SetActiveRecursive(leftjet,false);

@@ -233,7 +233,7 @@ public class TasksController : MonoBehaviour
         if (CurTask == null)
         {
             ChangeTask();
-            Creat_obj_res();
+            Create_obj_res();
         }
         else
         {
@@ -264,7 +264,7 @@ public class TasksController : MonoBehaviour
     /// Creates the aircraft for all three steps, then disables the pools after each step, so none
     /// stay active when this returns.
     /// </summary>
-    public void Creat_obj_res()
+    public void Create_obj_res()
     {
         GameStep step = new GameStep();
 
@@ -360,7 +360,7 @@ public class TasksController : MonoBehaviour
         CurTask.MyStart();
     }
 
-    public void gameover(bool issucces)
+    public void gameover(bool issuccess)
     {
         
         CurTask.MyEnd();
@@ -372,7 +372,7 @@ public class TasksController : MonoBehaviour
         
         MonoInstance<AudioController>.instance.stopgamemusic();
 
-        gamesucc = issucces;
+        gamesucc = issuccess;
         
         // The result UI appears after 3.5 s. Invoke looks the method up by its name string, so
         // renaming UIgameover breaks this call.

@@ -185,7 +185,7 @@ public class UIController : MonoBehaviour
 	// 子弹打出弹孔, 导弹让界面震动
 	public void change_playerHP(int curhp, int maxhp, bool isbullet)
 	{
-		playerhp.fillAmount = (float)curhp / (float)maxhp;
+		playerhp.fillAmount = (float)curhp / maxhp;
 		if (curhp < maxhp)
 		{
 			if (!isbullet)
@@ -252,7 +252,7 @@ public class UIController : MonoBehaviour
 
 	public void changeHP(int index, int curhp, int maxhp)
 	{
-		aihps[index].fillAmount = (float)curhp / (float)maxhp;
+		aihps[index].fillAmount = (float)curhp / maxhp;
 	}
 
 	//友军
@@ -274,7 +274,7 @@ public class UIController : MonoBehaviour
 
 	public void fri_changeHP(int index, int curhp, int maxhp)
 	{
-		frihps[index].fillAmount = (float)curhp / (float)maxhp;
+		frihps[index].fillAmount = (float)curhp / maxhp;
 	}
 
 	//目标点

@@ -181,7 +181,7 @@ public class UIweaponCDcon : MonoBehaviour {
 					cur_gun=gun_max;
 				}
 				machinegunlabel.text=""+cur_gun;
-				machinegunFillSprite.fillAmount= (float)cur_gun/(float)gun_max;
+				machinegunFillSprite.fillAmount= (float)cur_gun/gun_max;
 				if(cur_gun==0)
 				{
 					plane_smothfollow.instance.machinegunFlag=false;
@@ -203,7 +203,7 @@ public class UIweaponCDcon : MonoBehaviour {
 					cur_missile=missile_max;
 				}
 				missilelabel.text=""+cur_missile;
-				missileFillSprite.fillAmount= (float)cur_missile/(float)missile_max;
+				missileFillSprite.fillAmount= (float)cur_missile/missile_max;
 				if(cur_missile==0)
 				{
 					plane_smothfollow.instance.guidedmissileFlag=false;
@@ -223,7 +223,7 @@ public class UIweaponCDcon : MonoBehaviour {
 					cur_singlemissile=singlemissile_max;
 				}
 				singlemissilelabel.text=""+cur_singlemissile;
-				singlemissileFillSprite.fillAmount = (float)cur_singlemissile/(float)singlemissile_max;
+				singlemissileFillSprite.fillAmount = (float)cur_singlemissile/singlemissile_max;
 				if(cur_singlemissile==0)
 				{
 					plane_smothfollow.instance.singlemissileFlag=false;

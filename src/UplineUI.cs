@@ -230,10 +230,10 @@ public class UplineUI : MonoBehaviour
     }
     /// <summary>
     /// Below quality 100, the labels always jump to the stored values. At 100 and above, istrue
-    /// leaves them for refershinfo to animate.
+    /// leaves them for refreshinfo to animate.
     /// </summary>
     public void infoUpdate(bool istrue = false) {
-        if ((int)GlobalInf.CurrentQuality < (int)GlobalInf.AppQuality.MediumQuality)
+        if (GlobalInf.CurrentQuality < GlobalInf.AppQuality.MediumQuality)
         {
             istrue = false;
         }
@@ -253,7 +253,7 @@ public class UplineUI : MonoBehaviour
         }
     }
 
-    public void refershinfo()
+    public void refreshinfo()
     {
         numtime = 0f;
         endmoney = MenuPlayerprefs.instance.allmoney;
@@ -267,7 +267,7 @@ public class UplineUI : MonoBehaviour
         stepmaxenergy = (endmaxenergy - curmaxenergy) * 2;
         // Animates only above 100, so exactly 100 jumps here even though infoUpdate keeps istrue
         // at 100.
-        if ((int)GlobalInf.CurrentQuality > (int)GlobalInf.AppQuality.MediumQuality)
+        if (GlobalInf.CurrentQuality > GlobalInf.AppQuality.MediumQuality)
         {
             numaddflag = true;
         }
@@ -312,7 +312,7 @@ public class UplineUI : MonoBehaviour
     }
 
     public void OnClickhomeBtn(GameObject btn) {
-        MenuBackController.instance.StroeGoFun();
+        MenuBackController.instance.StoreGoFun();
     }
 
     /// <summary>
@@ -327,7 +327,7 @@ public class UplineUI : MonoBehaviour
             MonoInstance<AudioController>.instance.resumeSounds();
             MenuUIController.instance.ShowPopUp(2,10,0);
             countDownController.StartUp();
-            MenuPlayerprefs.instance.AddDiamod(10);
+            MenuPlayerprefs.instance.AddDiamond(10);
         },
         () =>
         {

@@ -242,7 +242,7 @@ public class missilemove : BulletController
         {
             // The trail is only switched on at quality 100 and above; below that it keeps whatever
             // state it had.
-            if ((int)GlobalInf.CurrentQuality >= (int)GlobalInf.AppQuality.MediumQuality)
+            if (GlobalInf.CurrentQuality >= GlobalInf.AppQuality.MediumQuality)
             {
                 tralline.enabled = true;
                 tralline.time = 0.0f;

@@ -445,7 +445,7 @@ public class plane_smothfollow:MonoBehaviour{
     {
         // Returns 0..1 for normal health. A MaxHP of 0 gives NaN or infinity rather than throwing,
         // because this is float division.
-        return (float)PlayerHealth.CurrentHP / (float)PlayerHealth.MaxHP;
+        return (float)PlayerHealth.CurrentHP / PlayerHealth.MaxHP;
     }
 
     public void rotate_empennage_android()
@@ -650,7 +650,7 @@ public class plane_smothfollow:MonoBehaviour{
                     }
                 }
 
-                if((int)GlobalInf.CurrentQuality > (int)GlobalInf.AppQuality.LowQuality)
+                if(GlobalInf.CurrentQuality > GlobalInf.AppQuality.LowQuality)
                 {
                     left_jet.localScale = new Vector3(1,1,Mathf.Lerp(left_jet.localScale.z, 1.3f, Time.deltaTime));
                     if(right_jet != null)
@@ -670,7 +670,7 @@ public class plane_smothfollow:MonoBehaviour{
                     UnityVersionUtil.SetActiveRecursive(speedsmoke,false);
                 }
 
-                if((int)GlobalInf.CurrentQuality > (int)GlobalInf.AppQuality.LowQuality)
+                if(GlobalInf.CurrentQuality > GlobalInf.AppQuality.LowQuality)
                 {
                     left_jet.localScale = new Vector3(1,1,Mathf.Lerp(left_jet.localScale.z, 1f, Time.deltaTime));
                     if(right_jet != null)
