@@ -12,9 +12,9 @@ public class DoodlePreferences  {
 	private static int OnSaleBuyCount;
 	public static long GetTimeOnSaleLeft()
 	{
-		// Converts ticks to seconds (10,000,000 per second). It goes negative once the sale end
+		// Converts ticks to seconds. It goes negative once the sale end
 		// has passed.
-		return (timeOnSale-System.DateTime.Now.Ticks)/10000000;
+		return (timeOnSale-System.DateTime.Now.Ticks)/System.TimeSpan.TicksPerSecond;
 	}
 
 	public static void init(){

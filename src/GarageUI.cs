@@ -102,7 +102,7 @@ public class GarageUI : MonoBehaviour
 		70,
 		76
 	};
-	private int[] handing = new int[]
+	private int[] handling = new int[]
 	{
 		30,
 		32,
@@ -154,7 +154,7 @@ public class GarageUI : MonoBehaviour
 		0.9f,
 		0.95f
 	};
-	private float[] handingscroll = new float[]
+	private float[] handlingscroll = new float[]
 	{
 		0.3f,
 		0.4f,
@@ -338,9 +338,9 @@ public class GarageUI : MonoBehaviour
 				scrollmoveflag = false;
 				return;
 			}
-			if (UnityEngine.Time.time - starttime < intervaltime)
+			if (Time.time - starttime < intervaltime)
 			{
-				planescroll.value += UnityEngine.Time.deltaTime * scrollrate;
+				planescroll.value += Time.deltaTime * scrollrate;
 				// A frame spike can carry the value more than one step away from the target; the
 				// glide then stops where it is instead of snapping back.
 				if (Mathf.Abs(planescroll.value - endval) > scrollstep)
@@ -358,13 +358,13 @@ public class GarageUI : MonoBehaviour
 		}
 		if (showinfoscroll)
 		{
-			time_showinfo += UnityEngine.Time.deltaTime;
+			time_showinfo += Time.deltaTime;
 			// Fills ease toward the selected plane's targets for about one second; curselect must
 			// be a valid index into all four tables whenever showinfoscroll is set.
-			scrollsp[0].fillAmount = Mathf.Lerp(scrollsp[0].fillAmount, hpscroll[curselect], 5f * UnityEngine.Time.deltaTime);
-			scrollsp[1].fillAmount = Mathf.Lerp(scrollsp[1].fillAmount, speedscroll[curselect], 5f * UnityEngine.Time.deltaTime);
-			scrollsp[2].fillAmount = Mathf.Lerp(scrollsp[2].fillAmount, steeringscroll[curselect], 5f * UnityEngine.Time.deltaTime);
-			scrollsp[3].fillAmount = Mathf.Lerp(scrollsp[3].fillAmount, handingscroll[curselect], 5f * UnityEngine.Time.deltaTime);
+			scrollsp[0].fillAmount = Mathf.Lerp(scrollsp[0].fillAmount, hpscroll[curselect], 5f * Time.deltaTime);
+			scrollsp[1].fillAmount = Mathf.Lerp(scrollsp[1].fillAmount, speedscroll[curselect], 5f * Time.deltaTime);
+			scrollsp[2].fillAmount = Mathf.Lerp(scrollsp[2].fillAmount, steeringscroll[curselect], 5f * Time.deltaTime);
+			scrollsp[3].fillAmount = Mathf.Lerp(scrollsp[3].fillAmount, handlingscroll[curselect], 5f * Time.deltaTime);
 			if (time_showinfo > 1f)
 			{
 				showinfoscroll = false;
@@ -402,9 +402,9 @@ public class GarageUI : MonoBehaviour
 		planenamelabel.text = planebuydata.name;
 		if (planeobj != null)
 		{
-			UnityEngine.Object.DestroyObject(planeobj);
+			DestroyObject(planeobj);
 		}
-		planeobj = UnityEngine.Object.Instantiate(PlanePrefab[planeindex]) as GameObject;
+		planeobj = Instantiate(PlanePrefab[planeindex]) as GameObject;
 		planeobj.transform.position = PlanePos[planeindex].pos;
 		planeobj.transform.rotation = Quaternion.Euler(PlanePos[planeindex].rot);
 		if (curplanedata.islock == 0)
@@ -434,16 +434,16 @@ public class GarageUI : MonoBehaviour
 				buyflag.SetDimensions(32, 24);
 				spendflag.spriteName = "GY_zuanShi_01";
 				spendflag.SetDimensions(32, 24);
-				buynumlabel.text = string.Empty + planebuydata.unlocknum;
-				spendnumlabel.text = string.Empty + planebuydata.unlocknum;
+				buynumlabel.text = "" + planebuydata.unlocknum;
+				spendnumlabel.text = "" + planebuydata.unlocknum;
 				break;
 			case 1:
 				buyflag.spriteName = "CZ_jinBi_02";
 				buyflag.SetDimensions(32, 25);
 				spendflag.spriteName = "CZ_jinBi_02";
 				spendflag.SetDimensions(32, 25);
-				buynumlabel.text = string.Empty + planebuydata.unlocknum;
-				spendnumlabel.text = string.Empty + planebuydata.unlocknum;
+				buynumlabel.text = "" + planebuydata.unlocknum;
+				spendnumlabel.text = "" + planebuydata.unlocknum;
 				break;
 			case 2:
 				// curpiece is set only for piece-priced planes; OnClickBuyOKbtn and
@@ -468,12 +468,12 @@ public class GarageUI : MonoBehaviour
 				hotsalewi.alpha = 0f;
 			}
 		}
-		valuelabel[0].text = string.Empty + planebuydata.hp;
+		valuelabel[0].text = "" + planebuydata.hp;
 		// The speed table is multiplied by 3.6 and truncated for display. Example: 160 * 3.6 =
 		// 576.
-		valuelabel[1].text = string.Empty + (int)(speed[planeindex] * 3.6f);
-		valuelabel[2].text = string.Empty + steer[planeindex];
-		valuelabel[3].text = string.Empty + handing[planeindex];
+		valuelabel[1].text = "" + (int)(speed[planeindex] * 3.6f);
+		valuelabel[2].text = "" + steer[planeindex];
+		valuelabel[3].text = "" + handling[planeindex];
 		showinfoscroll = true;
 		time_showinfo = 0f;
 		for (int i = 0; i < 5; i++)
@@ -569,7 +569,7 @@ public class GarageUI : MonoBehaviour
 			currankflag.SetDimensions(56, 48);
 			return;
 		}
-		currankflag.spriteName = string.Empty + curexpdata.level + "." + curexpdata.name;
+		currankflag.spriteName = "" + curexpdata.level + "." + curexpdata.name;
 		currankname.text = curexpdata.name;
 		if (curexpdata.level >= 15)
 		{
@@ -763,7 +763,7 @@ public class GarageUI : MonoBehaviour
 		{
 			scrollmoveflag = true;
 			MonoInstance<AudioController>.instance.play(AudioType.UI_BTN1);
-			starttime = UnityEngine.Time.time;
+			starttime = Time.time;
 			intervaltime = 0.5f;
 			scrollrate = -0.4f;
 			endval = planescroll.value - scrollstep;
@@ -783,7 +783,7 @@ public class GarageUI : MonoBehaviour
 		{
 			scrollmoveflag = true;
 			MonoInstance<AudioController>.instance.play(AudioType.UI_BTN1);
-			starttime = UnityEngine.Time.time;
+			starttime = Time.time;
 			intervaltime = 0.5f;
 			scrollrate = 0.4f;
 			endval = planescroll.value + scrollstep;
@@ -900,7 +900,7 @@ public class GarageUI : MonoBehaviour
 		NGUITools.SetActive(uiobj, state: false);
 		if (planeobj != null)
 		{
-			UnityEngine.Object.DestroyObject(planeobj);
+			DestroyObject(planeobj);
 		}
 	}
 

@@ -68,8 +68,8 @@ public class JunxianUI : MonoBehaviour {
         {
             // e.g. 30 of 120 exp fills a quarter of the bar.
             expslider.value = (float)m_exp.curexp / m_exp.maxexp;
-            exp_label.text = string.Empty+m_exp.curexp+"/"+m_exp.maxexp;
-            currankflag.spriteName = string.Empty+m_exp.level+"."+m_exp.name;
+            exp_label.text = ""+m_exp.curexp+"/"+m_exp.maxexp;
+            currankflag.spriteName = ""+m_exp.level+"."+m_exp.name;
             // Rank icons from level 15 up are 60x52; lower ones are 54x59.
             if(m_exp.level>=15)
             {

@@ -264,7 +264,7 @@ public class MainUI : MonoBehaviour {
             // DateTime ticks are 100 ns, so dividing by 10,000,000 gives seconds. Started 3600 s
             // ago gives caltime = 172800 - 3600 = 169200.
             curtime = System.DateTime.Now.Ticks;
-            intersec = (int)((curtime - sale_starttime) / 10000000);
+            intersec = (int)((curtime - sale_starttime) / System.TimeSpan.TicksPerSecond);
 
             // A clock set back before the start time counts as no time elapsed.
             if (intersec < 0)

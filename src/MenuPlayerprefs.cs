@@ -71,7 +71,7 @@ public class MenuPlayerprefs : MonoBehaviour
     private bool dailyflag = false;
     private bool achiflag = false;
     private bool storeflag = false;
-    private bool challgengeflag = false;
+    private bool challengeflag = false;
     private bool alllevelflag = false;
 
     private bool islostfocus = false;
@@ -895,9 +895,9 @@ public class MenuPlayerprefs : MonoBehaviour
     //读取所有挑战记录
     public void readChallenge()
     {
-        if (challgengeflag == false)
+        if (challengeflag == false)
         {
-            challgengeflag = true;
+            challengeflag = true;
             // Fixed at 4 to match DS_Challenge. Each challenge defaults to 3 attempts.
             for (int i = 0; i < 4; i++)
             {

@@ -380,8 +380,8 @@ public class ResultUI_level_win : MonoBehaviour {
 			}
 		}
 		curgamelevel_info = TasksController.instance.curgamelevel;
-		explabel.text = string.Empty + curgamelevel_info.success_exp;
-		moneylabel.text = string.Empty + curgamelevel_info.success_gold;
+		explabel.text = "" + curgamelevel_info.success_exp;
+		moneylabel.text = "" + curgamelevel_info.success_gold;
 		curexp = GamePlayerprefs.instance.allexp;
 		endexp = (int)curexp + curgamelevel_info.success_exp;
 		// Half the gain per second, so the bar always fills in about two seconds whatever the
@@ -455,9 +455,9 @@ public class ResultUI_level_win : MonoBehaviour {
 		else
 		{
 			expslider.value = (float)exp.curexp / exp.maxexp;
-			exp_label.text = string.Empty + exp.curexp + "/" + exp.maxexp;
-			currankflag.spriteName = string.Empty + exp.level + "." + exp.name;
-			nextrankflag.spriteName = string.Empty + (exp.level + 1) + "." + exp.nextname;
+			exp_label.text = "" + exp.curexp + "/" + exp.maxexp;
+			currankflag.spriteName = "" + exp.level + "." + exp.name;
+			nextrankflag.spriteName = "" + (exp.level + 1) + "." + exp.nextname;
 			// Ranks 15 and up use the larger 56x48 icon; at rank 14 only the next icon is large.
 			if (exp.level >= 15)
 			{

@@ -133,10 +133,10 @@ public class SceneController : MonoBehaviour
 		PlaneMoveController.instance.initinfo(playerCtlatt[GlobalInf.CurPlayerAtt.planeindex]);
 		// planeindex picks both the control data and the prefab name, so it must be 0..9 to match
 		// playernames.
-		tempobj = UnityEngine.Object.Instantiate(Resources.Load("Player/" + playernames[GlobalInf.CurPlayerAtt.planeindex])) as GameObject;
+		tempobj = Instantiate(Resources.Load("Player/" + playernames[GlobalInf.CurPlayerAtt.planeindex])) as GameObject;
 		plane_smothfollow component = tempobj.GetComponent<plane_smothfollow>();
 		component.init_plane();
-		tempobj = UnityEngine.Object.Instantiate(speedeffectobj) as GameObject;
+		tempobj = Instantiate(speedeffectobj) as GameObject;
 		component.set_speedeffect(tempobj);
 	}
 
@@ -149,13 +149,13 @@ public class SceneController : MonoBehaviour
 		case -1:
 			return;
 		case 0:
-			tempobj = UnityEngine.Object.Instantiate(Resources.Load("Island/bigisland_single")) as GameObject;
+			tempobj = Instantiate(Resources.Load("Island/bigisland_single")) as GameObject;
 			break;
 		case 1:
-			tempobj = UnityEngine.Object.Instantiate(Resources.Load("Island/qundao_single")) as GameObject;
+			tempobj = Instantiate(Resources.Load("Island/qundao_single")) as GameObject;
 			break;
 		case 2:
-			tempobj = UnityEngine.Object.Instantiate(Resources.Load("Island/island_double")) as GameObject;
+			tempobj = Instantiate(Resources.Load("Island/island_double")) as GameObject;
 			break;
 		}
 		tempobj.transform.parent = IslandTra;
@@ -168,7 +168,7 @@ public class SceneController : MonoBehaviour
 		{
 			if (islandtype == 0 || islandtype == 2)
 			{
-				tempobj = UnityEngine.Object.Instantiate(Resources.Load("Island/bigisland_objs")) as GameObject;
+				tempobj = Instantiate(Resources.Load("Island/bigisland_objs")) as GameObject;
 				tempobj.transform.parent = bigisland;
 				tempobj.transform.localPosition = Vector3.zero;
 				tempobj.transform.localRotation = Quaternion.Euler(Vector3.zero);
@@ -187,27 +187,27 @@ public class SceneController : MonoBehaviour
 		switch (jdtype)
 		{
 		case 0:
-			tempobj = UnityEngine.Object.Instantiate(Resources.Load("JD/AI_JD_1")) as GameObject;
+			tempobj = Instantiate(Resources.Load("JD/AI_JD_1")) as GameObject;
 			tempobj.transform.parent = bigisland;
 			break;
 		case 1:
-			tempobj = UnityEngine.Object.Instantiate(Resources.Load("JD/AI_JD_2")) as GameObject;
+			tempobj = Instantiate(Resources.Load("JD/AI_JD_2")) as GameObject;
 			tempobj.transform.parent = bigisland;
 			break;
 		case 2:
-			tempobj = UnityEngine.Object.Instantiate(Resources.Load("JD/Fri_JD_1")) as GameObject;
+			tempobj = Instantiate(Resources.Load("JD/Fri_JD_1")) as GameObject;
 			tempobj.transform.parent = bigisland;
 			break;
 		case 3:
-			tempobj = UnityEngine.Object.Instantiate(Resources.Load("JD/Fri_JD_2")) as GameObject;
+			tempobj = Instantiate(Resources.Load("JD/Fri_JD_2")) as GameObject;
 			tempobj.transform.parent = bigisland;
 			break;
 		case 4:
-			tempobj = UnityEngine.Object.Instantiate(Resources.Load("JD/AI_JD_3")) as GameObject;
+			tempobj = Instantiate(Resources.Load("JD/AI_JD_3")) as GameObject;
 			tempobj.transform.parent = smallisland;
 			break;
 		case 5:
-			tempobj = UnityEngine.Object.Instantiate(Resources.Load("JD/AI_JD_4")) as GameObject;
+			tempobj = Instantiate(Resources.Load("JD/AI_JD_4")) as GameObject;
 			tempobj.transform.parent = smallisland;
 			break;
 		}
@@ -246,7 +246,7 @@ public class SceneController : MonoBehaviour
 			mainlight.color = Color.white;
 			if (GlobalInf.CurrentQuality > GlobalInf.AppQuality.MediumQuality)
 			{
-				tempobj = UnityEngine.Object.Instantiate(Resources.Load("obj/sun")) as GameObject;
+				tempobj = Instantiate(Resources.Load("obj/sun")) as GameObject;
 			}
 		}
 		else

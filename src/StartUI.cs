@@ -122,8 +122,8 @@ public class StartUI : MonoBehaviour
             }
         }
         energylabel.text = "-" + curlevelinfo.energy;
-        explabel.text = string.Empty + curlevelinfo.success_exp;
-        moneylabel.text = string.Empty + curlevelinfo.success_gold;
+        explabel.text = "" + curlevelinfo.success_exp;
+        moneylabel.text = "" + curlevelinfo.success_gold;
         //传过来的数字就是关卡的数字
         titlename.text = "level" + (num / 6 + 1) + "-" + (num % 6 + 1);
         // Two drop slots; dropid -1 marks an empty slot, whose object is hidden.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Magic;
 
 /// <summary>
 /// Top bar that animates the money, gem and energy counts, regenerates energy on a wall-clock timer
@@ -196,7 +195,7 @@ public class UplineUI : MonoBehaviour
             // long.Parse throw.
             energystarttime = long.Parse(MenuPlayerprefs.instance.EnergyStartTime);
             curtime = DateTime.Now.Ticks;
-            intersec = (int)((curtime - energystarttime) / 10000000);
+            intersec = (int)((curtime - energystarttime) / TimeSpan.TicksPerSecond);
             // A clock set backwards would give a negative interval. It is treated as no time
             // passed.
             if (intersec < 0) {
@@ -213,14 +212,14 @@ public class UplineUI : MonoBehaviour
                     this.caltime = 300 - intersec % onetime;
                     // Moves the start back by the carried-over seconds, truncated to whole
                     // seconds, so the next catch-up sees the same partial progress.
-                    energystarttime = (DateTime.Now.Ticks / 10000000 - intersec % onetime) * 10000000;
+                    energystarttime = (DateTime.Now.Ticks / TimeSpan.TicksPerSecond - intersec % onetime) * TimeSpan.TicksPerSecond;
                     MenuPlayerprefs.instance.SetEnergyStarttime(energystarttime.ToString());
                 }
             }
             else {
                 this.calenergyflag = true;
                 this.caltime = 300 - intersec % onetime;
-                energystarttime = (DateTime.Now.Ticks / 10000000 - intersec % onetime) * 10000000;
+                energystarttime = (DateTime.Now.Ticks / TimeSpan.TicksPerSecond - intersec % onetime) * TimeSpan.TicksPerSecond;
                 MenuPlayerprefs.instance.SetEnergyStarttime(energystarttime.ToString());
             }
         }
