@@ -253,7 +253,7 @@ public class Fri_AIController : MonoBehaviour
 			}
 			lowhpsmoke = null;
 			explosionobj = null;
-			UnityVersionUtil.SetActiveRecursive(base.gameObject, false);
+			UnityVersionUtil.SetActiveRecursive(gameObject, false);
 		}
 	}
 	public void changeHP()

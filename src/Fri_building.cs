@@ -14,7 +14,7 @@ public class Fri_building : Fri_AIController
 		// again.
 		if (!isinit)
 		{
-			m_transform = base.transform;
+			m_transform = transform;
 			maincam = plane_smothfollow.instance.mainCam;
 			effectpoint = bodyself;
 			lowhpsmoke = null;

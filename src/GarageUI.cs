@@ -870,7 +870,7 @@ public class GarageUI : MonoBehaviour
 	{
 		if (uiobj == null)
 		{
-			uiobj = base.gameObject;
+			uiobj = gameObject;
 		}
 		NGUITools.SetActive(uiobj, state: true);
 		// A selection is kept across visits; only disable(true) clears it so the next enable uses

@@ -98,7 +98,7 @@ public class optionUI : MonoBehaviour
 			this.scaleanima.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
 			// Playing two frames later lets the panel activate first; enable calls initinfo before
 			// SetActive, so an immediate Play could run on an inactive object.
-			base.Invoke("animplay", Time.deltaTime * 2f);
+			Invoke("animplay", Time.deltaTime * 2f);
 		}
 	}
 
@@ -109,7 +109,7 @@ public class optionUI : MonoBehaviour
 	{
 		if (this.optionobj == null)
 		{
-			this.optionobj = base.gameObject;
+			this.optionobj = gameObject;
 		}
 		this.initinfo();
 		NGUITools.SetActive(this.optionobj, true);
@@ -248,7 +248,7 @@ public class optionUI : MonoBehaviour
 				this.scaleanima["PopWinAnimation"].time = this.scaleanima.clip.length;
 				this.scaleanima["PopWinAnimation"].speed = -1f;
 				this.scaleanima.Play();
-				base.Invoke("disable", this.scaleanima.clip.length);
+				Invoke("disable", this.scaleanima.clip.length);
 			}
 			MonoInstance<AudioController>.instance.play(AudioType.UI_BTN, 0f);
 		}
@@ -258,7 +258,7 @@ public class optionUI : MonoBehaviour
 	{
 		if (this.optionobj == null)
 		{
-			this.optionobj = base.gameObject;
+			this.optionobj = gameObject;
 		}
 		NGUITools.SetActive(this.optionobj, false);
 		// Returns control to the in-game or menu state depending on the loaded level.

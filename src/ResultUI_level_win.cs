@@ -229,7 +229,7 @@ public class ResultUI_level_win : MonoBehaviour {
 	{
 		if (resultobj == null)
 		{
-			resultobj = base.gameObject;
+			resultobj = gameObject;
 		}
 		NGUITools.SetActive(resultobj, true);
 		StartCoroutine("ShowStar");
@@ -300,39 +300,32 @@ public class ResultUI_level_win : MonoBehaviour {
 				starshowflag[k] = false;
 			}
 		}
-		LevelStar levelStar = default(LevelStar);
 		for (int l = 0; l < 3; l++)
 		{
-			levelStar = TasksController.instance.StarList[l];
+			LevelStar levelStar = TasksController.instance.StarList[l];
 			taskstarlabel[l].text = l + 1 + ". ";
 			switch (levelStar.type)
 			{
 			case 1:
-				UILabel label1;
-				(label1 = taskstarlabel[l]).text = label1.text + "complete the level";
+				taskstarlabel[l].text += "complete the level";
 				break;
 			case 2:
-				UILabel label2;
-				(label2 = taskstarlabel[l]).text = label2.text + "at least " + levelStar.sontype + "% HP";
+				taskstarlabel[l].text += "at least " + levelStar.sontype + "% HP";
 				break;
 			case 3:
 				switch (levelStar.sontype)
 				{
 				case 0:
-					UILabel label3;
-					(label3 = taskstarlabel[l]).text = label3.text + "kill all enemy";
+					taskstarlabel[l].text += "kill all enemy";
 					break;
 				case 1:
-					UILabel label4;
-					(label4 = taskstarlabel[l]).text = label4.text + "shoot down all the fighters";
+					taskstarlabel[l].text += "shoot down all the fighters";
 					break;
 				case 2:
-					UILabel label5;
-					(label5 = taskstarlabel[l]).text = label5.text + "destroy all buildings";
+					taskstarlabel[l].text += "destroy all buildings";
 					break;
 				case 3:
-					UILabel label6;
-					(label6 = taskstarlabel[l]).text = label6.text + "destroy all warships";
+					taskstarlabel[l].text += "destroy all warships";
 					break;
 				}
 				break;
@@ -340,34 +333,27 @@ public class ResultUI_level_win : MonoBehaviour {
 				switch (levelStar.sontype)
 				{
 				case 0:
-					UILabel label7;
-					(label7 = taskstarlabel[l]).text = label7.text + "protect all friendly units";
+					taskstarlabel[l].text += "protect all friendly units";
 					break;
 				case 1:
-					UILabel label8;
-					(label8 = taskstarlabel[l]).text = label8.text + "protect all friendly fighters";
+					taskstarlabel[l].text += "protect all friendly fighters";
 					break;
 				case 2:
-					UILabel label9;
-					(label9 = taskstarlabel[l]).text = label9.text + "protect all friendly buildings";
+					taskstarlabel[l].text += "protect all friendly buildings";
 					break;
 				case 3:
-					UILabel label10;
-					(label10 = taskstarlabel[l]).text = label10.text + "protect all friendly warships";
+					taskstarlabel[l].text += "protect all friendly warships";
 					break;
 				}
 				break;
 			case 5:
-				UILabel label11;
-				(label11 = taskstarlabel[l]).text = label11.text + "finish the level in " + levelStar.sontype / 60 + " min";
+				taskstarlabel[l].text += "finish the level in " + levelStar.sontype / 60 + " min";
 				break;
 			case 6:
-				UILabel label12;
-				(label12 = taskstarlabel[l]).text = label12.text + "latent task success";
+				taskstarlabel[l].text += "latent task success";
 				break;
 			case 7:
-				UILabel label13;
-				(label13 = taskstarlabel[l]).text = label13.text + "success the speed competition";
+				taskstarlabel[l].text += "success the speed competition";
 				break;
 			}
 			if (stars[l])

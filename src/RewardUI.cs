@@ -168,7 +168,7 @@ public class RewardUI : MonoBehaviour {
 	{
 		if (uiobj == null)
 		{
-			uiobj = base.gameObject;
+			uiobj = gameObject;
 		}
 		NGUITools.SetActive(uiobj, true);
 		// Resetting to -1 forces the first tab click to redraw even if it matches the last tab

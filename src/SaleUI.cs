@@ -71,7 +71,7 @@ public class SaleUI : MonoBehaviour {
 	{
 		if (uiobj == null)
 		{
-			uiobj = base.gameObject;
+			uiobj = gameObject;
 		}
 		init_ui_info();
 		NGUITools.SetActive(uiobj, true);
@@ -98,7 +98,7 @@ public class SaleUI : MonoBehaviour {
 	public void disable()
 	{
 		// Only a shown screen steps the menu state back (a restore from the options also calls this).
-		if (!base.gameObject.activeSelf)
+		if (!gameObject.activeSelf)
 		{
 			return;
 		}

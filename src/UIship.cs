@@ -8,7 +8,7 @@ public class UIship : MonoBehaviour {
 	public UIEventListener shipbtn;
 	// Use this for initialization
 	void Start () {
-		m_transform=base.transform;
+		m_transform=transform;
 		if(shipbtn!=null)
 		{
 			shipbtn.onClick=onclickme;

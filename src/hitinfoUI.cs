@@ -16,7 +16,7 @@ public class hitinfoUI : MonoBehaviour
         // it.
         if (this.uiobj == null)
         {
-            this.uiobj = base.gameObject;
+            this.uiobj = gameObject;
         }
         if (!this.isshow)
         {
@@ -77,14 +77,14 @@ public class hitinfoUI : MonoBehaviour
             // The timing totals about 1.6 seconds: 1 second visible, then a 0.6 second fade-out
             // before disable runs. The method name is passed as a string, so renaming oneslater
             // breaks this call silently.
-            base.Invoke("oneslater", 1f);
+            Invoke("oneslater", 1f);
         }
     }
 
     public void oneslater()
     {
         this.planeanima.PlayReverse();
-        base.Invoke("disable", 0.6f);
+        Invoke("disable", 0.6f);
     }
 
     public void disable()
