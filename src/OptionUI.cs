@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using UnityEngine;
 
 public class optionUI : MonoBehaviour
@@ -37,14 +36,14 @@ public class optionUI : MonoBehaviour
 
 	private void Start()
 	{
-		this.musicbtn.onClick = new UIEventListener.VoidDelegate(this.OnClickmusicBtn);
-		this.sfxbtn.onClick = new UIEventListener.VoidDelegate(this.OnClicksfxBtn);
-		this.invertybtn.onClick = new UIEventListener.VoidDelegate(this.OnClickyBtn);
-		this.buttonctlbtn.onClick = new UIEventListener.VoidDelegate(this.OnClickbuttonctlBtn);
-		this.gravityctlbtn.onClick = new UIEventListener.VoidDelegate(this.OnClickgravityctlBtn);
-		this.closebtn.onClick = new UIEventListener.VoidDelegate(this.OnClickcloseBtn);
-		this.creditsbtn.onClick = new UIEventListener.VoidDelegate(this.OnClickcreditsBtn);
-		this.restoreBtn.onClick = new UIEventListener.VoidDelegate(this.OnClickRestore);
+		musicbtn.onClick = OnClickmusicBtn;
+		sfxbtn.onClick = OnClicksfxBtn;
+		invertybtn.onClick = OnClickyBtn;
+		buttonctlbtn.onClick = OnClickbuttonctlBtn;
+		gravityctlbtn.onClick = OnClickgravityctlBtn;
+		closebtn.onClick = OnClickcloseBtn;
+		creditsbtn.onClick = OnClickcreditsBtn;
+		restoreBtn.onClick = OnClickRestore;
 	}
 
 	public void OnClickRestore(GameObject btn)
@@ -56,46 +55,46 @@ public class optionUI : MonoBehaviour
 	{
 		if (GlobalInf.PlaneCtrlType == PLANECTRLTYPE.BUTTON)
 		{
-			this.btnselect.enabled = true;
-			this.graselect.enabled = false;
+			btnselect.enabled = true;
+			graselect.enabled = false;
 		}
 		else
 		{
-			this.btnselect.enabled = false;
-			this.graselect.enabled = true;
+			btnselect.enabled = false;
+			graselect.enabled = true;
 		}
 		if (GlobalInf.ismusic)
 		{
 			// Indicator offset -24 marks the option on and 24 marks it off; the same pair is used
 			// for music, sound effects and inverted Y.
-			this.musicselect.transform.localPosition = new Vector3(-24f, 0f, 0f);
+			musicselect.transform.localPosition = new Vector3(-24f, 0f, 0f);
 		}
 		else
 		{
-			this.musicselect.transform.localPosition = new Vector3(24f, 0f, 0f);
+			musicselect.transform.localPosition = new Vector3(24f, 0f, 0f);
 		}
 		if (GlobalInf.issfx)
 		{
-			this.sfxselect.transform.localPosition = new Vector3(-24f, 0f, 0f);
+			sfxselect.transform.localPosition = new Vector3(-24f, 0f, 0f);
 		}
 		else
 		{
-			this.sfxselect.transform.localPosition = new Vector3(24f, 0f, 0f);
+			sfxselect.transform.localPosition = new Vector3(24f, 0f, 0f);
 		}
 		if (GlobalInf.isinverty)
 		{
-			this.yselect.transform.localPosition = new Vector3(-24f, 0f, 0f);
+			yselect.transform.localPosition = new Vector3(-24f, 0f, 0f);
 		}
 		else
 		{
-			this.yselect.transform.localPosition = new Vector3(24f, 0f, 0f);
+			yselect.transform.localPosition = new Vector3(24f, 0f, 0f);
 		}
 		// Level 3 closes through GameUIController without playing the reverse animation, so only
 		// other levels shrink the panel to 0.1 and pop it open.
 		if (MidLoading.loadlevel != 3)
 		{
-			this.scaleanima.Stop();
-			this.scaleanima.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
+			scaleanima.Stop();
+			scaleanima.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
 			// Playing two frames later lets the panel activate first; enable calls initinfo before
 			// SetActive, so an immediate Play could run on an inactive object.
 			Invoke("animplay", Time.deltaTime * 2f);
@@ -107,27 +106,27 @@ public class optionUI : MonoBehaviour
 	/// </summary>
 	public void enable()
 	{
-		if (this.optionobj == null)
+		if (optionobj == null)
 		{
-			this.optionobj = gameObject;
+			optionobj = gameObject;
 		}
-		this.initinfo();
-		NGUITools.SetActive(this.optionobj, true);
-		this.isshow = true;
+		initinfo();
+		NGUITools.SetActive(optionobj, true);
+		isshow = true;
 	}
 
 	public void OnClickmusicBtn(GameObject btn)
 	{
 		if (GlobalInf.ismusic)
 		{
-			this.musicselect.transform.localPosition = new Vector3(24f, 0f, 0f);
+			musicselect.transform.localPosition = new Vector3(24f, 0f, 0f);
 			GlobalInf.ismusic = false;
 			PlayerPrefs.SetInt("ismusic", 0);
 			MonoInstance<AudioController>.instance.turnOffMusic();
 		}
 		else
 		{
-			this.musicselect.transform.localPosition = new Vector3(-24f, 0f, 0f);
+			musicselect.transform.localPosition = new Vector3(-24f, 0f, 0f);
 			GlobalInf.ismusic = true;
 			PlayerPrefs.SetInt("ismusic", 1);
 			// Music restarts only on level 1; elsewhere the flag is saved and the music stays off.
@@ -142,13 +141,13 @@ public class optionUI : MonoBehaviour
 	{
 		if (GlobalInf.issfx)
 		{
-			this.sfxselect.transform.localPosition = new Vector3(24f, 0f, 0f);
+			sfxselect.transform.localPosition = new Vector3(24f, 0f, 0f);
 			GlobalInf.issfx = false;
 			PlayerPrefs.SetInt("issfx", 0);
 		}
 		else
 		{
-			this.sfxselect.transform.localPosition = new Vector3(-24f, 0f, 0f);
+			sfxselect.transform.localPosition = new Vector3(-24f, 0f, 0f);
 			GlobalInf.issfx = true;
 			PlayerPrefs.SetInt("issfx", 1);
 		}
@@ -159,13 +158,13 @@ public class optionUI : MonoBehaviour
 		MonoInstance<AudioController>.instance.play(AudioType.UI_BTN1, 0f);
 		if (GlobalInf.isinverty)
 		{
-			this.yselect.transform.localPosition = new Vector3(24f, 0f, 0f);
+			yselect.transform.localPosition = new Vector3(24f, 0f, 0f);
 			GlobalInf.isinverty = false;
 			PlayerPrefs.SetInt("isinverty", 0);
 		}
 		else
 		{
-			this.yselect.transform.localPosition = new Vector3(-24f, 0f, 0f);
+			yselect.transform.localPosition = new Vector3(-24f, 0f, 0f);
 			GlobalInf.isinverty = true;
 			PlayerPrefs.SetInt("isinverty", 1);
 		}
@@ -185,8 +184,8 @@ public class optionUI : MonoBehaviour
 			{
 				UIController.instance.setcontrollUI();
 			}
-			this.btnselect.enabled = true;
-			this.graselect.enabled = false;
+			btnselect.enabled = true;
+			graselect.enabled = false;
 			// Stored as 0 for button and 1 for tilt under the "controltype" key.
 			PlayerPrefs.SetInt("controltype", 0);
 		}
@@ -202,8 +201,8 @@ public class optionUI : MonoBehaviour
 			{
 				UIController.instance.setcontrollUI();
 			}
-			this.btnselect.enabled = false;
-			this.graselect.enabled = true;
+			btnselect.enabled = false;
+			graselect.enabled = true;
 			PlayerPrefs.SetInt("controltype", 1);
 		}
 	}
@@ -213,7 +212,7 @@ public class optionUI : MonoBehaviour
 		if (MidLoading.loadlevel == 1)
 		{
 			MonoInstance<AudioController>.instance.play(AudioType.UI_BTN1, 0f);
-			this.disable();
+			disable();
 			MenuUIController.instance.enable_creditsui();
 		}
 		else
@@ -225,18 +224,18 @@ public class optionUI : MonoBehaviour
 
 	public void animplay()
 	{
-		this.scaleanima["PopWinAnimation"].time = 0f;
-		this.scaleanima["PopWinAnimation"].speed = 1f;
-		this.scaleanima.Play();
+		scaleanima["PopWinAnimation"].time = 0f;
+		scaleanima["PopWinAnimation"].speed = 1f;
+		scaleanima.Play();
 	}
 
 	public void OnClickcloseBtn(GameObject btn)
 	{
 		// isshow blocks a second close while the reverse animation is still running, which would
 		// otherwise schedule disable twice.
-		if (this.isshow)
+		if (isshow)
 		{
-			this.isshow = false;
+			isshow = false;
 			if (MidLoading.loadlevel == 3)
 			{
 				GameUIController.instance.disable_optionui();
@@ -245,10 +244,10 @@ public class optionUI : MonoBehaviour
 			{
 				// Plays the pop clip backwards from its end; disable is timed to the clip length
 				// so the panel hides when the shrink finishes.
-				this.scaleanima["PopWinAnimation"].time = this.scaleanima.clip.length;
-				this.scaleanima["PopWinAnimation"].speed = -1f;
-				this.scaleanima.Play();
-				Invoke("disable", this.scaleanima.clip.length);
+				scaleanima["PopWinAnimation"].time = scaleanima.clip.length;
+				scaleanima["PopWinAnimation"].speed = -1f;
+				scaleanima.Play();
+				Invoke("disable", scaleanima.clip.length);
 			}
 			MonoInstance<AudioController>.instance.play(AudioType.UI_BTN, 0f);
 		}
@@ -256,11 +255,11 @@ public class optionUI : MonoBehaviour
 
 	public void disable()
 	{
-		if (this.optionobj == null)
+		if (optionobj == null)
 		{
-			this.optionobj = gameObject;
+			optionobj = gameObject;
 		}
-		NGUITools.SetActive(this.optionobj, false);
+		NGUITools.SetActive(optionobj, false);
 		// Returns control to the in-game or menu state depending on the loaded level.
 		if (MidLoading.loadlevel == 3)
 		{

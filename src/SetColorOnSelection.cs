@@ -14,7 +14,7 @@ public class SetColorOnSelection : MonoBehaviour {
 	/// </summary>
 	public void SetSpriteBySelection()
 	{
-		if (!(UIPopupList.current == null))
+		if (UIPopupList.current != null)
 		{
 			if (mWidget == null)
 			{

@@ -18,14 +18,14 @@ public class ShowPieceUI : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		this.closebtn.onClick=new UIEventListener.VoidDelegate(OnClickcloseBtn);
+		closebtn.onClick=OnClickcloseBtn;
 	}
 	
 	public void enable(PieceData pd)
 	{
 		if(objui==null)
 		{
-			this.objui=gameObject;
+			objui=gameObject;
 		}
 		UnityVersionUtil.SetActiveRecursive(objui,true);
 		isshow=true;
@@ -33,7 +33,7 @@ public class ShowPieceUI : MonoBehaviour
 		scaleanima["PopWinAnimation"].speed=1;
 		scaleanima.Play();
 		
-		this.pieceflag.spriteName="GY_SP_"+pd.id;
+		pieceflag.spriteName="GY_SP_"+pd.id;
 		// The frame alternates by id: even ids use the Z frame and odd ids the S frame.
 		if((pd.id%2)==0)
 		{
@@ -47,30 +47,30 @@ public class ShowPieceUI : MonoBehaviour
 		// Types 0 to 5 only. Any other type keeps the label's previous text.
 		if(pd.type==0)
 		{
-		this.namelabel.text="Fighter Piece";	
+		namelabel.text="Fighter Piece";	
 			}
 		else if(pd.type==1)
 		{
-		this.namelabel.text="Armor Piece";	
+		namelabel.text="Armor Piece";	
 			}
 		else if(pd.type==2)
 		{
-		this.namelabel.text="Machine Gun Piece";	
+		namelabel.text="Machine Gun Piece";	
 			}
 		else if(pd.type==3)
 		{
-		this.namelabel.text="Long-Range Missile Piece";	
+		namelabel.text="Long-Range Missile Piece";	
 			}
 		else if(pd.type==4)
 		{
-		this.namelabel.text="Multiple Target Missile Piece";	
+		namelabel.text="Multiple Target Missile Piece";	
 			}
 		else if(pd.type==5)
 		{
-		this.namelabel.text="Missile Lure Piece";	
+		namelabel.text="Missile Lure Piece";	
 			}
 		
-		this.infolabel.text="One piece is used to unlock \""+pd.description+"\"";
+		infolabel.text="One piece is used to unlock \""+pd.description+"\"";
 		
 	}
 	public void OnClickcloseBtn(GameObject btn)
@@ -83,7 +83,7 @@ public class ShowPieceUI : MonoBehaviour
 		// Closing plays the open animation backwards from its end, and the window hides once the
 		// clip length has passed.
 		scaleanima["PopWinAnimation"].time=scaleanima.clip.length;
-		this.scaleanima["PopWinAnimation"].speed=-1;
+		scaleanima["PopWinAnimation"].speed=-1;
 		scaleanima.Play();
 		Invoke("disable",scaleanima.clip.length);
 		}
@@ -101,6 +101,6 @@ public class ShowPieceUI : MonoBehaviour
 	{
 	MenuBackController.instance.BackMenuUIstate();
 	}
-		UnityVersionUtil.SetActiveRecursive(this.objui,false);
+		UnityVersionUtil.SetActiveRecursive(objui,false);
 	}
 }

@@ -10,14 +10,14 @@ public class ShowRankUI : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		this.closebtn.onClick=new UIEventListener.VoidDelegate(OnClickcloseBtn);
+		closebtn.onClick=OnClickcloseBtn;
 	}
 	
 	public void enable()
 	{
 		if(objui==null)
 		{
-			this.objui=gameObject;
+			objui=gameObject;
 		}
 		UnityVersionUtil.SetActiveRecursive(objui,true);
 		isshow=true;
@@ -76,7 +76,7 @@ public class ShowRankUI : MonoBehaviour
 
 		// Reverse playback of the open animation, then hide after the clip length.
 		scaleanima["PopWinAnimation"].time=scaleanima.clip.length;
-		this.scaleanima["PopWinAnimation"].speed=-1;
+		scaleanima["PopWinAnimation"].speed=-1;
 		scaleanima.Play();
 		Invoke("disable",scaleanima.clip.length);
 		}
@@ -91,6 +91,6 @@ public class ShowRankUI : MonoBehaviour
 			gamebackctl.instance.BackGameUIstate();
 	
 		
-		UnityVersionUtil.SetActiveRecursive(this.objui,false);
+		UnityVersionUtil.SetActiveRecursive(objui,false);
 	}
 }

@@ -14,66 +14,56 @@ public class hitinfoUI : MonoBehaviour
     {
         // The object is cached on first use, because enable can run before this component has set
         // it.
-        if (this.uiobj == null)
+        if (uiobj == null)
         {
-            this.uiobj = gameObject;
+            uiobj = gameObject;
         }
-        if (!this.isshow)
+        if (!isshow)
         {
             // Set before any hint text is chosen, so a second call while a hint is already showing
             // returns at once instead of restarting the fade or pushing the menu state twice.
-            this.isshow = true;
+            isshow = true;
             // Any hitinfoid value not listed here leaves the label holding the previous hint's
             // text.
             switch (curinfo)
             {
                 case hitinfoid.rank:
-                    this.hitinfolabel.text = string.Concat(new string[]
-                    {
-                        "\"",
-                        name,
-                        "\" rank required."
-                    });
+                    hitinfolabel.text = "\"" + name + "\" rank required.";
                     break;
                 case hitinfoid.battlelock:
-                    this.hitinfolabel.text = "Please complete the front levels.";
+                    hitinfolabel.text = "Please complete the front levels.";
                     break;
                 case hitinfoid.battlestar:
-                    this.hitinfolabel.text = "The number of stars obtained is insufficient.";
+                    hitinfolabel.text = "The number of stars obtained is insufficient.";
                     break;
                 case hitinfoid.levellock:
-                    this.hitinfolabel.text = "Please complete the front levels.";
+                    hitinfolabel.text = "Please complete the front levels.";
                     break;
                 case hitinfoid.challengetimes:
-                    this.hitinfolabel.text = "Please wait, you don't have times.";
+                    hitinfolabel.text = "Please wait, you don't have times.";
                     break;
                 case hitinfoid.challengelevel:
-                    this.hitinfolabel.text = "Pass the required level in battle mode to unlock.";
+                    hitinfolabel.text = "Pass the required level in battle mode to unlock.";
                     break;
                 case hitinfoid.garageweapon:
-                    this.hitinfolabel.text = string.Concat(new string[]
-                    {
-                        "\"",
-                        name,
-                        "\" can be equipped on the Fighter."
-                    });
+                    hitinfolabel.text = "\"" + name + "\" can be equipped on the Fighter.";
                     break;
                 case hitinfoid.boxnull:
-                    this.hitinfolabel.text = "Please buy one box.";
+                    hitinfolabel.text = "Please buy one box.";
                     break;
                 case hitinfoid.box_star:
-                    this.hitinfolabel.text = "Stars are not enough!";
+                    hitinfolabel.text = "Stars are not enough!";
                     break;
                 case hitinfoid.box_claim:
-                    this.hitinfolabel.text = "You have received the rewards";
+                    hitinfolabel.text = "You have received the rewards";
                     break;
                 case hitinfoid.ship_click:
-                    this.hitinfolabel.text = "You found me!";
+                    hitinfolabel.text = "You found me!";
                     break;
             }
-            NGUITools.SetActive(this.uiobj, true);
+            NGUITools.SetActive(uiobj, true);
             MenuBackController.instance.ChangeMenuUIstate(MenuUIState.hitinfoui);
-            this.planeanima.PlayForward();
+            planeanima.PlayForward();
             // The timing totals about 1.6 seconds: 1 second visible, then a 0.6 second fade-out
             // before disable runs. The method name is passed as a string, so renaming oneslater
             // breaks this call silently.
@@ -83,7 +73,7 @@ public class hitinfoUI : MonoBehaviour
 
     public void oneslater()
     {
-        this.planeanima.PlayReverse();
+        planeanima.PlayReverse();
         Invoke("disable", 0.6f);
     }
 
@@ -91,15 +81,15 @@ public class hitinfoUI : MonoBehaviour
     {
         // The guard keeps BackMenuUIstate from being called for a hint that is not active, so each
         // ChangeMenuUIstate call is undone only once. isshow is cleared only inside this check.
-        if (UnityVersionUtil.IsActive(this.uiobj))
+        if (UnityVersionUtil.IsActive(uiobj))
         {
-            NGUITools.SetActive(this.uiobj, false);
+            NGUITools.SetActive(uiobj, false);
             // A screen opened over the hint has already replaced its state.
             if (MenuBackController.instance.curstate == MenuUIState.hitinfoui)
             {
                 MenuBackController.instance.BackMenuUIstate();
             }
-            this.isshow = false;
+            isshow = false;
         }
     }
 }
