@@ -41,7 +41,7 @@ public class AIController : MonoBehaviour {
     private float angle;
 
     //距离，米
-    private float distence;
+    private float distance;
 
     //一元二次方程的a
     private float a;
@@ -574,12 +574,12 @@ public class AIController : MonoBehaviour {
         {
             targetDir = playertra.position - bodyself.position;
             angle = Vector3.Angle(targetDir, bodyself.forward);
-            distence = targetDir.magnitude;
+            distance = targetDir.magnitude;
 
             //求方程
             a = MyMath.GetPom(playerbulletspeed / AIspeed, 2f);
-            b = MyMath.GetRad(distence, angle);
-            c = distence * distence;
+            b = MyMath.GetRad(distance, angle);
+            c = distance * distance;
 
             d = MyMath.GetDelta(a, b, c);
 
@@ -622,12 +622,12 @@ public class AIController : MonoBehaviour {
         {
             targetDir = bulletpos - bodyself.position;
             angle = Vector3.Angle(targetDir, bodyself.forward);
-            distence = targetDir.magnitude;
+            distance = targetDir.magnitude;
 
             //求方程
             a = MyMath.GetPom(gunspeed / AIspeed, 2f);
-            b = MyMath.GetRad(distence, angle);
-            c = distence * distence;
+            b = MyMath.GetRad(distance, angle);
+            c = distance * distance;
 
             d = MyMath.GetDelta(a, b, c);
 

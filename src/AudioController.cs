@@ -597,7 +597,7 @@ public class AudioController : MonoInstance<AudioController>
 			if(willPauseAudioList[i] == audio)
 			{
 				//Check if isAudio Pause.
-				return isAudioPlayingList[i]?true:false;
+				return isAudioPlayingList[i];
 			}
 		}
 		

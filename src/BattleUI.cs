@@ -40,8 +40,8 @@ public class BattleUI : MonoBehaviour{
 	/// </summary>
 	private float[] initbar = {0,0.04f,0.04f,0.21f,0.446f,0.627f,1f,1f};
 	private float starttime, intervaltime, endval, scrollrate;
-	private int conformindex;
-	private bool isshowconform;
+	private int confirmindex;
+	private bool isshowconfirm;
 	
 	void Start(){
 		for (int i = 0; i < islandbtns.Count; i++)
@@ -80,7 +80,6 @@ public class BattleUI : MonoBehaviour{
 
 	public void init_ui_info(){
 		MenuPlayerprefs.instance.readAllLevel();
-		levelinfo = new int[8];
 		levelinfo = MenuPlayerprefs.instance.biglevelinfo;
 		cur_level_num = MenuPlayerprefs.instance.curgamelevel;
 		next_level = MenuPlayerprefs.instance.nextlevel;
@@ -208,8 +207,8 @@ public class BattleUI : MonoBehaviour{
 						if (cur_level_num >= num * 6) {
 								// Remembers which island the prompt is for; the buy button reads
 								// it.
-								conformindex=num;
-								isshowconform=true;
+								confirmindex=num;
+								isshowconfirm=true;
 								confirmwi.alpha=1;
 								confirmani ["PopWinAnimation"].time= 0;
 								confirmani ["PopWinAnimation"].speed=1;
@@ -228,13 +227,13 @@ public class BattleUI : MonoBehaviour{
 	}
 	
 	public void OnClickbuyBtn(GameObject btn){
-		if (MenuPlayerprefs.instance.DecMoney (levellockinfo [conformindex].moneybuy)) {
+		if (MenuPlayerprefs.instance.DecMoney (levellockinfo [confirmindex].moneybuy)) {
 			MonoInstance<AudioController>.instance.play(AudioType.UI_BUY);
 						// levelinfo is MenuPlayerprefs' own array, so this sets the flag there too.
 						MenuPlayerprefs.instance.Setlevelunlock ();
-						changelevel (conformindex);
+						changelevel (confirmindex);
 						MenuBackController.instance.BackMenuUIstate ();
-						Platform.flurryEvent_buylevel (conformindex);
+						Platform.flurryEvent_buylevel (confirmindex);
 				} else {
 			MonoInstance<AudioController>.instance.play(AudioType.UI_BTN1);
 						MenuUIController.instance.enable_chargeui (0);
@@ -244,8 +243,8 @@ public class BattleUI : MonoBehaviour{
 	}
 	
     public void OnClickcloseBtn(GameObject btn){
-		if(isshowconform){
-			isshowconform=false;
+		if(isshowconfirm){
+			isshowconfirm=false;
 			MonoInstance<AudioController>.instance.play(AudioType.UI_BTN);
 			// Plays the pop-up animation backwards from its end, then hides the panel once it has
 			// finished.

@@ -40,7 +40,6 @@ public class BoxUI : MonoBehaviour {
 
 	public UIEventListener videoBtn;
 	public CountDownController countDownController;
-	private static Action bt;
 	void Awake ()
 	{
 		countDownController.SetRefreshAction (RefreshVideoButton);

@@ -29,7 +29,7 @@ public class CamMove : MonoBehaviour
     private Vector3 cam_startpos;
 
     private bool diedflag = false;
-    private Vector3 forwardtemp;
+    private Vector3 sidedir;
     private Vector3 dircam;
 
     private Vector3 startpos;
@@ -50,17 +50,17 @@ public class CamMove : MonoBehaviour
             // The plane's right axis is flattened to the ground plane, and the sweep goes to the
             // side whose wing points down. The orbit direction (sign of rotatespeed) flips
             // together with that side.
-            forwardtemp = body.right;
-            if (forwardtemp.y > 0)
+            sidedir = body.right;
+            if (sidedir.y > 0)
             {
-                forwardtemp.y = 0;
-                forwardtemp = -forwardtemp.normalized;
+                sidedir.y = 0;
+                sidedir = -sidedir.normalized;
                 rotatespeed = -20;
             }
             else
             {
-                forwardtemp.y = 0;
-                forwardtemp = forwardtemp.normalized;
+                sidedir.y = 0;
+                sidedir = sidedir.normalized;
                 rotatespeed = 20;
             }
             UIController.instance.disPlayeraim();
@@ -70,7 +70,7 @@ public class CamMove : MonoBehaviour
             movetime = 0;
             // Offset from the camera's current spot to a point 30 units above the plane and 50
             // units out to the chosen side.
-            dircam = body.position + Vector3.up * 30f + forwardtemp * 50f - camtra.position;
+            dircam = body.position + Vector3.up * 30f + sidedir * 50f - camtra.position;
             // Starting the look target at the rig's parent lets LookAt ease toward the wreck
             // instead of snapping to it.
             lookpos = camtra.parent.position;

@@ -15,7 +15,7 @@ public class Fri_AIController : MonoBehaviour
 	public float targettime;
 	private Vector3 targetDir;
 	private float angle;
-	private float distence;
+	private float distance;
 	private float a;
 	private float b;
 	private float c;
@@ -400,10 +400,10 @@ public class Fri_AIController : MonoBehaviour
 		{
 			targetDir = bulletpos - bodyself.position;
 			angle = Vector3.Angle(targetDir, bodyself.forward);
-			distence = targetDir.magnitude;
+			distance = targetDir.magnitude;
 			a = MyMath.GetPom(gunspeed / AIspeed, 2f);
-			b = MyMath.GetRad(distence, angle);
-			c = distence * distence;
+			b = MyMath.GetRad(distance, angle);
+			c = distance * distance;
 			d = MyMath.GetDelta(a, b, c);
 			// A negative, NaN or infinite discriminant means no intercept; then, or when the root
 			// is negative, the aim falls back to the current position.

@@ -483,14 +483,14 @@ public class Fri_plane : Fri_AIController {
     /// Reset_Fri_AI must come first, because it sets AIspeed, which the takeoff run accelerates
     /// towards.
     /// </summary>
-    public void take_off(Vector3 Bpos, Vector3 Epos)
+    public void take_off(Vector3 startpos, Vector3 endpos)
     {
         Reset_Fri_AI();
         this.curspeed = 0;
         up = 0;
-        m_transform.position=Bpos;
+        m_transform.position=startpos;
         m_transform.rotation=Quaternion.Euler(Vector3.zero);
-        m_transform.forward = (Epos - Bpos).normalized;
+        m_transform.forward = (endpos - startpos).normalized;
         UnityVersionUtil.SetActiveRecursive(m_transform.gameObject,true);
         istakeoff = true;
         

@@ -64,7 +64,7 @@ public class GarageUI : MonoBehaviour
 	public UIEventListener hotsalebtn;
 	public UISprite[] forstars;
 	private expdata curexpdata;
-	private bool isshowconform;
+	private bool isshowconfirm;
 	public CountDownController countDownController;
 	public UIEventListener adPlane1Btn;
 	public UIEventListener adPlane2Btn;
@@ -167,7 +167,7 @@ public class GarageUI : MonoBehaviour
 		0.7f,
 		0.8f
 	};
-	private string[] weapoonname = new string[]
+	private string[] weaponname = new string[]
 	{
 		"Plate Armour",
 		"Machine Gun",
@@ -212,16 +212,15 @@ public class GarageUI : MonoBehaviour
 
 	private void RefreshADButton(int currentTime)
 	{
-		UISprite uISprite = null;
+		UISprite adsprite = null;
 		// The button chosen here follows the same order as the rewards in AddWatchVideoTimes, so
 		// the visible icon matches what the next video grants.
-		DataSave_Plane dataSave_Plane = MenuPlayerprefs.instance.DS_Plane[1];
-		if (dataSave_Plane.islock == 1)
+		if (MenuPlayerprefs.instance.DS_Plane[1].islock == 1)
 		{
 			int plane2times = PlayerPrefs.GetInt("Plane2TotelWatchVideoTimes", 0);
 			if (plane2times < 4)
 			{
-				uISprite = adPlane1Sprite;
+				adsprite = adPlane1Sprite;
 				NGUITools.SetActive(adPlane1Sprite.gameObject, true);
 				NGUITools.SetActive(adPlane2Sprite.gameObject, false);
 				NGUITools.SetActive(adGemSprite.gameObject, false);
@@ -230,13 +229,12 @@ public class GarageUI : MonoBehaviour
 		}
 		else
 		{
-			DataSave_Plane dataSave_Plane2 = MenuPlayerprefs.instance.DS_Plane[2];
-			if (dataSave_Plane2.islock == 1)
+			if (MenuPlayerprefs.instance.DS_Plane[2].islock == 1)
 			{
 				int plane3times = PlayerPrefs.GetInt("Plane3TotelWatchVideoTimes", 0);
 				if (plane3times < 7)
 				{
-					uISprite = adPlane2Sprite;
+					adsprite = adPlane2Sprite;
 					NGUITools.SetActive(adPlane1Sprite.gameObject, false);
 					NGUITools.SetActive(adPlane2Sprite.gameObject, true);
 					NGUITools.SetActive(adGemSprite.gameObject, false);
@@ -248,16 +246,16 @@ public class GarageUI : MonoBehaviour
 				int todaytimes = PlayerPrefs.GetInt("GarageEverydayWatchVideoTimes", 0);
 				if (todaytimes < 3)
 				{
-					uISprite = adGemSprite;
+					adsprite = adGemSprite;
 					NGUITools.SetActive(adPlane1Sprite.gameObject, false);
 					NGUITools.SetActive(adPlane2Sprite.gameObject, false);
 					NGUITools.SetActive(adGemSprite.gameObject, true);
 				}
-				// Counter at or above the daily limit hides all three icons, and uISprite stays
+				// Counter at or above the daily limit hides all three icons, and adsprite stays
 				// null so no collider is touched.
 				if (todaytimes >= 3)
 				{
-					uISprite = null;
+					adsprite = null;
 					NGUITools.SetActive(adPlane1Sprite.gameObject, false);
 					NGUITools.SetActive(adPlane2Sprite.gameObject, false);
 					NGUITools.SetActive(adGemSprite.gameObject, false);
@@ -265,25 +263,25 @@ public class GarageUI : MonoBehaviour
 			}
 			else
 			{
-				uISprite = null;
+				adsprite = null;
 				NGUITools.SetActive(adPlane1Sprite.gameObject, false);
 				NGUITools.SetActive(adPlane2Sprite.gameObject, false);
 				NGUITools.SetActive(adGemSprite.gameObject, false);
 			}
 		}
-		if (uISprite != null)
+		if (adsprite != null)
 		{
 			// When no ad is ready, the icon is greyed and its collider disabled so it cannot be
 			// clicked.
 			if (Platform.IsUnityAdsReady())
 			{
-				uISprite.color = new Color(1f, 1f, 1f, 1f);
-				uISprite.collider.enabled = true;
+				adsprite.color = new Color(1f, 1f, 1f, 1f);
+				adsprite.collider.enabled = true;
 			}
 			else
 			{
-				uISprite.color = new Color(0.4f, 0.4f, 0.4f, 1f);
-				uISprite.collider.enabled = false;
+				adsprite.color = new Color(0.4f, 0.4f, 0.4f, 1f);
+				adsprite.collider.enabled = false;
 			}
 		}
 		// A time of 0 hides the countdown; otherwise it shows mm:ss. Example: 125 gives 02:05.
@@ -553,7 +551,7 @@ public class GarageUI : MonoBehaviour
 		}
 		// Centres the selected item in the strip: index 2 maps to 0 and index 9 to 1. Indexes 0
 		// and 1 give a negative value.
-		planescroll.value = (float)(curselect - 2) / 7f;
+		planescroll.value = (curselect - 2) / 7f;
 	}
 
 	public void personinfo_show()
@@ -615,7 +613,7 @@ public class GarageUI : MonoBehaviour
 		if (curexpdata.level >= planebuydata.unlocklevel)
 		{
 			MonoInstance<AudioController>.instance.play(AudioType.UI_BTN);
-			isshowconform = true;
+			isshowconfirm = true;
 			confirmwi.alpha = 1f;
 			confirmani["PopWinAnimation"].time = 0f;
 			confirmani["PopWinAnimation"].speed = 1f;
@@ -648,19 +646,19 @@ public class GarageUI : MonoBehaviour
 		switch (btn.name)
 		{
 		case "weapon0":
-			MenuUIController.instance.enable_hitinfoui(hitinfoid.garageweapon, weapoonname[0]);
+			MenuUIController.instance.enable_hitinfoui(hitinfoid.garageweapon, weaponname[0]);
 			break;
 		case "weapon1":
-			MenuUIController.instance.enable_hitinfoui(hitinfoid.garageweapon, weapoonname[1]);
+			MenuUIController.instance.enable_hitinfoui(hitinfoid.garageweapon, weaponname[1]);
 			break;
 		case "weapon2":
-			MenuUIController.instance.enable_hitinfoui(hitinfoid.garageweapon, weapoonname[2]);
+			MenuUIController.instance.enable_hitinfoui(hitinfoid.garageweapon, weaponname[2]);
 			break;
 		case "weapon3":
-			MenuUIController.instance.enable_hitinfoui(hitinfoid.garageweapon, weapoonname[3]);
+			MenuUIController.instance.enable_hitinfoui(hitinfoid.garageweapon, weaponname[3]);
 			break;
 		case "weapon4":
-			MenuUIController.instance.enable_hitinfoui(hitinfoid.garageweapon, weapoonname[4]);
+			MenuUIController.instance.enable_hitinfoui(hitinfoid.garageweapon, weaponname[4]);
 			break;
 		}
 	}
@@ -735,9 +733,9 @@ public class GarageUI : MonoBehaviour
 
 	public void OnClickclosebtn(GameObject btn)
 	{
-		if (isshowconform)
+		if (isshowconfirm)
 		{
-			isshowconform = false;
+			isshowconfirm = false;
 			MonoInstance<AudioController>.instance.play(AudioType.UI_BTN);
 			confirmani["PopWinAnimation"].time = confirmani.clip.length;
 			confirmani["PopWinAnimation"].speed = -1f;
@@ -906,15 +904,13 @@ public class GarageUI : MonoBehaviour
 
 	private int GetAdIconIndex()
 	{
-		DataSave_Plane dataSave_Plane = MenuPlayerprefs.instance.DS_Plane[1];
 		// Returns 1 once plane 1 is unlocked, 2 once plane 2 is unlocked, -1 when the daily limit
 		// is used, and 3 otherwise.
-		if (dataSave_Plane.islock == 0)
+		if (MenuPlayerprefs.instance.DS_Plane[1].islock == 0)
 		{
 			return 1;
 		}
-		DataSave_Plane dataSave_Plane2 = MenuPlayerprefs.instance.DS_Plane[2];
-		if (dataSave_Plane2.islock == 0)
+		if (MenuPlayerprefs.instance.DS_Plane[2].islock == 0)
 		{
 			return 2;
 		}
@@ -937,11 +933,10 @@ public class GarageUI : MonoBehaviour
 	private void AddWatchVideoTimes()
 	{
 		MonoInstance<AudioController>.instance.resumeSounds();
-		DataSave_Plane dataSave_Plane = MenuPlayerprefs.instance.DS_Plane[1];
 		int times;
 		// Rewards are given in order: plane 1 first, then plane 2, then the daily bonus. Each
 		// video advances only the first stage still open.
-		if (dataSave_Plane.islock == 1)
+		if (MenuPlayerprefs.instance.DS_Plane[1].islock == 1)
 		{
 			times = PlayerPrefs.GetInt("Plane2TotelWatchVideoTimes", 0);
 			times++;
@@ -964,8 +959,7 @@ public class GarageUI : MonoBehaviour
 				selecttra.localPosition = Vector3.zero;
 				planeinfo_show(1);
 				NGUITools.SetActive(adPlane1Sprite.gameObject, false);
-				DataSave_Plane dataSave_Plane2 = MenuPlayerprefs.instance.DS_Plane[2];
-				if (dataSave_Plane2.islock == 1)
+				if (MenuPlayerprefs.instance.DS_Plane[2].islock == 1)
 				{
 					NGUITools.SetActive(adPlane2Sprite.gameObject, true);
 					NGUITools.SetActive(adGemSprite.gameObject, false);
@@ -979,8 +973,7 @@ public class GarageUI : MonoBehaviour
 			}
 			return;
 		}
-		DataSave_Plane dataSave_Plane3 = MenuPlayerprefs.instance.DS_Plane[2];
-		if (dataSave_Plane3.islock == 1)
+		if (MenuPlayerprefs.instance.DS_Plane[2].islock == 1)
 		{
 			times = PlayerPrefs.GetInt("Plane3TotelWatchVideoTimes", 0);
 			times++;

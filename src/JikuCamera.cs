@@ -40,8 +40,8 @@ public class JikuCamera : MonoBehaviour
     public void startset()
     {
         lockCamera = false;
-        rotationX = m_trans.transform.localEulerAngles.y;
-        rotationY = m_trans.transform.localEulerAngles.x;
+        rotationX = m_trans.localEulerAngles.y;
+        rotationY = m_trans.localEulerAngles.x;
 
         // Euler x runs 0..360, so a pitch above 180 is folded back, e.g. 350 becomes 10.
         if (rotationY>180)

@@ -29,7 +29,7 @@ public class Joystick : MonoBehaviour
     bool isout;
 
     float gravityOffsetX = 0.6f;
-    float xvale, yvale;
+    float xvalue, yvalue;
     public static Vector2 joystickAxis = Vector2.zero;
     public static Vector2 gravityAxis = Vector2.zero;
 
@@ -144,18 +144,18 @@ public class Joystick : MonoBehaviour
 
     public void setjoystick()
     {
-        xvale = joystickend.x;
+        xvalue = joystickend.x;
         // With isinverty set, y is kept as is. Otherwise it is flipped, so pushing up gives a
         // negative value.
         if (GlobalInf.isinverty)
         {
-            yvale = joystickend.y  ;
+            yvalue = joystickend.y  ;
         }
         else
         {
-            yvale = -joystickend.y;
+            yvalue = -joystickend.y;
         }
-        joystickend = new Vector2(xvale, yvale);
+        joystickend = new Vector2(xvalue, yvalue);
 
         joystickAxis = Vector2.Lerp(joystickAxis, joystickend, Time.deltaTime * 10);
     }

@@ -46,32 +46,32 @@ public class JunxianUI : MonoBehaviour {
 
     public void initinfo()
     {
-        expdata m_exp = MenuPlayerprefs.instance.GetExp();
+        expdata exp = MenuPlayerprefs.instance.GetExp();
         
-        name_label.text = m_exp.name;
+        name_label.text = exp.name;
         // Flags lit on an earlier opening are turned off, so only the current rank shows.
         for (int i = 0; i < selectflag.Length; i++)
         {
             selectflag[i].enabled = false;
         }
         // Level 19 and above is the top rank: full bar, no count text, flag index 18.
-        if (m_exp.level >= 19)
+        if (exp.level >= 19)
         {
             expslider.value = 1;
             exp_label.text = string.Empty;
 
-            currankflag.spriteName = "19." + m_exp.name;
+            currankflag.spriteName = "19." + exp.name;
             selectflag[18].enabled =true;
             currankflag.SetDimensions(60, 52);
         }
         else
         {
             // e.g. 30 of 120 exp fills a quarter of the bar.
-            expslider.value = (float)m_exp.curexp / m_exp.maxexp;
-            exp_label.text = ""+m_exp.curexp+"/"+m_exp.maxexp;
-            currankflag.spriteName = ""+m_exp.level+"."+m_exp.name;
+            expslider.value = (float)exp.curexp / exp.maxexp;
+            exp_label.text = ""+exp.curexp+"/"+exp.maxexp;
+            currankflag.spriteName = ""+exp.level+"."+exp.name;
             // Rank icons from level 15 up are 60x52; lower ones are 54x59.
-            if(m_exp.level>=15)
+            if(exp.level>=15)
             {
                 currankflag.SetDimensions(60, 52);
             }
@@ -80,11 +80,11 @@ public class JunxianUI : MonoBehaviour {
                 currankflag.SetDimensions(54, 59);
             }
             // selectflag is zero-based, so level n lights element n-1. Level must be at least 1.
-            selectflag[m_exp.level-1].enabled =true;
+            selectflag[exp.level-1].enabled =true;
         }
 
         // Level 2 maps to 0 and level 18 to 1.
-        infoslider.value = (m_exp.level-2) / 16f;
+        infoslider.value = (exp.level-2) / 16f;
     }
 
     public void OnClickcloseBtn(GameObject btn)

@@ -69,14 +69,14 @@ public class LevelUI : MonoBehaviour
             // Packed value: the millions digit is the unlocked flag, and the low six digits hold
             // one digit per level, lowest digit first. e.g. 1000321 means unlocked, with the first
             // three levels showing 1, 2 and 3 and the rest 0.
-            int jsoninfo = MenuPlayerprefs.instance.biglevelinfo[curbiglevelnum];
-            int playerinfo = MenuPlayerprefs.instance.curgamelevel;
-            jsoninfo %= 1000000;
+            int packedstars = MenuPlayerprefs.instance.biglevelinfo[curbiglevelnum];
+            int curlevel = MenuPlayerprefs.instance.curgamelevel;
+            packedstars %= 1000000;
             // levelitems is flat, so chapter c uses items 6c..6c+5.
             for (int j = curbiglevelnum * 6; j < curbiglevelnum * 6 + 6; j++)
             {
-                levelitems[j].showUI(jsoninfo % 10, playerinfo);
-                jsoninfo /= 10;
+                levelitems[j].showUI(packedstars % 10, curlevel);
+                packedstars /= 10;
             }
             if (curbiglevelnum >= 1)
             {

@@ -197,7 +197,6 @@ public class MainUI : MonoBehaviour {
    {
        CurPlane = MenuPlayerprefs.instance.StartPlane;
 
-       Planelist = new List<int>();
        Planelist = MenuPlayerprefs.instance.GetUnlockPlane();
 
        // Dots sit 24 apart and are centred on 0. For 3 planes bx = -24, giving -24, 0, 24. For 4

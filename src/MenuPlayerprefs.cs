@@ -164,13 +164,13 @@ public class MenuPlayerprefs : MonoBehaviour
             allexp = PlayerPrefs.GetInt("exp");
             maxenergy = PlayerPrefs.GetInt("maxenergy", 30);
             // "1" marks an unset timer.
-            EnergyStartTime = PlayerPrefs.GetString("energystarttime", "1"); ;
+            EnergyStartTime = PlayerPrefs.GetString("energystarttime", "1");
             energylimittimes = PlayerPrefs.GetInt("energylimittimes");
             firstshowgame = PlayerPrefs.GetInt("firstshowgame");
             menufirst = PlayerPrefs.GetInt("menufirst", 1);
             bonusisfirst = PlayerPrefs.GetInt("bonusfirst", 1);
             saleid = PlayerPrefs.GetInt("saleid", 0);
-            SaleStartTime = PlayerPrefs.GetString("salestarttime", "1"); ;
+            SaleStartTime = PlayerPrefs.GetString("salestarttime", "1");
             popsaleflag = PlayerPrefs.GetInt("popsaleflag", 0);
             curgamelevel = PlayerPrefs.GetInt("curlevel");
             String mydate = DateTime.Now.ToShortDateString();

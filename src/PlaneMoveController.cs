@@ -216,7 +216,7 @@ public class PlaneMoveController : MonoBehaviour {
             // Roll input is damped by the current bank (rightleftsoftabs) and by dive depth
             // (diveblocker), so the factor shrinks toward zero as the plane banks further or
             // dives; near ±1 bank it can go negative.
-            bodypoint.transform.Rotate(0, 0, Time.deltaTime * body_rotation_z * (1f - rightleftsoftabs - diveblocker) * rotateCurve.Evaluate(Input.GetAxis("Horizontal")) * (-1), Space.World);
+            bodypoint.Rotate(0, 0, Time.deltaTime * body_rotation_z * (1f - rightleftsoftabs - diveblocker) * rotateCurve.Evaluate(Input.GetAxis("Horizontal")) * (-1), Space.World);
         }
 		
 		if (Input.GetAxis ("Horizontal") <= 0 && rotationz > 0 && rotationz < 90) {
@@ -263,11 +263,11 @@ public class PlaneMoveController : MonoBehaviour {
         
         if (rotationz < 180 && Input.GetAxis("Horizontal") > 0)
 		{
-            bodypoint.transform.Rotate(0, 0, rightleftsoft * Time.deltaTime * body_rotation_z, Space.World);
+            bodypoint.Rotate(0, 0, rightleftsoft * Time.deltaTime * body_rotation_z, Space.World);
 		}
 		if (rotationz > 180 && Input.GetAxis("Horizontal") < 0)
 		{
-            bodypoint.transform.Rotate(0, 0, rightleftsoft * Time.deltaTime * body_rotation_z, Space.World);
+            bodypoint.Rotate(0, 0, rightleftsoft * Time.deltaTime * body_rotation_z, Space.World);
 		}
 		
 		// Level-out only runs with no horizontal input, rolling back toward zero from whichever
@@ -275,10 +275,10 @@ public class PlaneMoveController : MonoBehaviour {
 		if (!Input.GetButton ("Horizontal")) 
 		{		
 			if (rotationz < 135) {
-                bodypoint.transform.Rotate(0, 0, rightleftsoftabs * Time.deltaTime * (0f - body_rotation_z), Space.World);
+                bodypoint.Rotate(0, 0, rightleftsoftabs * Time.deltaTime * (0f - body_rotation_z), Space.World);
 			}
 			if (rotationz > 225) {
-                bodypoint.transform.Rotate(0, 0, rightleftsoftabs * Time.deltaTime * body_rotation_z, Space.World);
+                bodypoint.Rotate(0, 0, rightleftsoftabs * Time.deltaTime * body_rotation_z, Space.World);
 			}
 		}
         if (groundtrigger.triggered)
@@ -405,7 +405,7 @@ public class PlaneMoveController : MonoBehaviour {
                     }
                 }
                 m_transform.Rotate(0, Time.deltaTime * rotation_base_y * rotateCurve.Evaluate(Joystick.joystickAxis.x), 0, Space.Self);
-                bodypoint.transform.Rotate(0, 0, Time.deltaTime * body_rotation_z * (1f - rightleftsoftabs - diveblocker) * Joystick.joystickAxis.x * (-1), Space.World);
+                bodypoint.Rotate(0, 0, Time.deltaTime * body_rotation_z * (1f - rightleftsoftabs - diveblocker) * Joystick.joystickAxis.x * (-1), Space.World);
             }
 
             if (Joystick.joystickAxis.x <= 0 && rotationz > 0 && rotationz < 90)
@@ -452,11 +452,11 @@ public class PlaneMoveController : MonoBehaviour {
 
             if (rotationz < 180 && Joystick.joystickAxis.x > 0)
             {
-                bodypoint.transform.Rotate(0, 0, rightleftsoft * Time.deltaTime * body_rotation_z, Space.World);
+                bodypoint.Rotate(0, 0, rightleftsoft * Time.deltaTime * body_rotation_z, Space.World);
             }
             if (rotationz > 180 && Joystick.joystickAxis.x < 0)
             {
-                bodypoint.transform.Rotate(0, 0, rightleftsoft * Time.deltaTime * body_rotation_z, Space.World);
+                bodypoint.Rotate(0, 0, rightleftsoft * Time.deltaTime * body_rotation_z, Space.World);
             }
 
             // Level-out runs only when the stick is exactly centred.
@@ -464,11 +464,11 @@ public class PlaneMoveController : MonoBehaviour {
             {
                 if (rotationz < 135)
                 {
-                    bodypoint.transform.Rotate(0, 0, rightleftsoftabs * Time.deltaTime * (0f - body_rotation_z), Space.World);
+                    bodypoint.Rotate(0, 0, rightleftsoftabs * Time.deltaTime * (0f - body_rotation_z), Space.World);
                 }
                 if (rotationz > 225)
                 {
-                    bodypoint.transform.Rotate(0, 0, rightleftsoftabs * Time.deltaTime * body_rotation_z, Space.World);
+                    bodypoint.Rotate(0, 0, rightleftsoftabs * Time.deltaTime * body_rotation_z, Space.World);
                 }
             }
         }
@@ -503,7 +503,7 @@ public class PlaneMoveController : MonoBehaviour {
                     }
                 }
                 m_transform.Rotate(0, Time.deltaTime * rotation_base_y * Joystick.gravityAxis.y, 0, Space.Self);
-                bodypoint.transform.Rotate(0, 0, Time.deltaTime * body_rotation_z * (1f - rightleftsoftabs - diveblocker) * Joystick.gravityAxis.y * (-1), Space.World);
+                bodypoint.Rotate(0, 0, Time.deltaTime * body_rotation_z * (1f - rightleftsoftabs - diveblocker) * Joystick.gravityAxis.y * (-1), Space.World);
             }
 
             if (Joystick.gravityAxis.y <= 0 && rotationz > 0 && rotationz < 90)
@@ -550,22 +550,22 @@ public class PlaneMoveController : MonoBehaviour {
 
             if (rotationz < 180 && Joystick.gravityAxis.y > 0)
             {
-                bodypoint.transform.Rotate(0, 0, rightleftsoft * Time.deltaTime * body_rotation_z, Space.World);
+                bodypoint.Rotate(0, 0, rightleftsoft * Time.deltaTime * body_rotation_z, Space.World);
             }
             if (rotationz > 180 && Joystick.gravityAxis.y < 0)
             {
-                bodypoint.transform.Rotate(0, 0, rightleftsoft * Time.deltaTime * body_rotation_z, Space.World);
+                bodypoint.Rotate(0, 0, rightleftsoft * Time.deltaTime * body_rotation_z, Space.World);
             }
 
             if (Joystick.gravityAxis.y == 0)
             {
                 if (rotationz < 135)
                 {
-                    bodypoint.transform.Rotate(0, 0, rightleftsoftabs * Time.deltaTime * (0f - body_rotation_z), Space.World);
+                    bodypoint.Rotate(0, 0, rightleftsoftabs * Time.deltaTime * (0f - body_rotation_z), Space.World);
                 }
                 if (rotationz > 225)
                 {
-                    bodypoint.transform.Rotate(0, 0, rightleftsoftabs * Time.deltaTime * body_rotation_z, Space.World);
+                    bodypoint.Rotate(0, 0, rightleftsoftabs * Time.deltaTime * body_rotation_z, Space.World);
                 }
             }
         }

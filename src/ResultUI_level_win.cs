@@ -1,9 +1,7 @@
-#pragma warning disable 109
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-#pragma warning restore 109
 
 /// <summary>
 /// Level-won result screen: shows star goals, experience gain with an animated bar, random piece
@@ -187,11 +185,11 @@ public class ResultUI_level_win : MonoBehaviour {
 		int j = 0;
 		while (j < 3)
 		{
-			float i2 = 0f;
-			while (i2 < 0.3f)
+			float starwait = 0f;
+			while (starwait < 0.3f)
 			{
 				yield return 0;
-				i2 += Time.deltaTime;
+				starwait += Time.deltaTime;
 			}
 			if (starshowflag[j])
 			{
@@ -201,11 +199,11 @@ public class ResultUI_level_win : MonoBehaviour {
 			}
 			j++;
 		}
-		float i = 0f;
-		while (i < 0.3f)
+		float endwait = 0f;
+		while (endwait < 0.3f)
 		{
 			yield return 0;
-			i += Time.deltaTime;
+			endwait += Time.deltaTime;
 		}
 		colliderwi.alpha = 0f;
 		if (GamePlayerprefs.instance.showrate == 0)
@@ -402,12 +400,12 @@ public class ResultUI_level_win : MonoBehaviour {
 		switch (dropnum)
 		{
 		case 0:
-			fixobj[0].transform.localPosition = new Vector3(-30f, -18f, 0f);
-			fixobj[1].transform.localPosition = new Vector3(30f, -18f, 0f);
+			fixobj[0].localPosition = new Vector3(-30f, -18f, 0f);
+			fixobj[1].localPosition = new Vector3(30f, -18f, 0f);
 			break;
 		case 1:
-			fixobj[0].transform.localPosition = new Vector3(-60f, -18f, 0f);
-			fixobj[1].transform.localPosition = new Vector3(0f, -18f, 0f);
+			fixobj[0].localPosition = new Vector3(-60f, -18f, 0f);
+			fixobj[1].localPosition = new Vector3(0f, -18f, 0f);
 			if (UnityVersionUtil.IsActive(getobj[0]))
 			{
 				getobj[0].transform.localPosition = new Vector3(60f, -18f, 0f);

@@ -1,7 +1,5 @@
-#pragma warning disable 109
 using System;
 using UnityEngine;
-#pragma warning restore 109
 
 [Serializable]
 public class RewardItem
@@ -9,10 +7,6 @@ public class RewardItem
 	public int typeid;
 	
 	public int num;
-	
-	public RewardItem()
-	{
-	}
 }
 
 /// <summary>

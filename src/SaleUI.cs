@@ -1,6 +1,4 @@
-#pragma warning disable 109
 using UnityEngine;
-#pragma warning restore 109
 
 /// <summary>
 /// Timed sale popup that scales in and out.

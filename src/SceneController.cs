@@ -1,4 +1,3 @@
-#pragma warning disable 109
 using System;
 using UnityEngine;
 
@@ -134,10 +133,10 @@ public class SceneController : MonoBehaviour
 		// planeindex picks both the control data and the prefab name, so it must be 0..9 to match
 		// playernames.
 		tempobj = Instantiate(Resources.Load("Player/" + playernames[GlobalInf.CurPlayerAtt.planeindex])) as GameObject;
-		plane_smothfollow component = tempobj.GetComponent<plane_smothfollow>();
-		component.init_plane();
+		plane_smothfollow follow = tempobj.GetComponent<plane_smothfollow>();
+		follow.init_plane();
 		tempobj = Instantiate(speedeffectobj) as GameObject;
-		component.set_speedeffect(tempobj);
+		follow.set_speedeffect(tempobj);
 	}
 
 	public void init_island(int islandtype)

@@ -1,6 +1,4 @@
-#pragma warning disable 109
 using UnityEngine;
-#pragma warning restore 109
 
 [RequireComponent(typeof(UIWidget))]
 [ExecuteInEditMode]

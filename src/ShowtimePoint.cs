@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class ShowtimePoint : MonoBehaviour
 {
-	private Vector2 dragDeta;
+	private Vector2 dragDelta;
 
 	public Transform mTrans;
 	private bool isDrag;
@@ -56,7 +56,7 @@ public class ShowtimePoint : MonoBehaviour
 	{
 		// Yaw eases toward the last drag delta times 3. That delta persists until release, so a
 		// held but unmoving touch keeps turning.
-		mTrans.localRotation=Quaternion.Euler(mTrans.localEulerAngles.x, Mathf.LerpAngle(mTrans.localEulerAngles.y,mTrans.localEulerAngles.y+dragDeta.x*3,Time.deltaTime*8), mTrans.localEulerAngles.z);
+		mTrans.localRotation=Quaternion.Euler(mTrans.localEulerAngles.x, Mathf.LerpAngle(mTrans.localEulerAngles.y,mTrans.localEulerAngles.y+dragDelta.x*3,Time.deltaTime*8), mTrans.localEulerAngles.z);
 		
 		
 		
@@ -66,9 +66,9 @@ public class ShowtimePoint : MonoBehaviour
 	
 	
 	
-	 public  void OnDragCam(GameObject obj, Vector2 deta)
+	 public  void OnDragCam(GameObject obj, Vector2 delta)
     {
-       dragDeta= deta;
+       dragDelta= delta;
 		isDrag=true;
 		
     }
@@ -78,7 +78,7 @@ public class ShowtimePoint : MonoBehaviour
         // Only release clears the drag. Presses leave the state unchanged.
         if (!press)
         {
-			dragDeta=Vector2.zero;
+			dragDelta=Vector2.zero;
 			isDrag=false;
         }
     }

@@ -18,7 +18,7 @@ public class UplineUI : MonoBehaviour
     public UILabel diamondlabel;
     public UILabel energylabel;
     /// <summary>
-    /// Seconds per energy point. The literal 300 in init_ui_info must stay equal to this.
+    /// Seconds per energy point.
     /// </summary>
     int onetime=300;//按秒计
     long energystarttime;
@@ -59,9 +59,8 @@ public class UplineUI : MonoBehaviour
 	public UILabel countDownLabel;
 	
 	float adRefreshTime;
-	private static Action fq;
 
-    bool isCooling;
+    bool isCooldownOver;
   
 
     /// <summary>
@@ -97,7 +96,7 @@ public class UplineUI : MonoBehaviour
     void Update() {
         // After the cooldown ends, ad readiness is rechecked every 3 s so the button lights up
         // once a video loads.
-        if(isCooling)
+        if(isCooldownOver)
                 {
                     adRefreshTime += Time.deltaTime;
                     if(adRefreshTime >= 3)
@@ -209,7 +208,7 @@ public class UplineUI : MonoBehaviour
                 }
                 else {
                     this.calenergyflag = true;
-                    this.caltime = 300 - intersec % onetime;
+                    this.caltime = onetime - intersec % onetime;
                     // Moves the start back by the carried-over seconds, truncated to whole
                     // seconds, so the next catch-up sees the same partial progress.
                     energystarttime = (DateTime.Now.Ticks / TimeSpan.TicksPerSecond - intersec % onetime) * TimeSpan.TicksPerSecond;
@@ -218,7 +217,7 @@ public class UplineUI : MonoBehaviour
             }
             else {
                 this.calenergyflag = true;
-                this.caltime = 300 - intersec % onetime;
+                this.caltime = onetime - intersec % onetime;
                 energystarttime = (DateTime.Now.Ticks / TimeSpan.TicksPerSecond - intersec % onetime) * TimeSpan.TicksPerSecond;
                 MenuPlayerprefs.instance.SetEnergyStarttime(energystarttime.ToString());
             }
@@ -336,15 +335,15 @@ public class UplineUI : MonoBehaviour
 
     public void ShowAdsBtn(int currentTime)
     {
-        // isCooling is true when the cooldown has finished, which enables the 3 s readiness poll
+        // isCooldownOver is true when the cooldown has finished, which enables the 3 s readiness poll
         // in Update.
         if(currentTime == 0)
         {
-            isCooling = true;
+            isCooldownOver = true;
         }
         else
         {
-            isCooling = false;
+            isCooldownOver = false;
         }
         NGUITools.SetActive(AdSp.gameObject,true);
         

@@ -10,12 +10,12 @@ public class WaterFlow : MonoBehaviour {
     {
         // The offset grows with Time.time without bound. renderer.material gives this object its
         // own material instance.
-        float d = Time.time * m_SpeedU;
-        float e = Time.time * m_SpeedV;
+        float offsetU = Time.time * m_SpeedU;
+        float offsetV = Time.time * m_SpeedV;
 		
         if (renderer)
         {
-           renderer.material.mainTextureOffset = new Vector2(d, e);		
+           renderer.material.mainTextureOffset = new Vector2(offsetU, offsetV);		
 		}
     }
 }

@@ -18,11 +18,11 @@ public class WaypointCam : MonoBehaviour {
 		   // Re-read on every gizmo draw so the spheres follow edits made in the editor.
 		   waypoints = gameObject.GetComponentsInChildren<Transform>();
 
-		   foreach(Transform position in waypoints) {
+		   foreach(Transform point in waypoints) {
 	      	   Gizmos.color = WaypointsColor;
-			   Gizmos.DrawSphere(position.position, 1.0f);
+			   Gizmos.DrawSphere(point.position, 1.0f);
 			   Gizmos.color = WaypointsColor;
-			   Gizmos.DrawWireSphere(position.position, 6.0f);
+			   Gizmos.DrawWireSphere(point.position, 6.0f);
 			}
 		}
 	

@@ -31,8 +31,7 @@ public class lookcamui : MonoBehaviour
             // non-zero direction.
             if (mag > 0.001f)
             {
-                Quaternion quaternion = Quaternion.LookRotation(-dir);
-                m_tras.rotation = quaternion;
+                m_tras.rotation = Quaternion.LookRotation(-dir);
             }
 
             // Nearer labels get a higher panel depth so they draw on top: under 2.1 gives 5, under

@@ -187,28 +187,28 @@ public class minimapcontroller : MonoBehaviour
                 // their rotation.
                 case AI_TYPE.aiplane:
                     //position
-                    planeflag_fri[index].localPosition = dir * radius + (Vector3)minimapObj.localPosition;
+                    planeflag_fri[index].localPosition = dir * radius + minimapObj.localPosition;
                     //rotation
                     planeflag_fri[index].localEulerAngles = new Vector3(0, 180, Yangle);
                     break;
                 case AI_TYPE.aiship:
-                    shipflag_fri[index].localPosition = dir * radius + (Vector3)minimapObj.localPosition;
+                    shipflag_fri[index].localPosition = dir * radius + minimapObj.localPosition;
                     shipflag_fri[index].localEulerAngles = new Vector3(0, 180, Yangle);
                     break;
                 case AI_TYPE.building:
-                    building_fri[index].localPosition = dir * radius + (Vector3)minimapObj.localPosition;
+                    building_fri[index].localPosition = dir * radius + minimapObj.localPosition;
                     break;
                 case AI_TYPE.smallbuild:
-                    building_fri[index].localPosition = dir * radius + (Vector3)minimapObj.localPosition;
+                    building_fri[index].localPosition = dir * radius + minimapObj.localPosition;
                     break;
                 case AI_TYPE.aibunker:
-                    building_fri[index].localPosition = dir * radius + (Vector3)minimapObj.localPosition;
+                    building_fri[index].localPosition = dir * radius + minimapObj.localPosition;
                     break;
                 case AI_TYPE.aihgtw:
-                    building_fri[index].localPosition = dir * radius + (Vector3)minimapObj.localPosition;
+                    building_fri[index].localPosition = dir * radius + minimapObj.localPosition;
                     break;
                 case AI_TYPE.aiboss:
-                    building_fri[index].localPosition = dir * radius + (Vector3)minimapObj.localPosition;
+                    building_fri[index].localPosition = dir * radius + minimapObj.localPosition;
                     break;
             }
         }
@@ -275,29 +275,29 @@ public class minimapcontroller : MonoBehaviour
             {
                 case AI_TYPE.aiplane:
                     //position
-                    planeflag[index].localPosition = dir * radius + (Vector3)minimapObj.localPosition;
+                    planeflag[index].localPosition = dir * radius + minimapObj.localPosition;
 
                     //rotation
                     planeflag[index].localEulerAngles = new Vector3(0, 180, Yangle);
                     break;
                 case AI_TYPE.aiship:
-                    shipflag[index].localPosition = dir * radius + (Vector3)minimapObj.localPosition;
+                    shipflag[index].localPosition = dir * radius + minimapObj.localPosition;
                     shipflag[index].localEulerAngles = new Vector3(0, 180, Yangle);
                     break;
                 case AI_TYPE.building:
-                    building[index].localPosition = dir * radius + (Vector3)minimapObj.localPosition;
+                    building[index].localPosition = dir * radius + minimapObj.localPosition;
                     break;
                 case AI_TYPE.smallbuild:
-                    building[index].localPosition = dir * radius + (Vector3)minimapObj.localPosition;
+                    building[index].localPosition = dir * radius + minimapObj.localPosition;
                     break;
                 case AI_TYPE.aibunker:
-                    building[index].localPosition = dir * radius + (Vector3)minimapObj.localPosition;
+                    building[index].localPosition = dir * radius + minimapObj.localPosition;
                     break;
                 case AI_TYPE.aihgtw:
-                    building[index].localPosition = dir * radius + (Vector3)minimapObj.localPosition;
+                    building[index].localPosition = dir * radius + minimapObj.localPosition;
                     break;
                 case AI_TYPE.aiboss:
-                    building[index].localPosition = dir * radius + (Vector3)minimapObj.localPosition;
+                    building[index].localPosition = dir * radius + minimapObj.localPosition;
                     break;
             }
         }
@@ -332,7 +332,7 @@ public class minimapcontroller : MonoBehaviour
                 dir = (calvc3 - playervc3).normalized;
             }
             //显示位置
-            task_desflag.localPosition = dir * radius + (Vector3)minimapObj.localPosition;
+            task_desflag.localPosition = dir * radius + minimapObj.localPosition;
         }
         else
         {

@@ -125,7 +125,7 @@ public class missilemove : BulletController
                 {
                     // targetTra is the homing point for enemy missiles; which object is told about
                     // the lock is chosen separately below.
-                    m_transform.rotation = Quaternion.Lerp(m_transform.rotation, Quaternion.LookRotation(targetTra.transform.position - m_transform.position), Time.deltaTime * 15f);
+                    m_transform.rotation = Quaternion.Lerp(m_transform.rotation, Quaternion.LookRotation(targetTra.position - m_transform.position), Time.deltaTime * 15f);
                     if (m_transform.InverseTransformPoint(targetTra.position).z < 5f)
                     {
                         if (ishaveaim)

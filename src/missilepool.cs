@@ -11,7 +11,7 @@ public class missilepool : MonoBehaviour
 
     public List<missilemove> enablelist;
     public List<missilemove> disablelist;
-    missilemove tempbullet;
+    missilemove tempmissile;
 
     public missilemove originalmissile;
 
@@ -33,10 +33,10 @@ public class missilepool : MonoBehaviour
         if (disablelist.Count > 0)
         {
             // Takes the oldest idle missile first.
-            tempbullet = disablelist[0];
+            tempmissile = disablelist[0];
             disablelist.RemoveAt(0);
-            enablelist.Add(tempbullet);
-            return tempbullet;
+            enablelist.Add(tempmissile);
+            return tempmissile;
         }
         else
         {
@@ -46,19 +46,19 @@ public class missilepool : MonoBehaviour
                 // Below ultra quality the pool does not grow: the oldest active missile is taken
                 // and moved to the end. It is not recycled first, so it is still flying when it is
                 // reused. This throws if both lists are empty.
-                tempbullet = enablelist[0];
+                tempmissile = enablelist[0];
                 enablelist.RemoveAt(0);
-                enablelist.Add(tempbullet);
-                return tempbullet;
+                enablelist.Add(tempmissile);
+                return tempmissile;
             }
             else
             {
                 // At ultra the pool grows without limit; new missiles are made from
                 // originalmissile and parented to the pool.
-                tempbullet = (Instantiate(originalmissile.gameObject) as GameObject).GetComponent<missilemove>();
-                enablelist.Add(tempbullet);
-                tempbullet.transform.parent = transform;
-                return tempbullet;
+                tempmissile = (Instantiate(originalmissile.gameObject) as GameObject).GetComponent<missilemove>();
+                enablelist.Add(tempmissile);
+                tempmissile.transform.parent = transform;
+                return tempmissile;
             }
         }
     }
@@ -71,26 +71,26 @@ public class missilepool : MonoBehaviour
         // Same logic as GetMissile.
         if (disablelist.Count > 0)
         {
-            tempbullet = disablelist[0];
+            tempmissile = disablelist[0];
             disablelist.RemoveAt(0);
-            enablelist.Add(tempbullet);
-            return tempbullet;
+            enablelist.Add(tempmissile);
+            return tempmissile;
         }
         else
         {
             if (GlobalInf.CurrentQuality < GlobalInf.AppQuality.UltraQuality)
             {
-                tempbullet = enablelist[0];
+                tempmissile = enablelist[0];
                 enablelist.RemoveAt(0);
-                enablelist.Add(tempbullet);
-                return tempbullet;
+                enablelist.Add(tempmissile);
+                return tempmissile;
             }
             else
             {
-                tempbullet = (Instantiate(originalmissile.gameObject) as GameObject).GetComponent<missilemove>();
-                enablelist.Add(tempbullet);
-                tempbullet.transform.parent = transform;
-                return tempbullet;
+                tempmissile = (Instantiate(originalmissile.gameObject) as GameObject).GetComponent<missilemove>();
+                enablelist.Add(tempmissile);
+                tempmissile.transform.parent = transform;
+                return tempmissile;
             }
         }
     }

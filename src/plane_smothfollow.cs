@@ -999,7 +999,7 @@ public class plane_smothfollow:MonoBehaviour{
     public Vector3 aimpos = Vector3.zero;
     Vector3 targetDir = Vector3.zero;
     float angle = 0;
-    float distence = 0;
+    float distance = 0;
     float a = 0;
     float b = 0;
     float c = 0;
@@ -1038,7 +1038,7 @@ public class plane_smothfollow:MonoBehaviour{
             return;
 
         start_ro = m_Transform.rotation;
-        end_to = target.rotation;
+        end_ro = target.rotation;
         
         // Lerp by deltaTime times damping gives an exponential-style follow. With posDamping 5 at
         // 60 fps each frame closes about 8% of the gap; a factor of 1 or more snaps straight to
@@ -1046,7 +1046,7 @@ public class plane_smothfollow:MonoBehaviour{
         curpos = Vector3.Lerp(m_Transform.position, target.position, Time.deltaTime * posDamping);
 
         m_Transform.position = curpos;
-        m_Transform.rotation = Quaternion.Lerp(start_ro, end_to, Time.deltaTime * rotationDamping);
+        m_Transform.rotation = Quaternion.Lerp(start_ro, end_ro, Time.deltaTime * rotationDamping);
 
         // The visible body also eases toward bodypoint's local pose, adding a second, separate
         // smoothing layer on top of the root.
@@ -1058,7 +1058,7 @@ public class plane_smothfollow:MonoBehaviour{
 
     private Vector3 curpos;
     private Quaternion start_ro;
-    private Quaternion end_to;
+    private Quaternion end_ro;
 
 	public void rotate_empennage()
 	{
@@ -1133,10 +1133,10 @@ public class plane_smothfollow:MonoBehaviour{
         {
             targetDir = bulletpos - plane_body.position;
             angle = Vector3.Angle(targetDir, plane_body.forward);
-            distence = targetDir.magnitude;
+            distance = targetDir.magnitude;
             a = MyMath.GetPom(bulletspeed / playerspeed, 2);
-            b = MyMath.GetRad(distence, angle);
-            c = distence * distence;
+            b = MyMath.GetRad(distance, angle);
+            c = distance * distance;
             d = MyMath.GetDelta(a, b, c);
 
             // A negative or non-finite discriminant means there is no real meeting point.
