@@ -6,22 +6,22 @@ public class DoodlePreferences  {
 	/// </summary>
 	public const long DAY=24*60L*60L*1000L*10000L;
 	
-	private static bool initialized=false;
+	private static bool initiliazed=false;
 	public static bool isFirstOpen;
 	private static long timeOnSale;
 	private static int OnSaleBuyCount;
 	public static long GetTimeOnSaleLeft()
 	{
-		// Converts ticks to seconds. It goes negative once the sale end
+		// Converts ticks to seconds (10,000,000 per second). It goes negative once the sale end
 		// has passed.
-		return (timeOnSale-System.DateTime.Now.Ticks)/System.TimeSpan.TicksPerSecond;
+		return (timeOnSale-System.DateTime.Now.Ticks)/10000000;
 	}
 
 	public static void init(){
 		
-		if(!initialized)
+		if(!initiliazed)
 		{
-			initialized=true;
+			initiliazed=true;
 			isFirstOpen=PlayerPrefs.GetInt("firstOpen",1)==1;
 			if(!isFirstOpen){
 				// A missing or unparsable stored end time starts a new 20-day sale.
@@ -47,7 +47,7 @@ public class DoodlePreferences  {
 	}
 	public static int GetOnSaleBuyCount()
 	{
-		if(!initialized)
+		if(!initiliazed)
 		{
 			init();
 		}
@@ -55,7 +55,7 @@ public class DoodlePreferences  {
 	}
 	public static void SetOnSaleBuyCount(int count)
 	{
-		if(!initialized)
+		if(!initiliazed)
 		{
 			init();
 		}

@@ -62,7 +62,7 @@ public class MainUI : MonoBehaviour {
     bool showsaletime=false;
     bool isfirstshow = true;
 
-    long sale_starttime;
+    long sale_sarttime;
     long curtime;
     int intersec;
     /// <summary>
@@ -254,8 +254,8 @@ public class MainUI : MonoBehaviour {
         // offer.
         if (MenuPlayerprefs.instance.saleid == 0 || MenuPlayerprefs.instance.saleid == 2)
         {
-            sale_starttime = long.Parse(MenuPlayerprefs.instance.SaleStartTime);
-            if (sale_starttime == 1)
+            sale_sarttime = long.Parse(MenuPlayerprefs.instance.SaleStartTime);
+            if (sale_sarttime == 1)
             {
                 MenuPlayerprefs.instance.save_sale(0);
             }
@@ -263,7 +263,7 @@ public class MainUI : MonoBehaviour {
             // DateTime ticks are 100 ns, so dividing by 10,000,000 gives seconds. Started 3600 s
             // ago gives caltime = 172800 - 3600 = 169200.
             curtime = System.DateTime.Now.Ticks;
-            intersec = (int)((curtime - sale_starttime) / System.TimeSpan.TicksPerSecond);
+            intersec = (int)((curtime - sale_sarttime) / 10000000);
 
             // A clock set back before the start time counts as no time elapsed.
             if (intersec < 0)
