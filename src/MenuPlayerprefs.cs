@@ -496,6 +496,8 @@ public class MenuPlayerprefs : MonoBehaviour
     }
     public void saveitemachi(int index, int num)
     {
+        // The saved counts are read first, so a count is added to them and never written over them.
+        readachievement();
         ds_item_achi[index] += num;
         PlayerPrefs.SetInt("item_achi" + index, ds_item_achi[index]);
     }
@@ -516,7 +518,6 @@ public class MenuPlayerprefs : MonoBehaviour
         {
             piecenum[index] = piecenum[index] + num;
             PlayerPrefs.SetInt("piecenum" + index, piecenum[index]);
-            readachievement();
             saveitemachi(10, num);
         }
     }

@@ -139,6 +139,18 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AWeaponBoughtBeforeTheMenuReadsItsHintsAddsToTheSavedAchievementCount()
+		{
+			Saved(("menufirst", 0), ("exp", 200), ("coin", 2000), ("item_achi3", 5));
+			Start();
+			// the menu opens on the level list, as after "next"; the store is opened back on the main menu before its hints read the achievements
+			MenuUIController.beginshow = BeginShow.level;
+			Run("wait 5", "click backbtn", "wait 0.1", "click backbtn", "wait 0.1", "click storebtn", "wait 1", "click item1", "click upgradebtn", "wait 0.5");
+			Run("click upgradebtn", "click armour1", "click upgradebtn");
+			Assert.Equal(6, PlayerPrefs.GetInt("item_achi3"));
+		}
+
+		[Fact]
 		public void WeaponsStopAtTheirMaximumLevelAndFitOnlyPlanesThatCarryThem()
 		{
 			Saved(("menufirst", 0), ("coin", 9000), ("armourlock1", 0), ("armourlockcurlv0", 5), ("multiplelock0", 0));
